@@ -1,0 +1,100 @@
+namespace Evolution.Platform.Registry.Consul
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Threading.Tasks;
+
+    using ZALTEVAN.Core;
+    using ZALTEVAN.Core.Logging;
+    using ZALTEVAN.Core.ServiceDiscovery;
+    using JalveTix.Types.Platform.ServiceDiscovery;
+
+    public class ConsulProvider : IClusterProvider
+    {
+        private readonly int _consulPort;
+        private ILogger _logger;
+        private ConsulRestClient _client;
+
+        /// <summary>
+        /// A port of 0 makes the REST client fall back to the agent's default port 8500.
+        /// </summary>
+        public ConsulProvider(ILogger logger, int port = 0)
+        {
+            this._logger = logger;
+            this._consulPort = port;
+
+            this._client = new ConsulRestClient(port, this._logger);
+        }
+
+        public Task<ServerSet> GetServerSetOf(string name)
+        {
+            // Maps the health lookup for one name into a ServerSet. No health filter is applied,
+            // so failing instances are included.
+            return this._client.FindServiceAsync(name)
+                .Then(services =>
+                {
+                    var server_set = new ServerSet(name, services);
+                    return server_set;
+                }, null);
+        }
+
+        public Task<IList<ServiceInstance>> GetAllServices()
+        {
+            // Keeps only services whose checks all pass. A service with an empty check list passes
+            // too, because All is true on an empty sequence.
+            return this._client.FindAllServices(HealthService.AllCheckStatusPass);
+        }
+
+        public Task<IAnnouncement> AnnounceServiceAsync(
+            string serviceName,
+            string serviceId,
+            Uri uri,
+            TimeSpan? maybe_check_interval)
+        {
+            // The registration task is not awaited, so its failures never reach the returned
+            // announcement. Only exceptions thrown synchronously while starting the call are
+            // caught.
+            try
+            {
+                // Falls back to 10 seconds. This value goes into the returned instance, while the
+                // registration itself sends fixed check timings.
+                var check_interval = maybe_check_interval ?? TimeSpan.FromSeconds(10);
+                var task = this._client.RegisterServiceAsync(serviceId, serviceName, uri, check_interval);
+                return Tasks.FromResult(
+                    (IAnnouncement)
+                    new Announcement(
+                        new ServiceInstance(serviceId, serviceName, uri, new List<string>(), check_interval)));
+            }
+            catch (Exception ex)
+            {
+                return TaskFailed.FromException<IAnnouncement>(ex);
+            }
+        }
+
+        public Task<Nothing> UnannounceServiceAsync(string serviceId)
+        {
+            return TaskFailed.FromException<Nothing>(
+                new NotImplementedException("UnannounceService is not implemented in ConsulProvider"));
+        }
+    }
+
+    public class Check
+    {
+        public string Script { get; set; }
+        public string Tcp { get; set; }
+        public string HTTP { get; set; }
+        public string Interval { get; set; }
+        public string TTL { get; set; }
+    }
+
+    public class AgentCheck
+    {
+        public TimeSpan TTL { get; set; }
+    }
+
+    public class NodeT
+    {
+        public string Node { get; set; }
+        public string Address { get; set; }
+    }
+}

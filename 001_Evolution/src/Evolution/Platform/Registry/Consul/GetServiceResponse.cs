@@ -1,0 +1,91 @@
+namespace Evolution.Platform.Registry.Consul
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    using ZALTEVAN.Core;
+    using ZALTEVAN.Core.Json;
+    using JalveTix.Types.Platform.ServiceDiscovery;
+
+    using Newtonsoft.Json;
+
+    public class Service
+    {
+        public string Address { get; set; }
+        public string ID { get; set; }
+        public string Name { get; set; }
+        public IList<string> Tags { get; set; }
+        public int Port { get; set; }
+
+        [JsonConverter(typeof(DurationTimespanConverter))]
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public TimeSpan? TTL { get; set; }
+        public AgentCheck Check { get; set; }
+    }
+
+    public class CheckStatus
+    {
+        public static readonly string Passing = "passing";
+
+        public string Node { get; set; }
+        public string CheckID { get; set; }
+        public string Name { get; set; }
+        public string Status { get; set; }
+        public string Notes { get; set; }
+        public string Output { get; set; }
+        public string ServiceID { get; set; }
+        public string ServiceName { get; set; }
+    }
+
+    public class HealthService
+    {
+        public NodeT Node { get; set; }
+        public Service Service { get; set; }
+        public IList<CheckStatus> Checks { get; set; }
+
+        /// <summary>
+        /// Checks must not be null. A check whose Status is null throws, and the comparison is
+        /// ordinal and case-sensitive.
+        /// </summary>
+        public static bool AllCheckStatusPass(HealthService service)
+        {
+            return service.Checks.All(check => check.Status.Equals(CheckStatus.Passing));
+        }
+    }
+
+    public class GetServiceHealthResponseList : List<HealthService>
+    {
+    }
+
+    internal static class ServiceExtensions
+    {
+        public static ServiceInstance AsServiceInstance(this Service service)
+        {
+            string uri_str;
+            if (service.Port > 0)
+            {
+                uri_str = $"{service.Address}:{service.Port}";
+            }
+            else
+            {
+                uri_str = $"{service.Address}";
+            }
+
+            var uri = new Uri(uri_str);
+            return new ServiceInstance(
+                service.ID,
+                service.Name,
+                uri,
+                new List<string>(service.Tags),
+                service.Check.TTL);
+        }
+
+        public static ServerSet ToServerSet(this IGrouping<string, Service> service_group)
+        {
+            return new ServerSet(
+                service_group.Key,
+                service_group.Select(s => new ServiceInstance(s.ID, s.Name, new Uri(s.Address), new List<string>(), s.Check.TTL)).ToList());
+        }
+    }
+}

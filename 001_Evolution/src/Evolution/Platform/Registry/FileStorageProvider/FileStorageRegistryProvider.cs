@@ -1,0 +1,136 @@
+namespace Evolution.Platform.Registry.FileStorageProvider
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Linq;
+    using System.Threading.Tasks;
+
+    using ZALTEVAN.Core;
+    using ZALTEVAN.Core.Http;
+    using ZALTEVAN.Core.Logging;
+    using ZALTEVAN.Core.ServiceDiscovery;
+    using JalveTix.Types.Platform.ServiceDiscovery;
+
+    using Newtonsoft.Json;
+
+    /// <summary>
+    /// Registry backed by a local JSON file that is loaded at construction and again on bootstrap.
+    /// Announcing never writes to the file.
+    /// </summary>
+    public class FileStorageRegistryProvider : IClusterProvider
+    {
+        private ILogger _logger;
+        private string _full_filename;
+        private IList<ServiceInstance> _serviceInstances;
+
+        private FileFormat RegistryContent { get; set; }
+
+        public FileStorageRegistryProvider(string full_filename, ILogger logger)
+        {
+            this._logger = logger;
+            this._full_filename = full_filename;
+
+            this.RegistryContent = new FileFormat();
+            this._serviceInstances = new List<ServiceInstance>();
+
+            // Read runs in the constructor, so a missing file is created from the empty content
+            // before it is read back.
+            this.Read();
+        }
+
+        public Task<ServerSet> GetServerSetOf(string name)
+        {
+            // Names are matched case-insensitively with the invariant culture. An unknown name
+            // gives an empty set, not an error.
+            var collection = this.RegistryContent.ServiceInstanceCollection
+                .Where(server => server.ServiceName.Equals(name, StringComparison.InvariantCultureIgnoreCase))
+                .ToList();
+            return Tasks.FromResult(new ServerSet(name, collection));
+        }
+
+        public Task<IList<ServiceInstance>> GetAllServices()
+        {
+            // Returns the list created in the constructor, which nothing here fills, so it is
+            // empty and unrelated to the file's contents.
+            IList<ServiceInstance> list = this._serviceInstances;
+            return Tasks.FromResult(list);
+        }
+
+        /// <summary>
+        /// Only builds an announcement object with a default check interval of 10 seconds. Nothing
+        /// is added to RegistryContent or saved.
+        /// </summary>
+        public Task<IAnnouncement> AnnounceServiceAsync(
+            string serviceName,
+            string serviceId,
+            Uri uri,
+            TimeSpan? maybe_check_interval)
+        {
+            var check_interval = maybe_check_interval ?? TimeSpan.FromSeconds(10);
+            var ann = new Announcement(
+                new ServiceInstance(serviceId, serviceName, uri, new List<string>(), check_interval));
+            return Tasks.FromResult((IAnnouncement)ann);
+        }
+
+        public Task<Nothing> UnannounceServiceAsync(string serviceId)
+        {
+            return TaskFailed.FromException<Nothing>(
+                new NotImplementedException("UnannounceService is not implemented in FileStorageProvider"));
+        }
+
+        public Task BootstrapClientAsync()
+        {
+            // read the file
+            this.Read();
+
+            return Tasks.FromResult();
+        }
+
+        /// <summary>
+        /// If the file holds invalid JSON, LoadFromJson returns null and the ToString call below
+        /// throws a NullReferenceException.
+        /// </summary>
+        public void Read()
+        {
+            if (!File.Exists(this._full_filename))
+            {
+                // Saving first makes sure the file exists, so File.OpenText does not throw for a
+                // fresh path.
+                this.Save();
+            }
+
+            //  Read the configuration file
+            using (TextReader textReader = File.OpenText(this._full_filename))
+            {
+                var json = textReader.ReadToEnd();
+                this.RegistryContent = FileFormat.LoadFromJson(json, this._logger);
+
+                this._logger.Info(this.RegistryContent.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Write errors are logged and swallowed, so callers cannot tell whether the file was
+        /// written.
+        /// </summary>
+        public void Save()
+        {
+            try
+            {
+                // convert the RegistryContent into Json string
+                var json = this.RegistryContent.SaveToJson(this._logger);
+
+                // use the file name to save it
+                File.WriteAllText(this._full_filename, json);
+
+                this._logger.Info(this.RegistryContent.ToString());
+            }
+            catch (Exception e)
+            {
+                this._logger.Trace($"Save exception: {e.GetOriginalException().Message}");
+                this._logger.Debug($"  {e.GetOriginalException().StackTrace}");
+            }
+        }
+    }
+}

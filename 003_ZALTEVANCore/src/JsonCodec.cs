@@ -1,0 +1,52 @@
+using System;
+using System.Threading.Tasks;
+using System.Net.Http;
+using Newtonsoft.Json;
+
+namespace ZALTEVAN.Core
+{
+
+  public class JsonCodec<T,R> : Filter<T,R,String,String>
+  {
+
+  public JsonCodec()
+  {
+  }
+
+    
+
+
+  /// <summary>
+  /// Encodes the request as JSON and decodes the reply as R; failures before the call become a
+  /// faulted task.
+  /// </summary>
+  public Task<R> Apply(T req, IService<string,string> service)
+  {
+   Exception ex = new Exception();
+   
+   try {
+    var encoded_req_as_json = JsonConvert.SerializeObject(req);
+    
+    var final_result = service.Apply(encoded_req_as_json).Then((content_string) => {
+        // A decode failure here faults the returned task instead of being caught below.
+        return JsonConvert.DeserializeObject<R>(content_string);
+        
+        },null);
+    
+    return final_result;
+   }
+   catch (Exception ex1) {
+     ex = ex1;
+   }
+
+    Task<R> tt = TaskFailed.FromException<R>(ex);
+
+   return tt;
+  }
+
+    public void Dispose()
+    {
+        
+    }
+}
+}

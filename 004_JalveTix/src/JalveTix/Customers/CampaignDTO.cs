@@ -1,0 +1,9 @@
+namespace JalveTix.Customers
+{
+    /// <summary>
+    /// Carries no data.
+    /// </summary>
+    public class CampaignDTO
+    {
+    }
+}

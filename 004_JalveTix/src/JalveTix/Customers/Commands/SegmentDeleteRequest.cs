@@ -1,0 +1,8 @@
+namespace JalveTix.Customers.Commands
+{
+	public class SegmentDeleteRequest
+	{
+		public long	SegmentId { get; set; }
+
+	}
+}

@@ -1,0 +1,14 @@
+using JalveTix.Types.Campaign;
+
+namespace JalveTix.Types.Activities.Dialog
+{
+    /// <summary>
+    /// A marker message with no data.
+    /// </summary>
+    public class BeginFastTransfer
+    {
+        public BeginFastTransfer()
+        {
+        }
+    }
+}

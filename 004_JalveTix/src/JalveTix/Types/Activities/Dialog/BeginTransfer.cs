@@ -1,0 +1,13 @@
+namespace JalveTix.Types.Activities.Dialog
+{
+    /// <summary>
+    /// A marker message with no data.
+    /// </summary>
+    public class BeginTransfer
+    {
+        public BeginTransfer()
+        {
+
+        }
+    }
+}

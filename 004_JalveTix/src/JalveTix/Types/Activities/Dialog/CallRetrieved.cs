@@ -1,0 +1,50 @@
+using JalveTix.Types.Event;
+using System;
+
+namespace JalveTix.Types.Activities.Dialog
+{
+    [Serializable]
+    public class CallRetrieved : DomainEventBase
+    {
+        public CallRetrieved()
+        {
+        }
+
+        /// <summary>
+        /// Hashed by dialog contact id, like the other call events, so one contact's events stay
+        /// together.
+        /// </summary>
+        public CallRetrieved(string dialogContactId, DateTime startTimeUTC, string reason, long transactionId, long callId)
+            : base("CallRetrieved", dialogContactId, MakeHash(dialogContactId))
+        {
+            Reason = reason;
+            StartTimeUTC = startTimeUTC;
+            TransactionId = transactionId;
+            CallId = callId;
+        }
+
+        public DateTime StartTimeUTC
+        {
+            get;
+            set;
+        }
+
+        public string Reason
+        {
+            get;
+            set;
+        }
+
+        public long TransactionId
+        {
+            get;
+            set;
+        }
+
+        public long CallId
+        {
+            get;
+            set;
+        }
+    }
+}
