@@ -1,4 +1,3 @@
-using Evolution.Common.ServiceDiscovery;
 using ZALTEVAN.Core;
 using ZALTEVAN.Core.Logging;
 using System;

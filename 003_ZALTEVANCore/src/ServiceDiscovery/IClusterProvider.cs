@@ -1,4 +1,3 @@
-using Evolution.Platform.ServiceDiscovery;
 using ZALTEVAN.Core.ServiceDiscovery;
 using JalveTix.Types.Platform.ServiceDiscovery;
 using System;

@@ -1,4 +1,3 @@
-using Evolution.Common.ServiceDiscovery;
 using JalveTix.Types.Platform.ServiceDiscovery;
 using System.Collections.Generic;
 using System.Linq;
