@@ -4,8 +4,6 @@ using System.Text;
 using System.Threading.Tasks;
 using ZALTEVAN.Core.Logging;
 using ZALTEVAN.Core.Logging.Extensions;
-using ZALTEVAN.Core.Tasks;
-using ZALTEVAN.Services;
 using Evolution.Platform.Core.Runtime;
 
 namespace Evolution.Platform.Services.Workflows {

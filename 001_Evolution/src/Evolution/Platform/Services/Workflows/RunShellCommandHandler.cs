@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using Evolution.Core.Async;
 using Evolution.Platform.Core.Runtime;
 using ZALTEVAN.Core.Logging;
 using static ZALTEVAN.Core.Logging.Extensions.LoggerExtensions;
@@ -55,8 +54,16 @@ namespace Evolution.Platform.Services.Workflows
             _pe.UseShellExecute = false;
 
             // Workaround
-            inArgs = "/C " + inCmd + " " + inArgs;
-            inCmd = @"c:\windows\system32\cmd.exe";
+            if (OperatingSystem.IsWindows())
+            {
+                inArgs = "/C " + inCmd + " " + inArgs;
+                inCmd = @"c:\windows\system32\cmd.exe";
+            }
+            else
+            {
+                inArgs = "-c \"" + (inCmd + " " + inArgs).Replace("\"", "\\\"") + "\"";
+                inCmd = "/bin/sh";
+            }
 
             /// Start 'cmd.exe' process and attach event handlers
             RunningProcess cmd =

@@ -22,9 +22,9 @@ namespace Evolution.Platform.Services.Workflows
         public static async Task<WorkflowInstanceBase> Create(WorkflowDefinition definition, IWorkflowStepFactory factory, ILogger logger, IMetrics metrics)
         {
             var inst = new WorkflowInstanceFactory(definition, factory, logger,metrics);
-            // Looks the type up case-insensitively and throws when it is not found, so an unknown
-            // input type name fails here.
-            var input_type = Type.ReflectionOnlyGetType(definition.InputType, throwIfNotFound: true, ignoreCase: true);
+            // Looks the type up by its full name among the loaded assemblies (reflection-only loading is
+            // not supported on this runtime).
+            var input_type = WorkflowEngine.ByName(definition.InputType);
             return (WorkflowInstanceBase)(inst.InvokeGenericMethod("Create", input_type));
         }
 

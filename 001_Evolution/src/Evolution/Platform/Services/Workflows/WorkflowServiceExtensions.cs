@@ -1,9 +1,3 @@
-using Evolution.Platform.Core.Converter;
-using Evolution.Platform.Core.Entities;
-using Evolution.Platform.Core.Helpers;
-using Evolution.Platform.Core.Logging;
-using Evolution.Platform.Core.Service;
-using Evolution.Platform.Services.Serialization;
 using ZALTEVAN.Core;
 using Newtonsoft.Json;
 using System;

@@ -10,7 +10,14 @@ namespace Evolution.Platform.Services.Workflows
     {
         Failed,
         Completed,
-        Running
+        Running,
+        // kinds the 001 step handlers return: Ok, Continue and ContinueNextStep move on to the next step,
+        // Complete ends the workflow, Errored fails it
+        Ok,
+        Continue,
+        ContinueNextStep,
+        Complete,
+        Errored
     }
 
     public interface IWorkflowStepInstance
