@@ -22,3 +22,13 @@ namespace JalveTix.Command
         void Handle(TContext context, T message);
     }
 }
+
+namespace JalveTix.Command
+{
+    /// <summary>
+    /// Marker base of the event handlers.
+    /// </summary>
+    public interface IEventHandler
+    {
+    }
+}

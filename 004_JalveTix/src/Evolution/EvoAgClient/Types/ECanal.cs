@@ -1,4 +1,3 @@
-using Evolution.EvoAgClient.ServiceMessage;
 using System.Xml.Serialization;
 
 namespace Evolution.EvoAgClient.Types

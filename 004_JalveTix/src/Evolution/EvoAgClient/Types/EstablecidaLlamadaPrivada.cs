@@ -2,9 +2,6 @@ using System.Globalization;
 using System;
 using System.Net.Sockets;
 using Evolution.Platform.Protocols.Evoserver;
-using Evolution.Platform.Protocols.Evoserver.Components;
-using WelraRia.Utils;
-using Sockets.Plugin.Abstractions;
 
 namespace Evolution.EvoAgClient.Types
 {

@@ -1,7 +1,6 @@
 using System;
 
 using JalveTix.DataStream;
-using ZALTEVAN.Underpinning.Interfaces;
 using Evolution.Platform.Core;
 
 using IHaveSequenceNumber = JalveTix.DataStream.IHaveSequenceNumber;

@@ -8,12 +8,4 @@ namespace Evolution.Platform.TimeLine
         IConversationID ConversationID { get; }
         ICustomerTimeLineId TimeLineID { get; }
 	}
-
-    /// <summary>
-    /// The identifier is exposed as a string value.
-    /// </summary>
-    public interface IConversationID
-    {
-        string Value { get; }
-    }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Evolution.Framework.Types;
 using JalveTix.Types.DTO;
 
 namespace JalveTix.Types.Data

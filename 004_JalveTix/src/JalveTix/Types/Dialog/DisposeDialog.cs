@@ -1,5 +1,4 @@
 using System;
-using csLib;
 using JalveTix.Types.Event;
 using System.Diagnostics.CodeAnalysis;
 

@@ -1,5 +1,4 @@
 using System;
-using JalveTix.Types.Campaign.Dialer;
 using JalveTix.Types.Event;
 
 namespace JalveTix.Types.Dialog

@@ -2,7 +2,6 @@ using System;
 using JalveTix.Types.Dialog;
 using JalveTix.Types.Event;
 using System.Diagnostics.CodeAnalysis;
-using csLib;
 
 namespace JalveTix.Types.Dialog
 {

@@ -1,4 +1,3 @@
-using JalveTix.Types.Protocols.EvoAgClient.ScreenMonitor;
 
 namespace JalveTix.Types.ScreenMonitor
 {

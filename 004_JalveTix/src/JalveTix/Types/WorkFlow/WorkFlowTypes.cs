@@ -17,10 +17,4 @@ namespace JalveTix.Types.WorkFlow
         void Start();
         event WfEventHandler OnEvent;
     }
-
-    public interface IWfParams
-    {
-        Dictionary<string, string> Params { get; set; }
-
-    }
 }

@@ -2,6 +2,7 @@ using System;
 using JalveTix.Command;
 using JalveTix.Types.Admin.Security;
 using JalveTix.Types;
+using Evolution.Platform.References;
 
 namespace JalveTix.Customers.Commands.V3
 {

@@ -1,5 +1,4 @@
 using JalveTix.Customers.Commands.V3;
-using JalveTix.Customers.Data;
 using JalveTix.Types.Event;
 using System;
 using JalveTix.Types.Data.MsSql;

@@ -1,4 +1,3 @@
-using JalveTix.Types.Campaign;
 
 namespace JalveTix.Types.Activities.Dialog
 {

@@ -1,5 +1,4 @@
 using System;
-using JalveTix.Types.Campaign.State;
 
 namespace JalveTix.Types.Activities.Dialog
 {

@@ -1,5 +1,4 @@
 using JalveTix.Types.Event;
-using JalveTix.Types.Campaign.Dialer;
 using System;
 
 namespace JalveTix.Types.Activities.Dialog

@@ -1,4 +1,3 @@
-using csLib;
 using JalveTix.Types.Event;
 
 namespace JalveTix.Types.Activities.Dialog

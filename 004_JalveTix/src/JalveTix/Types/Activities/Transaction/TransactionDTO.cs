@@ -1,5 +1,4 @@
 using System;
-using JalveTix.Types.Campaign;
 
 namespace JalveTix.Types.Activities.Transaction
 {

@@ -1,5 +1,4 @@
 using System;
-using csLib;
 using JalveTix.Types.Admin.Security;
 using JalveTix.Types.Event;
 

@@ -75,7 +75,7 @@ namespace JalveTix.Types.Platform.Settings.Agent
     /// The setter stores any string without checking it against WorktopClassFilterPolicies.
     /// </summary>
     [DescriptionAttribute("Worktop class filter policy [all, myclass, classlist, none]")]
-    [EditAsWorktopPolicyAttribute()]
+    [EditAsWorktopPolicy]
     [DefaultValueAttribute(WorktopClassFilterPolicies.MyClass)]
     public string Policy
     {

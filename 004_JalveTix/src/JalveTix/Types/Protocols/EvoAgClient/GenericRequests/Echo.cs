@@ -1,4 +1,3 @@
-using JalveTix.Types.Protocols.WebSockets;
 using System;
 
 namespace JalveTix.Types.Protocols.EvoAgClient.GenericRequests

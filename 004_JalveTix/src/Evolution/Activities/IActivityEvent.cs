@@ -1,0 +1,9 @@
+namespace Evolution.Activities
+{
+    /// <summary>
+    /// Marker of an activity event.
+    /// </summary>
+    public interface IActivityEvent
+    {
+    }
+}

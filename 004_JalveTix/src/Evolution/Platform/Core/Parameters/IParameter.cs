@@ -1,0 +1,9 @@
+namespace Evolution.Platform.Core.Parameters
+{
+    /// <summary>
+    /// Marker of a typed parameter.
+    /// </summary>
+    public interface IParameter
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace JalveTix.Query
+{
+    /// <summary>
+    /// Marker of a query answered with a TResult.
+    /// </summary>
+    public interface IQuery<TResult>
+    {
+    }
+}

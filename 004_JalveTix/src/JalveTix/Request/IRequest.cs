@@ -1,0 +1,9 @@
+namespace JalveTix.Request
+{
+    /// <summary>
+    /// Marker of a request.
+    /// </summary>
+    public interface IRequest
+    {
+    }
+}

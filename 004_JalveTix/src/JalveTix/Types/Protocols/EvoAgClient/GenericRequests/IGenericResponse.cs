@@ -1,0 +1,9 @@
+namespace JalveTix.Types.Protocols.EvoAgClient.GenericRequests
+{
+    /// <summary>
+    /// Marker of a generic response.
+    /// </summary>
+    public interface IGenericResponse
+    {
+    }
+}
