@@ -9,7 +9,7 @@ namespace JalveTix.Types.Event
     /// Domain event with a string identifier and a small hash from 0 to 255. The hash comes from
     /// the MakeHash helpers.
     /// </summary>
-    public abstract class DomainEventBase : EventBase, IDomainEvent
+    public abstract class DomainEventBase : JalveTix.Types.Data.MsSql.DomainEvent, IDomainEvent
     {
         #region Constructors
 

@@ -10,7 +10,13 @@ namespace Evolution.Platform.Services.Workflows
     {
         Failed,
         Completed,
-        Running
+        Running,
+        Ok,
+        Continue,
+        // Names the platform's steps use for the kinds above.
+        ContinueNextStep = Continue,
+        Complete = Completed,
+        Errored = Failed
     }
 
     public interface IWorkflowStepInstance

@@ -10,8 +10,8 @@ namespace Evolution.Platform.Services.Workflows
     /// </summary>
     public class WorkflowStepRunRequest
     {
-        public object Input { get; set; }
-        public object Output { get; set; }
+        public dynamic Input { get; set; }
+        public dynamic Output { get; set; }
         public object Context { get; set; }
     }
 
