@@ -11,13 +11,12 @@ namespace Evolution.Platform.Services.Workflows
         Failed,
         Completed,
         Running,
-        // kinds the 001 step handlers return: Ok, Continue and ContinueNextStep move on to the next step,
-        // Complete ends the workflow, Errored fails it
         Ok,
         Continue,
-        ContinueNextStep,
-        Complete,
-        Errored
+        // Names the platform's steps use for the kinds above.
+        ContinueNextStep = Continue,
+        Complete = Completed,
+        Errored = Failed
     }
 
     public interface IWorkflowStepInstance
