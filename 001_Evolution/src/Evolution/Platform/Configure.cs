@@ -82,7 +82,7 @@ namespace Evolution.Platform
 
 		public void Console()
 		{
-			_container.Register<ILogger>((c) => new ConsoleLogger());
+			Use(new ConsoleLogger());
 		}
 
 		/// <summary>
@@ -99,7 +99,7 @@ namespace Evolution.Platform
 		/// </summary>
 		public void UseZaltevanComunLogger(string logs_filename, int log_level, bool show_milliseconds = true, int maxLogNum = 50, int logBytes = 1024 * 1024 * 10)
 		{
-			_container.Register<ILogger>((c) => new ComunZALTEVANLogAdapter(logs_filename, log_level, show_milliseconds, maxLogNum, logBytes) );
+			Use(new ComunZALTEVANLogAdapter(logs_filename, log_level, show_milliseconds, maxLogNum, logBytes));
 		}
 	}
 

@@ -5,7 +5,6 @@ using System.Reactive.Linq;
 using System.Threading;
 using ZALTEVAN.Core;
 using ZALTEVAN.Core.Logging;
-using Evolution.Platform.Disposables;
 using Evolution.Platform.ReactiveExtensions;
 
 namespace Evolution.Streams

@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Reactive.Linq;
 using ZALTEVAN.Core.Message;
-using ZALTEVAN.Core.Mediator;
-using JalveTix.Types.Pipeline;
 
 namespace Evolution.Platform.Core
 {

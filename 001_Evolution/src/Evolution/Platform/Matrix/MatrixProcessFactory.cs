@@ -40,9 +40,9 @@ namespace Evolution.Platform.Matrix
             try
             {
                 // The worker executable is expected in the boot folder; a relative boot folder
-                // resolves against the current directory at call time.
+                // resolves against the current directory at call time. Only Windows names it .exe.
                 boot_folder = Path.GetFullPath(boot_folder);
-                string exePath = System.IO.Path.Combine(boot_folder, "Evolution.Platform.Worker.exe");
+                string exePath = System.IO.Path.Combine(boot_folder, OperatingSystem.IsWindows() ? "Evolution.Platform.Worker.exe" : "Evolution.Platform.Worker");
 
                 if (!Path.IsPathRooted(moduleFolderPath))
                 {

@@ -1,4 +1,3 @@
-using Evolution.Core.Async;
 using ZALTEVAN.Core.Logging;
 using ZALTEVAN.Core.Logging.Extensions;
 using System;

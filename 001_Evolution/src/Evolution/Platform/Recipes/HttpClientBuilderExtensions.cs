@@ -5,9 +5,6 @@ using System.Net.Http;
 using ZALTEVAN.Core;
 using ZALTEVAN.Core.ServiceDiscovery;
 using ZALTEVAN.Core.Logging;
-using ZALTEVAN.Core.Healthcheck;
-using ZALTEVAN.Core.Harvester;
-using ZALTEVAN.Core.Metrics;
 using JalveTix.Types.Platform.ServiceDiscovery;
 
 using Evolution.Platform.Registry.SimpleRegistry;

@@ -9,11 +9,6 @@ using ZALTEVAN.Core;
 using ZALTEVAN.Core.ServiceDiscovery;
 using ZALTEVAN.Core.Logging;
 using ZALTEVAN.Core.Http;
-using ZALTEVAN.Core.Exceptions;
-using ZALTEVAN.Core.Metrics;
-using ZALTEVAN.Core.Healthcheck;
-using ZALTEVAN.Core.Harvester;
-using ZALTEVAN.Core.Harvester.Implementation;
 using JalveTix.Types.Platform.ServiceDiscovery;
 
 using Evolution.Platform.Core.IoC.Funq;
@@ -61,7 +56,7 @@ namespace Evolution.Platform.Recipes
 		{
 			// An ILogger must be registered before this call, because it is resolved here.
 			var log = _container.Resolve<ZALTEVAN.Core.Logging.ILogger> ();
-			var provider = new SimpleRegistryProvider (log, port:port??8085, service_discovery_timeout:serviceDiscoveryTimeout);
+			var provider = new SimpleRegistryProvider (log, port:port??8085, timeout:serviceDiscoveryTimeout);
 			_container.Register<IClusterProvider>( provider );
 
 			// Specialized registration with custom dealock resolver
@@ -104,7 +99,7 @@ namespace Evolution.Platform.Recipes
 		{
 			var server_set  = _container.Resolve<ServerSet, string> (service_name);
 			var service_factory = new LoadBalancerProxyFactory<T,R> (server_set, timeout, _container.Resolve<ILogger>());
-			return service_factory.CreateService ();
+			return service_factory.Apply ().Result;
 		}
 
 		/// <summary>
@@ -119,19 +114,19 @@ namespace Evolution.Platform.Recipes
 			_container.Register <IService<T,R>>( service_name_fn, c => {
 				var server_set  = _container.Resolve<ServerSet, string> (service_name);
 				var service_factory = new LoadBalancerProxyFactory<T,R> (server_set, timeout, _container.Resolve<ILogger>());
-				return service_factory.CreateService ();
+				return service_factory.Apply ().Result;
 				}).ReusedWithin (ReuseScope.Container);
 
 			_container.Register <IService<T,R>>( c => {
 				var server_set  = _container.Resolve<ServerSet, string> (service_name);
 				var service_factory = new LoadBalancerProxyFactory<T,R> (server_set, timeout, _container.Resolve<ILogger>());
-				return service_factory.CreateService ();
+				return service_factory.Apply ().Result;
 				}).ReusedWithin (ReuseScope.Container);
 
 			_container.Register <Func<T, Task<R>>>( c => {
 				var server_set  = _container.Resolve<ServerSet, string> (service_name);
 				var service_factory = new LoadBalancerProxyFactory<T,R> (server_set, timeout, _container.Resolve<ILogger>());
-				var srv= service_factory.CreateService ();
+				var srv= service_factory.Apply ().Result;
 				Func<T, Task<R>> fn = req => srv.Apply (req);
 				return fn;
 				}).ReusedWithin (ReuseScope.Container);

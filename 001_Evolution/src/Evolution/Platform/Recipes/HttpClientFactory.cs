@@ -9,11 +9,6 @@ using ZALTEVAN.Core;
 using ZALTEVAN.Core.ServiceDiscovery;
 using ZALTEVAN.Core.Logging;
 using ZALTEVAN.Core.Http;
-using ZALTEVAN.Core.Exceptions;
-using ZALTEVAN.Core.Metrics;
-using ZALTEVAN.Core.Healthcheck;
-using ZALTEVAN.Core.Harvester;
-using ZALTEVAN.Core.Harvester.Implementation;
 using JalveTix.Types.Platform.ServiceDiscovery;
 
 using Evolution.Platform.Core.IoC.Funq;
@@ -66,7 +61,7 @@ namespace Evolution.Platform.Recipes
 		public IServiceDiscoverySelected<T, R> UseSimpleRegistryProvider(int? port=null, TimeSpan? serviceDiscoveryTimeout=null)
 		{
 			var log = _container.Resolve<ZALTEVAN.Core.Logging.ILogger> ();
-			var provider = new SimpleRegistryProvider (log, port:port??8085, service_discovery_timeout:serviceDiscoveryTimeout);
+			var provider = new SimpleRegistryProvider (log, port:port??8085, timeout:serviceDiscoveryTimeout);
 			_container.Register<IClusterProvider>( provider );
 
 			// Specialized registration with custom dealock resolver

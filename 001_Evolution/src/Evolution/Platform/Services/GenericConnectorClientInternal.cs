@@ -1,5 +1,4 @@
 using Evolution.Platform.Recipes;
-using Evolution.Platform.Services.Discovery;
 using Evolution.Platform.TextMessages.GenericConector;
 using Evolution.Types.MediaGateways.GenericConnector;
 using ZALTEVAN.Comun.Net;
@@ -48,7 +47,7 @@ namespace Evolution.Platform.Services
                 .UseLogger(logger)
                 .UseSimpleRegistryProvider()
                 .UseServerSetForServiceName("v1/Generic/receive", TimeSpan.FromSeconds(10))
-                .Build();
+                .Build("");
 
             // Every client is added to the composite so that Dispose releases all five together.
             _disposables.Add(_receiveService);
@@ -58,7 +57,7 @@ namespace Evolution.Platform.Services
                 .UseLogger(logger)
                 .UseSimpleRegistryProvider()
                 .UseServerSetForServiceName("v1/Generic/connectorInfo", TimeSpan.FromSeconds(10))
-                .Build();
+                .Build("");
 
             _disposables.Add(_connectorInfoService);
 
@@ -67,7 +66,7 @@ namespace Evolution.Platform.Services
                 .UseLogger(logger)
                 .UseSimpleRegistryProvider()
                 .UseServerSetForServiceName("v1/Generic/receiveSurvey", TimeSpan.FromSeconds(10))
-                .Build();
+                .Build("");
 
             _disposables.Add(_receiveSurveyService);
 
@@ -77,7 +76,7 @@ namespace Evolution.Platform.Services
                 .UseLogger(logger)
                 .UseSimpleRegistryProvider()
                 .UseServerSetForServiceName("v1/Generic/messages", TimeSpan.FromSeconds(10))
-                .Build();
+                .Build("");
 
             _disposables.Add(_messagesService);
 
@@ -86,7 +85,7 @@ namespace Evolution.Platform.Services
                 .UseLogger(logger)
                 .UseSimpleRegistryProvider()
                 .UseServerSetForServiceName("v1/Generic/dialog", TimeSpan.FromSeconds(10))
-                .Build();
+                .Build("");
 
             _disposables.Add(_dialogService);
 

@@ -5,7 +5,7 @@ using ZALTEVAN.Core;
 
 namespace Evolution.Platform.Services
 {
-    public interface INamedServiceClientFactory
+    public interface INamedServiceClientFactory : IDisposable
     {
         Task Initialize();
         Task<IService<T, R>> CreateServiceProxy<T, R>(string service_name);

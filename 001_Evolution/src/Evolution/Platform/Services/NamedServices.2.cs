@@ -5,7 +5,6 @@ using ZALTEVAN.Core.Logging;
 using System.Reactive.Linq;
 using System.Reactive.Concurrency;
 using Evolution.Queues.V1;
-using Evolution.Queues.V1.DTOs;
 using Evolution.Presence.Query;
 using Evolution.Presence;
 

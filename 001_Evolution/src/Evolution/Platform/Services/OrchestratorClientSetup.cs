@@ -1,7 +1,6 @@
 using System;
 using Evolution.Platform.Core.IoC.Funq;
 using Evolution.Platform.Recipes;
-using Evolution.Platform.Services.Discovery;
 using Evolution.Platform.Services.Orchestrator;
 using ZALTEVAN.Core.Logging;
 using ZALTEVAN.Core.Logging.Extensions;
@@ -34,12 +33,11 @@ namespace Evolution.Platform.Services
         }
 
         /// <summary>
-        /// Resolves IQueueServices, not the IOrchestratorServices registered above; it returns
-        /// whatever that type is registered as, or null.
+        /// Resolves the IOrchestratorServices registered above, or null.
         /// </summary>
-        public static IQueueServices TryResolveOrchestratorClient(this Container container)
+        public static IOrchestratorServices TryResolveOrchestratorClient(this Container container)
         {
-            return container.TryResolve<IQueueServices>();
+            return container.TryResolve<IOrchestratorServices>();
         }
     }
 }

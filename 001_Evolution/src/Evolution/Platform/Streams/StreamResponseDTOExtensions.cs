@@ -11,7 +11,7 @@ namespace Evolution.Platform.Streams
 	static class StreamResponseDTOExtensions
 	 // ----------------------------------------
 	{		
-		public 	
+		public static	
 		 
 		 // ------------------------------
 		 IObservable<DataWireFormat> 

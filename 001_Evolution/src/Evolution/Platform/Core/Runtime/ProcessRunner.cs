@@ -93,7 +93,7 @@ public class ProcessRunnerService : IHostedServiceMain
             Task<ExitedProcess> result;
             // Without a "close-timeout" value the run has no time limit and waits for the program
             // to exit on its own.
-            if (close_timeout.HasValue())
+            if (close_timeout != null && close_timeout.HasValue())
             {
                 result = _executer.RunToCompletionAsync(cmd, args, working_dir, close_timeout.Value);
             }

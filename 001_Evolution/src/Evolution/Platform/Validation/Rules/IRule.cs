@@ -1,4 +1,3 @@
-using Evolution.Platform.Validation.Context;
 
 namespace Evolution.Platform.Validation.Rules
 {
