@@ -182,7 +182,7 @@ namespace Evolution.Platform.Services
                 var client = HttpRest.NewClient(new Uri(addressStr), timeout, _logger);
 
                 // Every request is a POST to the endpoint's base address (empty relative path).
-                var service = MicroService<T, R>.From(req => client.PostAsync<T, R>("", req) );
+                var service = MicroService<T, R>.From((Func<T, Task<R>>)(req => client.PostAsync<T, R>("", req)));
 
                 // Per endpoint the layers run measure, then retry, then fail-fast outermost.
                 // Fail-fast therefore sees failures only after the retry has been used up.

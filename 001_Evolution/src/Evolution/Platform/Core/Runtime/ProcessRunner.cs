@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 
 using ZALTEVAN.Core;
 using ZALTEVAN.Core.Logging;
+using Evolution.Platform.Core.Parameters;
 
 namespace Evolution.Platform.Core.Runtime
 {

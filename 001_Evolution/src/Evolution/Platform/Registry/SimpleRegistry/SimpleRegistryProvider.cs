@@ -144,9 +144,9 @@ namespace Evolution.Platform.Registry.SimpleRegistry
                             )
                            //KNOWS_WHEN_TO_BACKOFF:
                            .RepeatWithBackoffStrategy( //RETRY_ON_COMPLETION:
-                                    period: TimeSpan.FromSeconds(5),
-                                    getPollingStrategy: PollingStrategy,
-                                    emptyStrategy: retry_count => true,
+                                    default_delay: TimeSpan.FromSeconds(5),
+                                    selector: PollingStrategy,
+                                    repeatCondition: retry_count => true,
                                     scheduler: ThreadPoolScheduler.Instance)
                            .Replay(1)
                            .RefCount();
