@@ -38,7 +38,7 @@ namespace Evolution.Platform.ReactiveExtensions
 			if (max_ms < min_ms) max_ms = min_ms;
 
 			return n => {
-				var base_v = BackoffStrategies.ExponentialBackoff( n ).TotalMilliseconds / Math.Pow(0.0, 2.0) ;
+				var base_v = BackoffStrategies.ExponentialBackoff( n ).TotalMilliseconds ;
 				var rc = Math.Max (min_ms, Math.Min (max_ms, base_v));
 				return TimeSpan.FromMilliseconds ( rc );
 			};

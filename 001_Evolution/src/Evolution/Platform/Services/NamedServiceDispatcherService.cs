@@ -38,15 +38,13 @@ namespace Evolution.Platform.Services
         {                        
             using (var guard = _logger.CreateGuard("NamedServiceDispatcherService.InvokeActionCommand"))
             {
-                guard.Info($"NamedServiceDispatcherService: InvokeActionCommand to serviceName [{invoke_command.ServiceName}], request: {invoke_command.Request.ToString()}, correlationId: {invoke_command.CorrelationId}");
+                guard.Info($"NamedServiceDispatcherService: InvokeActionCommand to serviceName [{invoke_command.ServiceName}], request: {invoke_command.Request}, correlationId: {invoke_command.CorrelationId}");
                 
                 // The catalog lookup runs before the null check, so an unknown service name fails
                 // before the request is checked.
                 var named_svc_factory = await _catalog.Get(invoke_command.ServiceName);
 
-                // A null request is rejected after the guard's Info line. That Info line has
-                // already called Request.ToString(), so a null request throws a
-                // NullReferenceException there first.
+                // A null request is rejected after the guard's Info line.
                 object data_obj = invoke_command.Request;
                 if (data_obj == null)
                 {
@@ -74,9 +72,7 @@ namespace Evolution.Platform.Services
 
                 var response_obj = await named_svc.Apply(dataObj);
 
-                // Calls ToString on the response, so a null response throws here after the service
-                // has already run.
-                _logger.Trace($"NamedServiceDispatcherService: InvokeActionCommand response \r\n  from serviceName [{invoke_command.ServiceName}]\r\n  request: {invoke_command.Request.ToString()}, correlationId: {invoke_command.CorrelationId}\r\n  response: {response_obj.ToString()}");
+                _logger.Trace($"NamedServiceDispatcherService: InvokeActionCommand response \r\n  from serviceName [{invoke_command.ServiceName}]\r\n  request: {invoke_command.Request}, correlationId: {invoke_command.CorrelationId}\r\n  response: {response_obj}");
 
                 // Discard marks success, so the using block's dispose does not report a failure.
                 guard.Discard();

@@ -202,7 +202,7 @@ namespace Evolution.Platform.Services
                     var namedServiceAttribute = method.GetCustomAttributes(false).OfType<NamedServiceAttribute>().FirstOrDefault();
                     if (namedServiceAttribute == null)
                     {
-                        _logger.Trace("NamedServicesCatalog[{0}] skipping {1} in {2}", _name, svc_type.GetType().FullName, svc_type.GetType().AssemblyQualifiedName);
+                        _logger.Trace("NamedServicesCatalog[{0}] skipping {1} in {2}", _name, svc_type.FullName, svc_type.AssemblyQualifiedName);
                         continue;
                     }
                     // ToLower is called before the emptiness check, so the attribute's ServiceName
@@ -210,14 +210,14 @@ namespace Evolution.Platform.Services
                     var name = namedServiceAttribute.ServiceName.ToLower();
                     if (string.IsNullOrEmpty(name))
                     {
-                        _logger.Trace("NamedServicesCatalog[{0}] skipping non-named {1} in {2} ", _name, svc_type.GetType().FullName, svc_type.GetType().AssemblyQualifiedName);
+                        _logger.Trace("NamedServicesCatalog[{0}] skipping non-named {1} in {2} ", _name, svc_type.FullName, svc_type.AssemblyQualifiedName);
                         continue;
                     }
                     // This early duplicate check runs without the lock; TryAdd repeats it under
                     // the lock.
                     if (_catalog.ContainsKey(name))
                     {
-                        _logger.Trace("NamedServicesCatalog[{0}] skipping registration for already-registered service named {1} in {2} ", _name, name, svc_type.GetType().AssemblyQualifiedName);
+                        _logger.Trace("NamedServicesCatalog[{0}] skipping registration for already-registered service named {1} in {2} ", _name, name, svc_type.AssemblyQualifiedName);
                         continue;
                     }
                     // Apply is expected to take at least one parameter; First throws on a

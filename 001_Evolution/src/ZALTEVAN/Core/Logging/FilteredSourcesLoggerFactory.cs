@@ -16,6 +16,7 @@ namespace ZALTEVAN.Core.Logging
         private ILogger _logger;
         private Container _builder;
         private IObservable<Diagnostics> _diagnostics_config;
+        private readonly System.Collections.Generic.List<IDisposable> _filters = new System.Collections.Generic.List<IDisposable>();
 
         public FilteredSourcesLoggerFactory(Container container, ILogger logger, IObservable<Diagnostics> diagnostics_config)
         {
@@ -55,8 +56,10 @@ namespace ZALTEVAN.Core.Logging
 
                 // The filter starts from a fresh SourceConfig and keeps it until the stream
                 // produces a first value.
-                return new ReactiveLoggerFilter(source_name, new SourceConfig(source_name), filter_stream, c.Resolve<ILogger>())
+                var filter = new ReactiveLoggerFilter(source_name, new SourceConfig(source_name), filter_stream, c.Resolve<ILogger>())
                         ;
+                lock (_filters) _filters.Add(filter);
+                return filter;
             }).ReusedWithin(ReuseScope.Container);
 
             _builder.Register<ILogger>(source_name, c =>
@@ -87,12 +90,17 @@ namespace ZALTEVAN.Core.Logging
         }
 
         /// <summary>
-        /// Disposing the container also disposes the container-owned filters, ending their
-        /// configuration subscriptions.
+        /// Disposes the filters this factory built, ending their configuration subscriptions; the
+        /// container belongs to the caller and stays usable.
         /// </summary>
         public void Dispose()
         {
-            _builder.Dispose();
+            lock (_filters)
+            {
+                foreach (var filter in _filters)
+                    filter.Dispose();
+                _filters.Clear();
+            }
         }
     }
 }

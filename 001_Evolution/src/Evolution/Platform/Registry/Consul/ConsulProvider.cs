@@ -73,8 +73,7 @@ namespace Evolution.Platform.Registry.Consul
 
         public Task<Nothing> UnannounceServiceAsync(string serviceId)
         {
-            return TaskFailed.FromException<Nothing>(
-                new NotImplementedException("UnannounceService is not implemented in ConsulProvider"));
+            return this._client.DeregisterServiceAsync(serviceId);
         }
     }
 

@@ -87,26 +87,32 @@ namespace Evolution.Platform.Registry.Consul
                     null);
         }
 
-        public Task<IList<ServiceInstance>> FindAllServices(Func<HealthService, bool> health_condition)
+        /// <summary>
+        /// The catalog lists the service names (v1/catalog/services); the health endpoint of each
+        /// name gives its instances, kept when health_condition holds.
+        /// </summary>
+        public async Task<IList<ServiceInstance>> FindAllServices(Func<HealthService, bool> health_condition)
         {
-            var url = $"v1/health/service";
-            var all_services_task = this._client.GetAsync<IList<HealthService>>(url).Then<IList<HealthService>, IList<ServiceInstance>>(
-                hs_list => hs_list
+            var names = await this._client.GetAsync<Dictionary<string, string[]>>("v1/catalog/services");
+            var per_name = await Task.WhenAll((names ?? new Dictionary<string, string[]>()).Keys.Select(
+                name => this._client.GetAsync<IList<HealthService>>($"v1/health/service/{name}")));
+
+            IList<ServiceInstance> all_services = per_name
+                               .Where(hs_list => hs_list != null)
+                               .SelectMany(hs_list => hs_list)
                                .Where(health_condition)
                                .Select(
                                    hs_item => hs_item
                                        .Service.AsServiceInstance())
-                               .ToList(),
-                null);
-
-            return all_services_task;
+                               .ToList();
+            return all_services;
         }
 
         public Task<Nothing> DeregisterServiceAsync(string serviceId)
         {
             // Goes through the shared client, whose base is the loopback agent address on the
-            // configured port.
-            return this._client.GetAsync<string>($"/v1/agent/service/deregister/{serviceId}")
+            // configured port. The agent deregisters on PUT.
+            return this._client.PutAsync<string>($"/v1/agent/service/deregister/{serviceId}", "")
                 .Then(resp => new Nothing(), null);
         }
     }

@@ -51,9 +51,8 @@ namespace Evolution.Platform.Registry.FileStorageProvider
 
         public Task<IList<ServiceInstance>> GetAllServices()
         {
-            // Returns the list created in the constructor, which nothing here fills, so it is
-            // empty and unrelated to the file's contents.
-            IList<ServiceInstance> list = this._serviceInstances;
+            // The instances read from the file.
+            IList<ServiceInstance> list = this.RegistryContent.ServiceInstanceCollection.ToList();
             return Tasks.FromResult(list);
         }
 
