@@ -16,7 +16,7 @@ namespace Evolution.Platform.Services.Workflows
     /// One run of a workflow definition whose input is a TWorkflowInputType.
     /// The workflow state starts with the members of the input; each step gets a new input of its own type,
     /// filled from its definition's input selectors, and writes its results into the state (its request Output).
-    /// Steps run in the definition's order: Complete(d) ends the run, Errored/Failed (or a throwing step) fails it,
+    /// Steps run in the definition's order: Complete (= Completed) ends the run, Errored (= Failed) or a throwing step fails it,
     /// any other result goes on to the next step. Run returns the state.
     /// </summary>
     public class WorkflowInstance<TWorkflowInputType> : WorkflowInstanceBase
@@ -73,12 +73,10 @@ namespace Evolution.Platform.Services.Workflows
                 switch (result.Result)
                 {
                     case WorkflowStepResultKind.Errored:
-                    case WorkflowStepResultKind.Failed:
                         throw new InvalidOperationException(
                             string.Format("Workflow {0} errored at step {1} ({2}): {3}", _definition.WorkflowName, i, step_definition.ActionName, result.Error?.Message),
                             result.Error);
                     case WorkflowStepResultKind.Complete:
-                    case WorkflowStepResultKind.Completed:
                         return state;
                 }
             }
