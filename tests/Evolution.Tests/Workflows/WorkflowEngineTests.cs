@@ -48,6 +48,7 @@ namespace Evolution.Tests.Workflows
                 .RegisterStep("run-cmd", c => new RunShellCommandHandler(c.Resolve<ILogger>()))
                 .RegisterStep("http-get", c => new HttpGetContentCommandHandler(c.Resolve<ILogger>()))
                 .RegisterStep("invoke-ws", c => new InvokeWebService(c.Resolve<IClusterProvider>(), c.Resolve<ILogger>()))
+                .RegisterStep("finish", c => new CompletingStep())
                 .Build();
         }
 
@@ -70,6 +71,17 @@ namespace Evolution.Tests.Workflows
             var state = (IDictionary<string, object>)result.Output;
             Assert.Equal(7L, state["CampaignId"]);
             Assert.Equal("I'm task 1", state["Reason"]);
+        }
+
+        [Fact]
+        public async Task A_step_that_completes_the_workflow_ends_it_before_later_steps()
+        {
+            var result = await Run(new { Folder = _folder },
+                Step("finish"),
+                Step("write-file", "FileName", "{Folder}/after.txt", "Text", "x"));
+
+            Assert.True(result.IsSuccessful, result.Error?.ToString());
+            Assert.False(File.Exists(Path.Combine(_folder, "after.txt")));
         }
 
         [Theory]
@@ -195,6 +207,14 @@ namespace Evolution.Tests.Workflows
                 }
             });
             return listener;
+        }
+
+        private class CompletingStep : WorkflowStepInstanceBase<object>
+        {
+            public override Task<WorkflowStepResult> Invoke(WorkflowStepRunRequest request)
+            {
+                return WorkflowCompletedOk();
+            }
         }
 
         // the registry the invoke-ws step looks the service up in: the services listed by the test
