@@ -16,6 +16,8 @@ namespace ZALTEVAN.Core
         private ServerSet _server_set;
         private ILogger _logger;
         private List<IOfferedServiceInstance> _services;
+        // One metered instance per service id, kept across calls so the marks accumulate.
+        private Dictionary<string, MeteredServiceInstance> _metered = new Dictionary<string, MeteredServiceInstance>();
 
         // constructor
         public DynamicDistributor(ServerSet server_set, ILogger logger)
@@ -40,8 +42,17 @@ namespace ZALTEVAN.Core
             // select the services
             var enumerable = _server_set.ServiceInstances.Select(sil =>
             {
-                // Each call builds new metered instances, so every one starts with an SLA of 1.0.
-                return new MeteredServiceInstance(sil);
+                // An instance seen before keeps its metering; a new one starts with an SLA of 1.0.
+                lock (_lock)
+                {
+                    MeteredServiceInstance metered;
+                    if (!_metered.TryGetValue(sil.ServiceID, out metered))
+                    {
+                        metered = new MeteredServiceInstance(sil);
+                        _metered[sil.ServiceID] = metered;
+                    }
+                    return metered;
+                }
             }).OrderBy(ii =>
             {
                 // Ascending order, so the lowest SLA comes first.

@@ -141,7 +141,7 @@ namespace ZALTEVAN.Core
                                                         .Finally(() => { _logger.Debug("About to dispose ClientWrapper"); new_client.Dispose(); }); 
             }
 
-            public String ToString()
+            public override String ToString()
             {
                 return string.Format("address:{0}, timeout:{1}s", _address, _timeout.TotalSeconds);
             }

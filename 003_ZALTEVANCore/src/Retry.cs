@@ -86,9 +86,9 @@ namespace ZALTEVAN.Core
                 }
                 else
                 {
-                     // Rethrows the inner exception, so task aggregate wrappers do not reach the
-                     // caller.
-                     throw ex.InnerException != null ? ex.InnerException : ex;    // throw prev ex
+                     // Rescue hands over the exception already unwrapped from the task's
+                     // aggregate wrapper, so it is passed on as it is (not its cause).
+                     return TaskFailed.FromException<R>(ex);    // throw prev ex
                 }
             });           
         }

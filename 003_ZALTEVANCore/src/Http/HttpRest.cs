@@ -101,7 +101,7 @@ namespace ZALTEVAN.Core.Http
 			_client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
         }
 
-        public string ToString()
+        public override string ToString()
         {
             return $"REST {_client.BaseAddress}";
         }
@@ -345,11 +345,7 @@ namespace ZALTEVAN.Core.Http
 
         }
 
-        /// <summary>
-        /// Hides rather than overrides ToString, so the prefix appears only when called through
-        /// this type.
-        /// </summary>
-        public new string ToString()
+        public override string ToString()
         {
             return $"BASICAUTH {base.ToString()}";
         }
@@ -379,11 +375,7 @@ namespace ZALTEVAN.Core.Http
 
         }
 
-        /// <summary>
-        /// Hides rather than overrides ToString, so the prefix appears only when called through
-        /// this type.
-        /// </summary>
-        public new string ToString()
+        public override string ToString()
         {
             return $"TokenAuth {base.ToString()}";
         }
