@@ -22,7 +22,7 @@ namespace ZALTEVAN.Core
             _should_retry = new ShouldRetryPolicy(() => new ShouldRetryStrategy( delegate  (int retryCount, Exception exception, out TimeSpan delay)
                                                                                     {
                                                                                         delay = TimeSpan.FromMilliseconds(0);
-                                                                                        if (retryCount >= inmediate_retries)
+                                                                                        if (retryCount > inmediate_retries)
                                                                                             return false;
                                                                                         else return true;
                                                                                     }));
@@ -38,12 +38,13 @@ namespace ZALTEVAN.Core
             _should_retry = new ShouldRetryPolicy(() => new ShouldRetryStrategy(delegate(int retryCount, Exception exception, out TimeSpan delay)
                                                                                 {
                                                                                     var count = delays.Count();
-                                                                                    if (retryCount < 1)
-                                                                                        retryCount = 1;
-                                                                                    if (retryCount >= count)
-                                                                                        retryCount = count;
+                                                                                    var index = retryCount;
+                                                                                    if (index < 1)
+                                                                                        index = 1;
+                                                                                    if (index >= count)
+                                                                                        index = count;
 
-                                                                                    delay = delays[retryCount - 1];
+                                                                                    delay = delays[index - 1];
 
                                                                                     if (retryCount > retries)
                                                                                         return false; // we already did it n times
