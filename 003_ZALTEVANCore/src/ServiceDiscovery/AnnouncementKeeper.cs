@@ -120,6 +120,9 @@ namespace ZALTEVAN.Core.ServiceDiscovery
 			{
 				_subscription.Dispose();
 				_subscription = null;
+				// The timer never completes by itself, so stopping it is the completion that
+				// unannounces the instance.
+				OnCompleted();
 				_logger.Trace($"AnnouncementKeeper Disposed! {_ServiceName} -> {_ServiceAddress.ToString()}");
 			}
 		}
