@@ -33,7 +33,8 @@ namespace Evolution.Tests.Core
                 // the list rotates before each call, so the first call starts at the second address
                 var serverSet = new StaticServerSet("adder", new[] { liveUri, deadUri });
                 var logger = new ListLogger();
-                using (var proxy = new LoadBalancerProxy<AddRequest, AddReply>(serverSet, Timeout, logger))
+                // the way the platform builds it: factory, then a blocking CreateService
+                using (var proxy = new LoadBalancerProxyFactory<AddRequest, AddReply>(serverSet, Timeout, logger).CreateService())
                 {
                     var first = await proxy.Apply(new AddRequest { A = 20, B = 22 });
                     var second = await proxy.Apply(new AddRequest { A = 1, B = 2 });
@@ -52,6 +53,25 @@ namespace Evolution.Tests.Core
                 Assert.Equal("{\"A\":20,\"B\":22}", rec.Body);
                 Assert.Equal(2, live.Requests.Count);
                 Assert.Contains(logger.Lines, l => l.Contains("Retrying adder"));
+            }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public async Task Without_a_server_list_the_call_times_out(bool withRetryPolicy)
+        {
+            var logger = new ListLogger();
+            using (var proxy = new LoadBalancerProxy<AddRequest, AddReply>(new ServerSet("nobody"), TimeSpan.FromMilliseconds(50), logger))
+            {
+                var started = DateTime.UtcNow;
+                var ex = await Record.ExceptionAsync(() => withRetryPolicy
+                    ? proxy.Apply(new AddRequest(), RetryPolicies.Backoff(2, TimeSpan.FromMilliseconds(1)))
+                    : proxy.Apply(new AddRequest(), TimeSpan.FromMilliseconds(50)));
+
+                Assert.IsType<TimeoutException>(ex);
+                // the policy fetches the list three times
+                Assert.True(DateTime.UtcNow - started >= TimeSpan.FromMilliseconds(withRetryPolicy ? 150 : 50));
             }
         }
 
