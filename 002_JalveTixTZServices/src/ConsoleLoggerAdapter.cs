@@ -16,8 +16,7 @@ namespace JalveTix.TZ.Services
 
         public void Debug(string sTexto)
         {
-            // The prefix text is printed exactly as written here.
-            Console.WriteLine(string.Format("Dugeb: {0}", sTexto));
+            Console.WriteLine(string.Format("Debug: {0}", sTexto));
         }
 
         public void Error(string sTexto)

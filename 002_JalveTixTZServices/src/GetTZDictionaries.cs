@@ -34,8 +34,7 @@ namespace JalveTix.TZ.Services
             {
                 var result = _storage.GetTZDictionaries();
                 outList.List.AddRange(result);
-                // The end trace uses the GetFrameworkTZList label, not this class's name.
-                _logger.Trace($"GetFrameworkTZList End: {result.Count()} registers");
+                _logger.Trace($"GetTZDictionaries End: {result.Count()} registers");
                 return Tasks.FromResult<TZMapItemList>(outList);
             }
             catch (Exception x)

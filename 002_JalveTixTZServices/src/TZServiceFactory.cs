@@ -1,5 +1,7 @@
+using ZALTEVAN.Core;
 using ZALTEVAN.Core.Logging;
 using System;
+using System.Reactive.Linq;
 
 namespace JalveTix.TZ.Services
 {
@@ -11,12 +13,18 @@ namespace JalveTix.TZ.Services
         private TZConfiguration _config;
         private ITZStorage _storage;
         private ILogger _logger;
+        private IDisposable _periodicUpdate;
 
         private TZServiceFactory(TZConfiguration config, ITZStorage storage, ILogger logger)
         {
             _config = config;
             _storage = storage;
             _logger = logger;
+            // UpdateEvery turns on the refresh of the shift table from the system zones, once per
+            // period; the service is not disposed after each run, as that would dispose the shared storage.
+            if (config != null && config.IsUpdateTZTableEnabled)
+                _periodicUpdate = Observable.Interval(config.UpdateTimeZonesTablePeriodicTimeSpan)
+                    .Subscribe(_ => GetUpdateTZShiftService().Apply(new Nothing()));
         }
 
         public static TZServiceFactory Create(TZConfiguration config, ITZStorage storage, ILogger logger)
@@ -82,10 +90,12 @@ namespace JalveTix.TZ.Services
         }
 
         /// <summary>
-        /// Does nothing, so disposing the factory leaves the shared storage open.
+        /// Stops the periodic update; the shared storage stays open.
         /// </summary>
         public void Dispose()
         {
+            if (_periodicUpdate != null)
+                _periodicUpdate.Dispose();
         }
     }
 }

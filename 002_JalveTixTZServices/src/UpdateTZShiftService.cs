@@ -88,7 +88,11 @@ namespace JalveTix.TZ.Services
         {
             List<TZFrameWork> fwTimeZones = new List<TZFrameWork>();
 
-            System.Collections.ObjectModel.ReadOnlyCollection<TimeZoneInfo> tzinfos = TimeZoneInfo.GetSystemTimeZones();
+            // Where the system lists IANA ids (Linux) while the tables hold Windows ids, each zone is
+            // taken as its Windows zone, once per Windows id.
+            IEnumerable<TimeZoneInfo> tzinfos = TimeZoneInfo.GetSystemTimeZones()
+                .Select(tz => tz.HasIanaId && TimeZoneInfo.TryConvertIanaIdToWindowsId(tz.Id, out string winId) ? TimeZoneInfo.FindSystemTimeZoneById(winId) : tz)
+                .GroupBy(tz => tz.Id).Select(g => g.First());
             foreach (TimeZoneInfo tz in tzinfos)
             {
                 TZFrameWork fwTZ = new TZFrameWork();
@@ -163,11 +167,11 @@ namespace JalveTix.TZ.Services
 
         protected TimeSpan GetCallCenterShift()
         {
-            // Zero is returned if the lookup yields null.
+            // Zero is returned if the lookup yields null or no call-center zone was configured.
             TimeSpan prgTZShift = new TimeSpan(0);
             // FindSystemTimeZoneById throws when the id is unknown, so an unknown configured zone
             // fails the whole run through the caller's catch.
-            TimeZoneInfo BOTimeZone = System.TimeZoneInfo.FindSystemTimeZoneById(_config.CallCenterTimeZone.Id);
+            TimeZoneInfo BOTimeZone = _config.CallCenterTimeZone == null ? null : System.TimeZoneInfo.FindSystemTimeZoneById(_config.CallCenterTimeZone.Id);
             if (BOTimeZone != null)
             {
                 prgTZShift = BOTimeZone.GetUtcOffset(new DateTimeOffset(System.DateTime.UtcNow, TimeSpan.Zero));

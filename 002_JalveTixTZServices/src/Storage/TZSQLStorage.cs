@@ -60,7 +60,7 @@ namespace JalveTix.TZ.Services.Storage {
                                   ,[LocalShift] as LocalShift
                                   ,[UpdatedOn] as UpdatedOn
                                   ,[UpdatedReason] as UpdatedReason
-                                  ,[UpdatedReason] as UpdatedReason
+                                  ,[IdSystemTimeZone] as IdSystemTimeZone
                                 from [TZ_Shift] where IdTimeZoneShift=" + id.Value().ToString();
 
                 // First() throws when no row has this id.
@@ -370,8 +370,7 @@ namespace JalveTix.TZ.Services.Storage {
                                    ,[LocalShift] as LocalShift
                                    ,[UpdatedOn] as UpdatedOn
                                    ,[UpdatedReason] as UpdatedReason
-                                   ,CASE zn.DisplayName 
-                                        WHEN NULL THEN IsNull(zn.CustomName, '') 
+                                   ,CASE IsNull(zn.DisplayName, '') 
                                         WHEN '' THEN IsNull(zn.CustomName, '') 
                                         ELSE zn.DisplayName 
                                     END as LabelZoneName
@@ -397,8 +396,7 @@ namespace JalveTix.TZ.Services.Storage {
                                    ,[LocalShift] as LocalShift
                                    ,[UpdatedOn] as UpdatedOn
                                    ,[UpdatedReason] as UpdatedReason
-                                   ,CASE zn.DisplayName 
-                                        WHEN NULL THEN IsNull(zn.CustomName, '') 
+                                   ,CASE IsNull(zn.DisplayName, '') 
                                         WHEN '' THEN IsNull(zn.CustomName, '') 
                                         ELSE zn.DisplayName 
                                     END as LabelZoneName
@@ -428,16 +426,13 @@ namespace JalveTix.TZ.Services.Storage {
                                    ,[LocalShift] as LocalShift
                                    ,[UpdatedOn] as UpdatedOn
                                    ,[UpdatedReason] as UpdatedReason
-                                   ,CASE zn.znClass
-                                        WHEN NULL THEN
-                                            CASE zn2.DisplayName 
-                                                WHEN NULL THEN IsNull(zn2.CustomName, '') 
+                                   ,CASE WHEN zn.znClass IS NULL THEN
+                                            CASE IsNull(zn2.DisplayName, '') 
                                                 WHEN '' THEN IsNull(zn2.CustomName, '') 
                                                 ELSE zn2.DisplayName 
                                             END
                                         ELSE
-                                            CASE zn.DisplayName 
-                                                WHEN NULL THEN IsNull(zn.CustomName, '') 
+                                            CASE IsNull(zn.DisplayName, '') 
                                                 WHEN '' THEN IsNull(zn.CustomName, '') 
                                                 ELSE zn.DisplayName 
                                             END
