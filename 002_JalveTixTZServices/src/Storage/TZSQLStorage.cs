@@ -60,7 +60,7 @@ namespace JalveTix.TZ.Services.Storage {
                                   ,[LocalShift] as LocalShift
                                   ,[UpdatedOn] as UpdatedOn
                                   ,[UpdatedReason] as UpdatedReason
-                                  ,[IdSystemTimeZone] as IdSystemTimeZone
+                                  ,[UpdatedReason] as UpdatedReason
                                 from [TZ_Shift] where IdTimeZoneShift=" + id.Value().ToString();
 
                 // First() throws when no row has this id.
@@ -370,7 +370,8 @@ namespace JalveTix.TZ.Services.Storage {
                                    ,[LocalShift] as LocalShift
                                    ,[UpdatedOn] as UpdatedOn
                                    ,[UpdatedReason] as UpdatedReason
-                                   ,CASE IsNull(zn.DisplayName, '') 
+                                   ,CASE zn.DisplayName 
+                                        WHEN NULL THEN IsNull(zn.CustomName, '') 
                                         WHEN '' THEN IsNull(zn.CustomName, '') 
                                         ELSE zn.DisplayName 
                                     END as LabelZoneName
@@ -396,7 +397,8 @@ namespace JalveTix.TZ.Services.Storage {
                                    ,[LocalShift] as LocalShift
                                    ,[UpdatedOn] as UpdatedOn
                                    ,[UpdatedReason] as UpdatedReason
-                                   ,CASE IsNull(zn.DisplayName, '') 
+                                   ,CASE zn.DisplayName 
+                                        WHEN NULL THEN IsNull(zn.CustomName, '') 
                                         WHEN '' THEN IsNull(zn.CustomName, '') 
                                         ELSE zn.DisplayName 
                                     END as LabelZoneName
@@ -426,13 +428,16 @@ namespace JalveTix.TZ.Services.Storage {
                                    ,[LocalShift] as LocalShift
                                    ,[UpdatedOn] as UpdatedOn
                                    ,[UpdatedReason] as UpdatedReason
-                                   ,CASE WHEN zn.znClass IS NULL THEN
-                                            CASE IsNull(zn2.DisplayName, '') 
+                                   ,CASE zn.znClass
+                                        WHEN NULL THEN
+                                            CASE zn2.DisplayName 
+                                                WHEN NULL THEN IsNull(zn2.CustomName, '') 
                                                 WHEN '' THEN IsNull(zn2.CustomName, '') 
                                                 ELSE zn2.DisplayName 
                                             END
                                         ELSE
-                                            CASE IsNull(zn.DisplayName, '') 
+                                            CASE zn.DisplayName 
+                                                WHEN NULL THEN IsNull(zn.CustomName, '') 
                                                 WHEN '' THEN IsNull(zn.CustomName, '') 
                                                 ELSE zn.DisplayName 
                                             END
