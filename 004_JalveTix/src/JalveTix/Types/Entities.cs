@@ -431,16 +431,16 @@ namespace JalveTix.Types
 
             // sParametro6 is read twice: ParseCSV takes the call-hour keys from it, and
             // TZAssignOptions.FromCSV builds the time-zone options from the same text.
-            ParseCSV(taskParams.sParametro6);
+            ParseCSV(taskParams.sParametro6 ?? "");
 
             // Parsear y setear OptionsTZ y OptionsPhone desde sParametro6 y sParametro7
-            this.OptionsTZ = TZ.TZAssignOptions.FromCSV(taskParams.sParametro6);
+            this.OptionsTZ = TZ.TZAssignOptions.FromCSV(taskParams.sParametro6 ?? "");
 
             // Both parameter texts feed the same properties through ParseCSV, so a key present in
             // sParametro7 overrides the value read from sParametro6.
-            ParseCSV(taskParams.sParametro7);
+            ParseCSV(taskParams.sParametro7 ?? "");
 
-            this.OptionsPhone = Phone.PhoneAssignOptions.FromCSV(taskParams.sParametro7);
+            this.OptionsPhone = Phone.PhoneAssignOptions.FromCSV(taskParams.sParametro7 ?? "");
         }
     }
 

@@ -45,9 +45,8 @@ namespace JalveTix.Types.Event
         #region Methods to help Hash Generation
         public static int MakeHash(long hasheableId)
 		{
-		    // The cast applies before %, so the long is cut to int first. A negative id gives a
-		    // negative result, for example -5 gives -5.
-		    return (int)hasheableId % 256;
+		    // The remainder keeps the hash in 0..255 for negative ids too (-5 gives 5).
+		    return (int)Math.Abs(hasheableId % 256);
 		}
 
         /// <summary>

@@ -320,6 +320,11 @@ namespace JalveTix.WS.Customer.V1
             {
                 JalveTix.Types.Activity_V1 a     = new JalveTix.Types.Activity_V1( this.CustomerId.GetValueOrDefault ( 0 ) );
                                                 this.   Copy ( a );
+                                                // Copy skips int? to int (and long? to long): set those here.
+                                                a.      List = this.List.GetValueOrDefault ();
+                                                a.      Status = this.Status.GetValueOrDefault ();
+                                                a.      MaxAttempts = this.MaxAttempts.GetValueOrDefault ();
+                                                a.      AssignedAgent = this.AssignedAgent.GetValueOrDefault ();
                                                 a.      CampaignId = this.CampaignId.GetValueOrDefault (0);
                                                 a.      OriginalId = this.OriginalId;
                 return a;
