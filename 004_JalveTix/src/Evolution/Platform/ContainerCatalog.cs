@@ -56,13 +56,13 @@ namespace Evolution.Platform
         }
 
         /// <summary>
-        /// Only other_config_name is passed through NormalizedConfigurationFilename, and no ".json"
-        /// is added. me is compared as stored.
+        /// Both names are passed through NormalizedConfigurationFilename, so a stored "that.json"
+        /// matches "that" or "that.json".
         /// </summary>
         public static bool IsEqual(this ContainerItem me, string other_path, string other_config_name)
         {
             var other = Matrix.ContainerParams.NormalizedConfigurationFilename(other_config_name);
-            return string.Equals(me.Configuration_name, other, StringComparison.OrdinalIgnoreCase) &&
+            return string.Equals(Matrix.ContainerParams.NormalizedConfigurationFilename(me.Configuration_name), other, StringComparison.OrdinalIgnoreCase) &&
             string.Equals(me.Path, other_path, StringComparison.OrdinalIgnoreCase);
         }
 
@@ -160,7 +160,7 @@ namespace Evolution.Platform
                 if (_containers.Containers == null)
                     return false;
 
-                var toRemove = _containers.Containers.Where(it => it.IsEqual(item)).ToList();
+                var toRemove = _containers.Containers.Where(it => it.IsEqual(item.Path, item.Configuration_name)).ToList();
                 if (!toRemove.Any())
                 {
                     return true;
@@ -186,7 +186,7 @@ namespace Evolution.Platform
             {
                 lock (_containers)
                 {
-                    list = list.Concat(_containers.Containers).ToList();
+                    list = list.Concat(_containers.Containers ?? new List<ContainerItem>()).ToList();
                 }
             }
             return list.ToList();

@@ -173,6 +173,7 @@ namespace Evolution.Types.MediaGateways.MessagingAPI
 {
     #region Incoming Messages
 
+    [DataContract]
     public class SubmitIncomingMessage
     {
         /// <summary>
@@ -194,8 +195,10 @@ namespace Evolution.Types.MediaGateways.MessagingAPI
         [DataMember(Name = "to_user_display_name")]
         public string ToUserDisplayName { get; set; }
         /// <summary>
-        /// Channel carries no DataMember name, unlike the members around it.
+        /// Channel carries no DataMember name, unlike the members around it: its wire name is the
+        /// property name (name not known from the code; kept as it travelled before).
         /// </summary>
+        [DataMember]
         public int Channel { get; set; }
         [DataMember(Name = "data")]
         public List<KeyValuePair<string, string>> Data { get; set; }
@@ -285,6 +288,7 @@ namespace Evolution.Types.MediaGateways.MessagingAPI
 
 namespace Evolution.Types.MediaGateways.GenericConnector
 {
+    [DataContract]
     public class ConnectorInfoResponseDTO
     {
         /// <summary>
@@ -315,6 +319,7 @@ namespace Evolution.Types.MediaGateways.GenericConnector
         public string StrategyDn { get; set; }
     }
 
+    [DataContract]
     public class ConnectorInfoRequestDTO
     {
         [DataMember(Name = "route")]
@@ -368,6 +373,7 @@ namespace Evolution.Types.MediaGateways.GenericConnector
     /// Survey, dialogId and namespace travel together in one payload. DialogID uses the wire name
     /// "dialogId".
     /// </summary>
+    [DataContract]
     public class SurveyRequestDTO
     {
         [DataMember(Name = "survey")]
@@ -380,12 +386,14 @@ namespace Evolution.Types.MediaGateways.GenericConnector
         public string Namespace { get; set; }
     }
 
+    [DataContract]
     public class SurveyResponseDTO
     {
         [DataMember(Name = "result")]
         public bool Result { get; set; }
     }
 
+    [DataContract]
     public class SurveyDTO
     {
         [DataMember(Name = "surveyDefinitionId")]

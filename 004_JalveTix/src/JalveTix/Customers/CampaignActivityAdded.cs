@@ -9,6 +9,14 @@ namespace JalveTix.Customers
         public AddNewCampaignActivityBase Event { get; set; }
 
         /// <summary>
+        /// For the JSON reader of stored events; the fields come from the JSON.
+        /// </summary>
+        [Newtonsoft.Json.JsonConstructor]
+        protected CampaignActivityAdded()
+        {
+        }
+
+        /// <summary>
         /// The campaign id goes to the wrapped event, and the customer id stays on this wrapper.
         /// </summary>
         public CampaignActivityAdded(long campaign_id, long customer_id)

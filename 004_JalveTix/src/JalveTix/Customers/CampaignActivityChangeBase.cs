@@ -30,6 +30,14 @@ namespace JalveTix.Customers
         public int? Priority { get; set; }
 
         /// <summary>
+        /// For the JSON reader; the fields come from the JSON.
+        /// </summary>
+        [Newtonsoft.Json.JsonConstructor]
+        protected CampaignActivityChangeBase()
+        {
+        }
+
+        /// <summary>
         /// Only CampaignId is set. CustomerId stays 0 and every other field stays null.
         /// </summary>
         public CampaignActivityChangeBase(long campaign_id)

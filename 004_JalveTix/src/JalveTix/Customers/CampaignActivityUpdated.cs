@@ -9,6 +9,14 @@ namespace JalveTix.Customers
         public CampaignActivityChangeBase Event { get; set; }
 
         /// <summary>
+        /// For the JSON reader of stored events; the fields come from the JSON.
+        /// </summary>
+        [Newtonsoft.Json.JsonConstructor]
+        protected CampaignActivityUpdated()
+        {
+        }
+
+        /// <summary>
         /// Creates an empty change set for the campaign. The caller fills in the fields that
         /// changed.
         /// </summary>

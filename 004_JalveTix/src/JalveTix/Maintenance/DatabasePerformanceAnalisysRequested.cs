@@ -63,7 +63,7 @@ namespace JalveTix.Maintenance
             MaxRows = 10;
         }
 
-        public string ToString()
+        public override string ToString()
         {
             return String.Format("CorrelationId: {0}, MaxRows: {1}",CorrelationId, MaxRows);
         }

@@ -54,8 +54,7 @@ namespace JalveTix.Maintenance
 		}
 
 		/// <summary>
-		/// Copies the fragments and summarises them. The summary calls Max, so an empty sequence
-		/// throws here.
+		/// Copies the fragments and summarises them; an empty sequence gives a zeroed summary.
 		/// </summary>
 		public FragmentationReport(FragmentationReportRequested req, IEnumerable<FragmentationData> fragments)
 		{

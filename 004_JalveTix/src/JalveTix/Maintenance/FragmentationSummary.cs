@@ -23,8 +23,7 @@ namespace JalveTix.Maintenance
 			var frags= fragments.ToList();
 			// Uses the fixed 1000-page cut, not the request threshold.
 			this.FragmentedIndexesOver1000Pages = frags.Count(f => f.PageCount >= 1000);
-			// Max throws InvalidOperationException when the list is empty.
-			this.MaxAvgFragmentationInPercent = frags.Max(f => f.AvgFragmentationInPercent);
+			this.MaxAvgFragmentationInPercent = frags.Count == 0 ? 0 : frags.Max(f => f.AvgFragmentationInPercent);
 
 
 			// Only indexes over 15 percent fragmented count towards the key indicator.
@@ -44,7 +43,7 @@ namespace JalveTix.Maintenance
 
 		}
 
-		public string ToString()
+		public override string ToString()
 		{
 			return String.Format( @"
      FragmentationKeyIndicator: {0} 

@@ -134,8 +134,7 @@ namespace Evolution.Platform.TextMessages
         }
 
         /// <summary>
-        /// This constructor does not run the default constructor, so Attachments and Data stay null
-        /// here and ToString throws until Attachments is set.
+        /// Runs the default constructor first, so Attachments and Data start empty.
         /// </summary>
         public TextMessage(string authorUserDisplayName,
                            string authorUserId,
@@ -148,7 +147,7 @@ namespace Evolution.Platform.TextMessages
                            string messageId,
                            DateTime createdTimeUTC,
                            string dialogId,
-                           string providerId)
+                           string providerId) : this()
         {
             AuthorUserDisplayName = authorUserDisplayName;
             AuthorUserId = authorUserId;

@@ -58,7 +58,7 @@ namespace Evolution.Platform.TimeLine
             return null;
         }
 
-        public string ToString()
+        public override string ToString()
         {
             return Value;
         }

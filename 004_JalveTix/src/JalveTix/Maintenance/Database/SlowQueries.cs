@@ -18,11 +18,7 @@ namespace JalveTix.Maintenance.Database
         public System.DateTime last_execution_time { get; set; }
         public string query_plan { get; set; }
 
-        /// <summary>
-        /// Hides object.ToString instead of overriding it, so it only runs through a SlowQueries
-        /// reference.
-        /// </summary>
-        public string ToString()
+        public override string ToString()
         {
             // Each line pairs the last value with its total.
             return string.Format(@"statement: {0}

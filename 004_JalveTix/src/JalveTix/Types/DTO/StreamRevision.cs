@@ -61,16 +61,18 @@ namespace JalveTix.Types.DTO
         }
 
         /// <summary>
-        /// Both operands must be non-null, because they are compared by Value and not by reference.
+        /// Compared by Value; two nulls are equal, one null is not.
         /// </summary>
         public static bool operator ==(StreamRevision lhs, StreamRevision rhs)
         {
+            if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null))
+                return ReferenceEquals(lhs, rhs);
             return lhs.Value == rhs.Value;
         }
 
         public static bool operator !=(StreamRevision lhs, StreamRevision rhs)
         {
-            return !(lhs.Value == rhs.Value);
+            return !(lhs == rhs);
         }
 
         public override string ToString()

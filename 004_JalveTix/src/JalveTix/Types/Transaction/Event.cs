@@ -67,7 +67,7 @@ namespace JalveTix.Types.Transaction
     {
         /// <summary>
         /// Turns the web service event into the plain event, keeping its identity and hash;
-        /// DialogContactId and Contacted are dropped.
+        /// DialogContactId is dropped.
         /// </summary>
         public TransactionClosed AsTransactionClosed()
         {
@@ -82,7 +82,8 @@ namespace JalveTix.Types.Transaction
                 ClosedTime = ClosedTime,
                 CustomerId = CustomerId,
                 ResolutionCode = ResolutionCode,
-                SegmentId = SegmentId
+                SegmentId = SegmentId,
+                Contacted = Contacted
             }; 
         }
 
@@ -102,7 +103,8 @@ namespace JalveTix.Types.Transaction
                 ClosedTime = ClosedTime,
                 CustomerId = CustomerId,
                 ResolutionCode = ResolutionCode,
-                SegmentId = SegmentId
+                SegmentId = SegmentId,
+                Contacted = Contacted
             }; 
         }
     }

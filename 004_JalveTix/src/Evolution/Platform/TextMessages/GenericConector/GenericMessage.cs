@@ -11,6 +11,7 @@ namespace Evolution.Platform.TextMessages.GenericConector
     /// Exchange format of the generic connector; DataMember names fix the snake_case field names on
     /// the wire, for example message_id.
     /// </summary>
+    [DataContract]
     public class GenericMessage : IAmDumpable
     {
         [DataMember(Name = "message_id")]

@@ -7,6 +7,7 @@ namespace Evolution.Platform.TextMessages.GenericConector
     /// Exchange structure for generic connector. 
     /// Part of GenericMessage
     /// </summary>
+    [DataContract]
     public class GenericMessageAttachment
     {
         /// <summary>

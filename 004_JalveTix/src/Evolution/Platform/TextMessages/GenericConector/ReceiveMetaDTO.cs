@@ -5,6 +5,7 @@ namespace Evolution.Platform.TextMessages.GenericConector
     /// <summary>
     /// Exchange structure for generic connector.
     /// </summary>
+    [DataContract]
     public class ReceiveMetaDTO
     {        
         /// <summary>

@@ -7,6 +7,7 @@ namespace Evolution.Platform.TextMessages.GenericConector
     /// <summary>
     /// Request for an attachment by its id, with the message context and request metadata.
     /// </summary>
+    [DataContract]
     public class GetAttachmentRequestDTO
     {
         [DataMember(Name = "attachment_id")]
@@ -35,6 +36,7 @@ namespace Evolution.Platform.TextMessages.GenericConector
     /// <summary>
     /// Response holding the attachment bytes and its MIME type.
     /// </summary>
+    [DataContract]
     public class GetAttachmentResponseDTO
     {
         /// <summary>
@@ -48,9 +50,9 @@ namespace Evolution.Platform.TextMessages.GenericConector
         public byte[] Content { get; set; }       
        
         /// <summary>
-        /// Has no DataMember attribute, unlike Content, so its wire name is the property name
-        /// itself.
+        /// Has no DataMember name, unlike Content, so its wire name is the property name itself.
         /// </summary>
+        [DataMember]
         public string mimeType { get; set; }
     }
     
@@ -58,6 +60,7 @@ namespace Evolution.Platform.TextMessages.GenericConector
     /// <summary>
     /// Request from the connector delivering one incoming message.
     /// </summary>
+    [DataContract]
     public class ReceiveRequestDTO
     {        
         [DataMember(Name = "message")]
@@ -87,6 +90,7 @@ namespace Evolution.Platform.TextMessages.GenericConector
         }
     }
 
+    [DataContract]
     public class ReceiveResponseDTO
     {
         /// <summary>
@@ -108,6 +112,7 @@ namespace Evolution.Platform.TextMessages.GenericConector
     /// <summary>
     /// Request to the connector to send one outgoing message along with its context.
     /// </summary>
+    [DataContract]
     public class SendRequestDTO
     {        
         [DataMember(Name = "message")]
@@ -133,6 +138,7 @@ namespace Evolution.Platform.TextMessages.GenericConector
     /// <summary>
     /// The context update is not initialized, so it is null when the response carries none.
     /// </summary>
+    [DataContract]
     public class  SendResponseDTO
     {      
         [DataMember(Name = "message_context_update")]

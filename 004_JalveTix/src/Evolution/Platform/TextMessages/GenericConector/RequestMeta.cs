@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 
 namespace Evolution.Platform.TextMessages.GenericConector
 {   
+    [DataContract]
     public class RequestMeta
     {              
         [DataMember(Name = "credentials")]

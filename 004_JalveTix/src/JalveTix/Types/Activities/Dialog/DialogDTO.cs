@@ -102,12 +102,8 @@ namespace JalveTix.Types.Activities.Dialog
         {
         }
 
-        /// <summary>
-        /// The event name passed is "FastTransferRequestedNotification", the same as the request
-        /// event, so the two types share that name.
-        /// </summary>
         public FastTransferMadeNotification(string dialogContactId, string callGuid, DateTime startTimeUTC, string origin, string destination, bool wasSuccessful)
-            : base("FastTransferRequestedNotification", dialogContactId, MakeHash(dialogContactId))
+            : base("FastTransferMadeNotification", dialogContactId, MakeHash(dialogContactId))
         {
             DialogContactId = dialogContactId;
             StartTimeUTC = startTimeUTC;
@@ -257,9 +253,8 @@ namespace JalveTix.Types.Activities.Dialog
                 dataDTO.DialogContext.Add(ns, dNamespaceValues);
                 //add namespace values
                 foreach (KeyValuePair<string, List<DialogContextValueDTO>> varhist in nsdict.Value) {
-                    // An empty history list gives null from LastOrDefault, and reading .Value then
-                    // throws; the last entry by list order wins, not by TStamp.
-                    dNamespaceValues.Add(varhist.Key, varhist.Value.LastOrDefault().Value);
+                    // An empty history list gives null; the last entry by list order wins, not by TStamp.
+                    dNamespaceValues.Add(varhist.Key, varhist.Value.LastOrDefault()?.Value);
                 }
             }
             return dataDTO;

@@ -79,8 +79,7 @@ namespace JalveTix.Types.WorkFlow.DTO
 
         public override int GetHashCode()
         {
-            // Convert.ToInt32 throws OverflowException when Id is outside the Int32 range.
-            return Convert.ToInt32(Id);
+            return Id.GetHashCode();
         }
     }
 

@@ -256,6 +256,7 @@ namespace JalveTix.WS.Customer.V1
         {
             obj.Copy(this);
             this.CustomerId = obj.CustomerId;
+            this.Email2 = obj.EMail2;
             if( obj.Activities != null && obj.Activities.Count > 0)
                 this.Activities = obj.Activities.Select(val => new Activity_V1(val)).ToList();
             if (obj.Locators != null && obj.Locators.Count > 0)
@@ -322,6 +323,10 @@ namespace JalveTix.WS.Customer.V1
                                                 this.   Copy ( a );
                                                 a.      CampaignId = this.CampaignId.GetValueOrDefault (0);
                                                 a.      OriginalId = this.OriginalId;
+                                                a.      List = this.List.GetValueOrDefault(0);
+                                                a.      Status = this.Status.GetValueOrDefault(0);
+                                                a.      MaxAttempts = this.MaxAttempts.GetValueOrDefault(0);
+                                                a.      AssignedAgent = this.AssignedAgent.GetValueOrDefault(0);
                 return a;
             }
         }
