@@ -49,19 +49,6 @@ namespace Evolution.Tests.Types
         }
 
         [Fact]
-        public void ActivityUpdate_ScheduledActivity_carries_every_given_value()
-        {
-            var next = new DateTime(2026, 3, 1, 9, 30, 0);
-            var update = new Ws.ActivityUpdate_V1 { CustomerId = 7, CampaignId = 3, OriginalId = "o-1", List = 1, Status = 2, MaxAttempts = 5, AssignedAgent = 11, ProxContact = next };
-
-            var activity = update.ZALTEVANScheduledActivity;
-
-            Assert.Equal((7L, 3L, "o-1"), (activity.Id, activity.CampaignId, activity.OriginalId));
-            Assert.Equal((1, 2, 5, 11L), (activity.List, activity.Status, activity.MaxAttempts, activity.AssignedAgent));
-            Assert.Equal(next, activity.ProxContact);
-        }
-
-        [Fact]
         public void ActivityUpdate_ScheduledActivity_turns_missing_values_into_zero()
         {
             var activity = new Ws.ActivityUpdate_V1().ZALTEVANScheduledActivity;

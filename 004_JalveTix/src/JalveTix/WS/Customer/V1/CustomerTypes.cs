@@ -328,10 +328,6 @@ namespace JalveTix.WS.Customer.V1
                                                 a.      AssignedAgent = this.AssignedAgent.GetValueOrDefault ();
                                                 a.      CampaignId = this.CampaignId.GetValueOrDefault (0);
                                                 a.      OriginalId = this.OriginalId;
-                                                a.      List = this.List.GetValueOrDefault(0);
-                                                a.      Status = this.Status.GetValueOrDefault(0);
-                                                a.      MaxAttempts = this.MaxAttempts.GetValueOrDefault(0);
-                                                a.      AssignedAgent = this.AssignedAgent.GetValueOrDefault(0);
                 return a;
             }
         }
