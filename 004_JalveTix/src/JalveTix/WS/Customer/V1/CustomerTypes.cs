@@ -256,6 +256,7 @@ namespace JalveTix.WS.Customer.V1
         {
             obj.Copy(this);
             this.CustomerId = obj.CustomerId;
+            this.Email2 = obj.EMail2;
             if( obj.Activities != null && obj.Activities.Count > 0)
                 this.Activities = obj.Activities.Select(val => new Activity_V1(val)).ToList();
             if (obj.Locators != null && obj.Locators.Count > 0)
@@ -320,6 +321,11 @@ namespace JalveTix.WS.Customer.V1
             {
                 JalveTix.Types.Activity_V1 a     = new JalveTix.Types.Activity_V1( this.CustomerId.GetValueOrDefault ( 0 ) );
                                                 this.   Copy ( a );
+                                                // Copy skips int? to int (and long? to long): set those here.
+                                                a.      List = this.List.GetValueOrDefault ();
+                                                a.      Status = this.Status.GetValueOrDefault ();
+                                                a.      MaxAttempts = this.MaxAttempts.GetValueOrDefault ();
+                                                a.      AssignedAgent = this.AssignedAgent.GetValueOrDefault ();
                                                 a.      CampaignId = this.CampaignId.GetValueOrDefault (0);
                                                 a.      OriginalId = this.OriginalId;
                 return a;
