@@ -58,8 +58,8 @@ namespace ZALTEVAN.Core.Logging
             lock (_lock)
             {
                 var cause = ex == null ? null : ex.GetOriginalException();
-                Write(LogEventLevel.Error, string.Format("[{0}] failed: {1}: {2}",
-                    _name, cause == null ? "(no exception)" : cause.GetType().FullName, cause == null ? "" : cause.Message));
+                Write(LogEventLevel.Error, string.Format("failed: {0}: {1}",
+                    cause == null ? "(no exception)" : cause.GetType().FullName, cause == null ? "" : cause.Message));
                 Flush();
                 _failed = true;
             }
@@ -73,7 +73,7 @@ namespace ZALTEVAN.Core.Logging
                 _disposed = true;
                 if (_lines.Count > 0)
                 {
-                    Write(LogEventLevel.Warning, string.Format("[{0}] did not complete", _name));
+                    Write(LogEventLevel.Warning, "did not complete");
                     Flush();
                 }
             }
