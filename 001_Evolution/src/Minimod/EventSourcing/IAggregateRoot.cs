@@ -5,6 +5,6 @@ namespace Minimod.EventSourcing
         /// <summary>
         /// Every aggregate root exposes exactly one EventSource.
         /// </summary>
-        EventSource EventSource { get; }
+        IEventSource EventSource { get; }
     }
 }

@@ -14,7 +14,9 @@ namespace Evolution.Hubs.EventStore
         public InMemoryBuffer(int max_len)
         {
             _subject = new Subject<object>();
-            _buffer = _subject.Replay(max_len).RefCount();
+            var replay = _subject.Replay(max_len);
+            replay.Connect();
+            _buffer = replay;
         }
 
         public void PushTail(object element)

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using JalveTix.Query;
-using JalveTix.Types.CoreSystem.Entities;
 using JalveTix.Types.Data.MsSql;
 using Evolution.Platform.References;
 using Evolution.Platform.Authorization;

@@ -4,7 +4,6 @@ using ZALTEVAN;
 using ZALTEVAN.Core;
 using ZALTEVAN.Core.Message;
 using JalveTix.Command;
-using JalveTix.Data;
 using JalveTix.Query;
 using System;
 using System.Collections.Generic;
@@ -54,7 +53,7 @@ namespace Evolution.Platform.Mediator
             dynamic handler = _single_invoker_catalog.TryResolve(
                 typeof(Action<>).MakeGenericType(message.GetType()));
 
-            if (handler == null) throw new ArgumentNullException("no handler found for {0}", message.ToString());
+            if (handler == null) throw new InvalidOperationException(string.Format("no handler found for {0}", message.ToString()));
 
             // Dynamic dispatch binds Invoke at run time against the resolved delegate's parameter
             // type.
@@ -75,7 +74,7 @@ namespace Evolution.Platform.Mediator
             // message sent as its base type reaches the base type's handler.
             dynamic handler = _single_invoker_catalog.TryResolve<Action<TCommand>>();
 
-            if (handler == null) throw new ArgumentNullException("no handler found for {0}", message.ToString());
+            if (handler == null) throw new InvalidOperationException(string.Format("no handler found for {0}", message.ToString()));
 
             handler.Invoke(message);
         }
@@ -89,14 +88,14 @@ namespace Evolution.Platform.Mediator
         {
             if (message == null) throw new ArgumentNullException("message");
 
-            // The lookup key is Action<IMediatorContext, T> built from the message's runtime type,
+            // The lookup key is Action<TContext, T> built from the message's runtime type,
             // so it only finds a delegate registered under exactly that closed type.
             dynamic handler = _single_invoker_catalog
                         .TryResolve(
                             typeof(Action<,>)
-                            .MakeGenericType(typeof(IMediatorContext), message.GetType()));
+                            .MakeGenericType(typeof(TContext), message.GetType()));
 
-            if (handler == null) throw new ArgumentNullException("no handler found for {0}", message.ToString());
+            if (handler == null) throw new InvalidOperationException(string.Format("no handler found for {0}", message.ToString()));
 
             handler.Invoke(context,message);
         }
@@ -117,7 +116,7 @@ namespace Evolution.Platform.Mediator
             dynamic handler = _single_invoker_catalog
                         .TryResolve(
                             typeof(Action<,>)
-                            .MakeGenericType(typeof(IMediatorContext),message.GetType()));
+                            .MakeGenericType(typeof(TContext),message.GetType()));
 
             if (handler == null) return;
 
@@ -179,16 +178,10 @@ namespace Evolution.Platform.Mediator
             if (message == null)
                 throw new ArgumentNullException("message");
 
-            dynamic handler = _broadcast_invoker_catalog
-                        .TryResolve(
-                            typeof(Action<>)
-                            .MakeGenericType(message.GetType()));
-
             // A notification with no handler registered is ignored rather than treated as an
             // error.
-            if (handler == null) return;
-
-            handler.Invoke(message);
+            foreach (NotificationHandlerWrapper handler in GetOrCreate(message.GetType()).Handlers.ToList())
+                handler.Handle(null, (IMessage)message);
         }
 
         /// <summary>
@@ -202,14 +195,8 @@ namespace Evolution.Platform.Mediator
             if (message == null)
                 throw new ArgumentNullException("message");
 
-            dynamic handler = _broadcast_invoker_catalog
-                        .TryResolve(
-                            typeof(Action<,>)
-                            .MakeGenericType(typeof(TContext), message.GetType()));
-
-            if (handler == null) return;
-
-            handler.Invoke(context, message);
+            foreach (NotificationHandlerWrapper handler in GetOrCreate(message.GetType()).Handlers.ToList())
+                handler.Handle(context, (IMessage)message);
         }
 
         /// <summary>
@@ -383,7 +370,7 @@ namespace Evolution.Platform.Mediator
             // naming the notification's type, with the original kept as the inner exception.
             try
             {
-                var multi_etf = GetOrCreate(handlerType);
+                var multi_etf = GetOrCreate(notification.GetType());
                 return multi_etf.Handlers;
             }
             catch (Exception exc)
@@ -398,13 +385,13 @@ namespace Evolution.Platform.Mediator
         }
 
         /// <summary>
-        /// Looks up the method by name alone and closes it over one type argument; parameters are
-        /// passed unchanged.
+        /// Looks up the generic instance method by name, public or not, and closes it over one type
+        /// argument; parameters are passed unchanged.
         /// </summary>
         internal static object InvokeGenericMethod(object invocationTarget, string methodName, Type genericParameterType, params object[] parameters)
         {
             var type        = invocationTarget.GetType();
-            var method      = type.GetMethod(methodName);
+            var method      = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).First(m => m.Name == methodName && m.IsGenericMethodDefinition);
             var genericMeth = method.MakeGenericMethod(genericParameterType);
             return genericMeth.Invoke(invocationTarget, parameters);
         }

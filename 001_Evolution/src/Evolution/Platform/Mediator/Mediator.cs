@@ -7,7 +7,7 @@ namespace Evolution.Platform.Mediator
 	// ------                                     COMMENTS                                     ------
 		public
 	 // --------------------------------------------------------------
-	 class Mediator : Mediator<IMediatorContext>, IMediator
+	 class Mediator : Mediator<IMediatorContext>, IMediator, IMediatorRegistry
 	 // --------------------------------------------------------------
 	 {
 		public

@@ -39,7 +39,7 @@ namespace Evolution.Platform.Mediator
 	 	public
 		  
 		 // -------------------------------
-		 string GetData( this IMediatorContext me, string name)
+		 static string GetData( this IMediatorContext me, string name)
 		 // -------------------------------
 		 {
 
@@ -53,7 +53,7 @@ namespace Evolution.Platform.Mediator
 	 	public
 		  
 		 // -------------------------------
-		 void SetData( this IMediatorContext me, string name, string value)
+		 static void SetData( this IMediatorContext me, string name, string value)
 		 // -------------------------------
 		 {
 		 	me.Data[name] = value;
@@ -62,7 +62,7 @@ namespace Evolution.Platform.Mediator
 	 	public
 		  
 		 // -------------------------------
-		 string[] DumpData( this IMediatorContext me)
+		 static string[] DumpData( this IMediatorContext me)
 		 // -------------------------------
 		 {
 		 	return me.Data.Keys.Select(k=>string.Format("{0}: {1}", k, me.Data[k].ToString())).ToArray() ;

@@ -2,18 +2,17 @@ using ZALTEVAN.Core;
 
 namespace Evolution.Platform.Mediator
 {
-    using Evolution.Core;
     using Platform.Core.IoC.Funq;
     using JalveTix.Command;
     using JalveTix.Query;
     using ZALTEVAN.Core;
-    using JalveTix.AutoMapper;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Reactive;
     using System.Reactive.Subjects;
     using System.Reflection;
+    using ZALTEVAN.Core.Message;
 
     public static class MediatorExtensions
     {
@@ -25,11 +24,20 @@ namespace Evolution.Platform.Mediator
             var method_info =
                 typeof(Mediator).GetMethods(BindingFlags.Instance | BindingFlags.Public).First(x =>
                         x.Name == "Register" && x.GetGenericArguments().Length == 1 && x.GetParameters().Length == 1 &&
-                        x.GetParameters().Select(p => p.GetType().IsAssignableFrom(handler.GetType())).Any()
+                        x.GetParameters().Select(p => Accepts(p, handler)).Any(b => b)
                     );
 
             var generic = method_info.MakeGenericMethod(type_to_register);
             generic.Invoke(mediator, new []{handler});
+        }
+
+        /// <summary>
+        /// True when the handler implements the (open) generic interface the parameter takes.
+        /// </summary>
+        private static bool Accepts(ParameterInfo p, object handler)
+        {
+            return handler.GetType().GetInterfaces().Any(i => i.IsGenericType && p.ParameterType.IsGenericType
+                                                            && i.GetGenericTypeDefinition() == p.ParameterType.GetGenericTypeDefinition());
         }
 
         public static void RegisterServiceType<T>(this IMediatorRegistry<T> mediator, Type service_type, object handler) where T : IMediatorContext
@@ -37,7 +45,7 @@ namespace Evolution.Platform.Mediator
             var method_info =
                 typeof(Mediator).GetMethods(BindingFlags.Instance | BindingFlags.Public).First(x =>
                         x.Name == "RegisterService" && x.GetGenericArguments().Length == 2 && x.GetParameters().Length == 1 &&
-                        x.GetParameters().Select(p => p.GetType().IsAssignableFrom(handler.GetType())).Any()
+                        x.GetParameters().Select(p => Accepts(p, handler)).Any(b => b)
                     );
             // The service type must be a closed generic whose first two type arguments are the
             // request and the response, for example a service of Foo and Bar gives Register of Foo
@@ -71,10 +79,11 @@ namespace Evolution.Platform.Mediator
         {
             foreach (var cmd_type in handlers)
             {
-                // Event handlers are resolved and registered under their own handler type, not
-                // under a message type.
+                // Event handlers are resolved by their own handler type and registered under the
+                // message type they handle.
                 var handler = autowirer_container.TryResolve(cmd_type);
-                mediator.RegisterType<TContext>(cmd_type, handler);
+                var message_type = cmd_type.GetInterfaces().First(i => i.IsGenericType && (i.GetGenericTypeDefinition() == typeof(IMessageHandler<>) || i.GetGenericTypeDefinition() == typeof(IMessageHandler<,>))).GetGenericArguments().Last();
+                mediator.RegisterType<TContext>(message_type, handler);
             }
         }
 
@@ -102,7 +111,7 @@ namespace Evolution.Platform.Mediator
             var method_info =
                 typeof(Mediator).GetMethods(BindingFlags.Instance | BindingFlags.Public).First(x =>
                         x.Name == "RegisterQueryHandler" && x.GetGenericArguments().Length == 2 && x.GetParameters().Length == 1 &&
-                        x.GetParameters().Select(p => p.GetType().IsAssignableFrom(handler.GetType())).Any()
+                        x.GetParameters().Select(p => Accepts(p, handler)).Any(b => b)
                     );
             // As with services, the first type argument is the query and the second is its result.
             var request_response_types = service_type.GetGenericArguments();

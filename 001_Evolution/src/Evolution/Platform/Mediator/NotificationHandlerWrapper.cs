@@ -1,5 +1,4 @@
 using ZALTEVAN.Core.Message;
-using ZALTEVAN.Core.Mediator;
 using ZALTEVAN.Core;
 
 namespace Evolution.Platform.Mediator

@@ -14,7 +14,7 @@ namespace Evolution.Platform.Streams
 		public 	
 		 
 		 // ------------------------------
-		 IObservable<DataWireFormat> 
+		 static IObservable<DataWireFormat> 
 		 // ------------------------------
 		 GetObservable( this StreamResponseDTO dto, Container catalog)
 		 // ------------------------------
