@@ -11,10 +11,10 @@ namespace Evolution.Platform.Streams
 	static class StreamResponseDTOExtensions
 	 // ----------------------------------------
 	{		
-		public 	
+		public static	
 		 
 		 // ------------------------------
-		 static IObservable<DataWireFormat> 
+		 IObservable<DataWireFormat> 
 		 // ------------------------------
 		 GetObservable( this StreamResponseDTO dto, Container catalog)
 		 // ------------------------------
