@@ -99,7 +99,7 @@ namespace Evolution.Platform.Recipes
 		{
 			var server_set  = _container.Resolve<ServerSet, string> (service_name);
 			var service_factory = new LoadBalancerProxyFactory<T,R> (server_set, timeout, _container.Resolve<ILogger>());
-			return service_factory.Apply ().Result;
+			return service_factory.CreateService ();
 		}
 
 		/// <summary>
@@ -114,19 +114,19 @@ namespace Evolution.Platform.Recipes
 			_container.Register <IService<T,R>>( service_name_fn, c => {
 				var server_set  = _container.Resolve<ServerSet, string> (service_name);
 				var service_factory = new LoadBalancerProxyFactory<T,R> (server_set, timeout, _container.Resolve<ILogger>());
-				return service_factory.Apply ().Result;
+				return service_factory.CreateService ();
 				}).ReusedWithin (ReuseScope.Container);
 
 			_container.Register <IService<T,R>>( c => {
 				var server_set  = _container.Resolve<ServerSet, string> (service_name);
 				var service_factory = new LoadBalancerProxyFactory<T,R> (server_set, timeout, _container.Resolve<ILogger>());
-				return service_factory.Apply ().Result;
+				return service_factory.CreateService ();
 				}).ReusedWithin (ReuseScope.Container);
 
 			_container.Register <Func<T, Task<R>>>( c => {
 				var server_set  = _container.Resolve<ServerSet, string> (service_name);
 				var service_factory = new LoadBalancerProxyFactory<T,R> (server_set, timeout, _container.Resolve<ILogger>());
-				var srv= service_factory.Apply ().Result;
+				var srv= service_factory.CreateService ();
 				Func<T, Task<R>> fn = req => srv.Apply (req);
 				return fn;
 				}).ReusedWithin (ReuseScope.Container);

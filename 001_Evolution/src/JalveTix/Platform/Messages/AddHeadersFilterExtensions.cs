@@ -1,5 +1,6 @@
 namespace JalveTix.Platform.Messages {
 	using ZALTEVAN.Core;
+	using global::JalveTix.Types.Data.MsSql;
 
 	public static class AddHeadersFilterExtensions {
 		/// <summary>

@@ -1,6 +1,7 @@
 namespace JalveTix.Platform.Messages
 {
 	using global::Evolution.Platform.Core;
+	using global::JalveTix.Types.Data.MsSql;
 	using global::Evolution.Platform.Core.Extensions;
 	using System;
 	using System.Collections.Generic;

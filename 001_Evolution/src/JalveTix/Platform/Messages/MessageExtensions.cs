@@ -1,6 +1,7 @@
 namespace JalveTix.Platform.Messages {
 
 	using global::Evolution.Platform.Core;
+	using global::JalveTix.Types.Data.MsSql;
 	using ZALTEVAN.Core;
 	using System;
 	using System.Collections.Generic;
