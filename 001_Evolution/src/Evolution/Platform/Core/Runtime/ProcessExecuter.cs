@@ -74,7 +74,8 @@ namespace Evolution.Platform.Core.Runtime
                 if (finished != exited.Task)
                 {
                     _logger.Warning(string.Format("ProcessExecuter: {0} still running after {1}, killing it", request.Cmd, request.MaxRunningTime.Value));
-                    KillProcess(process, _close_timeout);
+                    if (!KillProcess(process, _close_timeout))
+                        throw new TimeoutException(string.Format("{0} (pid {1}) did not end within {2} after being killed", request.Cmd, process.Id, _close_timeout));
                 }
             }
             else
