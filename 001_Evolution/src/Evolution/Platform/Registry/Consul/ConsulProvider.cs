@@ -59,6 +59,8 @@ namespace Evolution.Platform.Registry.Consul
                 // Falls back to 10 seconds. This value goes into the returned instance, while the
                 // registration itself sends fixed check timings.
                 var check_interval = maybe_check_interval ?? TimeSpan.FromSeconds(10);
+                // The id registered is the one returned, so a keeper can renew and deregister it.
+                serviceId = string.IsNullOrEmpty(serviceId) ? Guid.NewGuid().ToString() : serviceId;
                 var task = this._client.RegisterServiceAsync(serviceId, serviceName, uri, check_interval);
                 return Tasks.FromResult(
                     (IAnnouncement)

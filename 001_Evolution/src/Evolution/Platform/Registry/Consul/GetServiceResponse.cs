@@ -14,6 +14,8 @@ namespace Evolution.Platform.Registry.Consul
     {
         public string Address { get; set; }
         public string ID { get; set; }
+        // The agent's health endpoint names the service "Service".
+        [JsonProperty("Service")]
         public string Name { get; set; }
         public IList<string> Tags { get; set; }
         public int Port { get; set; }
@@ -72,13 +74,14 @@ namespace Evolution.Platform.Registry.Consul
                 uri_str = $"{service.Address}";
             }
 
-            var uri = new Uri(uri_str);
+            // The agent keeps the address as registered (a host name, no scheme).
+            var uri = new Uri(uri_str.Contains("://") ? uri_str : "http://" + uri_str);
             return new ServiceInstance(
                 service.ID,
                 service.Name,
                 uri,
                 new List<string>(service.Tags),
-                service.Check.TTL);
+                service.Check?.TTL);
         }
 
         public static ServerSet ToServerSet(this IGrouping<string, Service> service_group)

@@ -16,7 +16,7 @@ namespace Evolution.Platform.Registry.FileStorageProvider
 
     /// <summary>
     /// Registry backed by a local JSON file that is loaded at construction and again on bootstrap.
-    /// Announcing never writes to the file.
+    /// Announcing adds (or renews) the instance in the file, unannouncing removes it.
     /// </summary>
     public class FileStorageRegistryProvider : IClusterProvider
     {
@@ -57,8 +57,8 @@ namespace Evolution.Platform.Registry.FileStorageProvider
         }
 
         /// <summary>
-        /// Only builds an announcement object with a default check interval of 10 seconds. Nothing
-        /// is added to RegistryContent or saved.
+        /// Announces with a default check interval of 10 seconds; an empty id gets a new one. The
+        /// instance replaces any of the same id in RegistryContent, which is saved.
         /// </summary>
         public Task<IAnnouncement> AnnounceServiceAsync(
             string serviceName,
@@ -68,14 +68,19 @@ namespace Evolution.Platform.Registry.FileStorageProvider
         {
             var check_interval = maybe_check_interval ?? TimeSpan.FromSeconds(10);
             var ann = new Announcement(
-                new ServiceInstance(serviceId, serviceName, uri, new List<string>(), check_interval));
+                new ServiceInstance(string.IsNullOrEmpty(serviceId) ? Guid.NewGuid().ToString() : serviceId, serviceName, uri, new List<string>(), check_interval));
+            this.RegistryContent.ServiceInstanceCollection.RemoveAll(s => s.ServiceID == ann.ServiceInstance.ServiceID);
+            this.RegistryContent.ServiceInstanceCollection.Add(ann.ServiceInstance);
+            this.Save();
             return Tasks.FromResult((IAnnouncement)ann);
         }
 
         public Task<Nothing> UnannounceServiceAsync(string serviceId)
         {
-            return TaskFailed.FromException<Nothing>(
-                new NotImplementedException("UnannounceService is not implemented in FileStorageProvider"));
+            if (this.RegistryContent.ServiceInstanceCollection.RemoveAll(s => s.ServiceID == serviceId) == 0)
+                return TaskFailed.FromException<Nothing>(new KeyNotFoundException($"FileStorageProvider: no service with id '{serviceId}'"));
+            this.Save();
+            return Tasks.FromResult(new Nothing());
         }
 
         public Task BootstrapClientAsync()

@@ -1,0 +1,75 @@
+// Console entry of the server stand-ins (see README-section.md). Each --<server> <port> option
+// starts that stand-in on 127.0.0.1:<port>; with --registry-port (or --registry) the business
+// stand-ins announce their routes to the registry at 127.0.0.1:<registry port>.
+//   Stubs.Servers --registry 8085 --consul 8500 --dialogs 9101 --gateway 9102 --admin 9103
+//                 --orchestrator 9104 [--registry-port 8085] [--gateway-user name:password ...]
+using System;
+using System.Collections.Generic;
+using System.Threading;
+
+namespace Stubs.Servers
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            var ports = new Dictionary<string, int>();
+            var users = new Dictionary<string, string>();
+            int? registry_port = null;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                var name = args[i].TrimStart('-').ToLowerInvariant();
+                var value = args[i + 1];
+                if (name == "gateway-user")
+                {
+                    var parts = value.Split(':', 2);
+                    users[parts[0]] = parts.Length > 1 ? parts[1] : "";
+                }
+                else if (name == "registry-port")
+                    registry_port = int.Parse(value);
+                else
+                    ports[name] = int.Parse(value);
+            }
+            if (ports.Count == 0)
+            {
+                Console.Error.WriteLine("usage: Stubs.Servers [--registry P] [--consul P] [--dialogs P] [--gateway P] [--admin P] [--orchestrator P] [--registry-port P] [--gateway-user name:password]...");
+                return 2;
+            }
+            registry_port ??= ports.TryGetValue("registry", out var rp) ? rp : (int?)null;
+
+            var started = new List<StubHttpServer>();
+            var store = new DialogStore();
+            void Run(StubHttpServer server, IEnumerable<string> routes, string what)
+            {
+                server.Start();
+                started.Add(server);
+                Console.WriteLine($"{what} listening on {server.BaseUri}");
+                if (routes != null && registry_port.HasValue)
+                    RegistryAnnouncer.Announce(registry_port.Value, server, routes);
+            }
+
+            if (ports.TryGetValue("registry", out var p)) Run(new RegistryServer(p), null, "registry");
+            if (ports.TryGetValue("consul", out p)) Run(new ConsulAgentServer(p), null, "consul agent");
+            if (ports.TryGetValue("dialogs", out p)) Run(new DialogServiceServer(p, store), DialogServiceServer.Routes, "dialog service");
+            if (ports.TryGetValue("gateway", out p)) Run(new ApiGatewayServer(p, users, store), ApiGatewayServer.InternalRoutes, "api gateway");
+            if (ports.TryGetValue("orchestrator", out p)) Run(new OrchestratorServer(p), OrchestratorServer.Routes, "orchestrator");
+            if (ports.TryGetValue("admin", out p))
+            {
+                var admin = new AdminServer(p);
+                admin.Start();
+                started.Add(admin);
+                Console.WriteLine($"admin cluster listening on {admin.BaseUri}{AdminServer.ClusterRoute}");
+                if (registry_port.HasValue)
+                    RegistryAnnouncer.Announce(registry_port.Value, AdminServer.ClusterName, new Uri(admin.BaseUri, AdminServer.ClusterRoute));
+            }
+
+            var done = new ManualResetEventSlim();
+            Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => done.Set();
+            done.Wait();
+            foreach (var server in started)
+                server.Dispose();
+            return 0;
+        }
+    }
+}
