@@ -59,9 +59,9 @@ namespace Evolution.Platform.Core
     /// Bridges IHostedServiceMain to the generic IService contract, so the cast fails at runtime if
     /// a service does not also implement IService&lt;IMainParams, IMainResult&gt;.
     /// </summary>
-    static class IHostedServiceMainExtensions
+    public static class IHostedServiceMainExtensions
     {
-        private static Task<IMainResult> Run(this IHostedServiceMain service, IParameters parameters, IServiceHostContext worker_context)
+        public static Task<IMainResult> Run(this IHostedServiceMain service, IParameters parameters, IServiceHostContext worker_context)
         {
             return ((IService<IMainParams, IMainResult>) service).Apply(new MainParams(parameters, worker_context));
         }
