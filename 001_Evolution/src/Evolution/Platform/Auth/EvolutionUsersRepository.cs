@@ -74,6 +74,7 @@ namespace Evolution.Platform.Auth
 						PasswordHash = usuario_auth.Password.AsHexString(),
 						UserState    = (EvolutionUserState)usuario_auth.nEstado.Value
 					};
+					evolution_identity.Roles.AddRange(roles);
 
 					entity_identities.Add( evolution_identity );
 				}
@@ -117,6 +118,7 @@ namespace Evolution.Platform.Auth
 						PasswordHash = result.Password.AsHexString(),
 						UserState   = (EvolutionUserState)result.nEstado.Value
 				};
+				evolution_identity.Roles.AddRange(roles);
 
 				scope.SaveChanges();
 

@@ -268,7 +268,7 @@ select gu.* from {0}PARTICIPANTE_EN_GRUPOUSUARIOS pgu
 
 				// 5. apply rol information and permissions to principal
 				
-				 var all_user_roles = db_roles.Select(rol => RoleProvider.Get(rol.Value));
+				 var all_user_roles = db_roles.Select(rol => { Rol r; return RoleProvider.TryGet(rol.Value, out r) ? r : null; }).Where(r => r is object);
 				 var all_user_permissions = Permission.GetAllPermissions()
 					 .Where(perm => perm.IsPermissionEnabledByRols(all_user_roles));
 			 

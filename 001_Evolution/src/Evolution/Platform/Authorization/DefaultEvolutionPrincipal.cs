@@ -85,7 +85,6 @@ namespace Evolution.Platform.Authorization
             this.Identity = identity;
             this.EvolutionIdentity = identity;
             this.TimestampUTC = DateTime.UtcNow;
-            this.Identity = new EvolutionIdentity(identity);
 
             this.Permissions = new List<Permission>(permissions);
             this.Roles = new List<Rol>(roles);
@@ -101,10 +100,11 @@ namespace Evolution.Platform.Authorization
 
             foreach (var claim in claims)
             {
-                // Claims is a dictionary here, so Add throws if the same claim type is already
-                // present, for example when one identity is used twice.
-                this.EvolutionIdentity.Claims.Add(claim.Type, claim.Value);
+                // Claims is a dictionary here; a claim type already present, for example when one
+                // identity is used twice, is replaced.
+                this.EvolutionIdentity.Claims[claim.Type] = claim.Value;
             }
+            this.Identity = new EvolutionIdentity(identity);
         }
 
         public DefaultEvolutionPrincipal(EvolutionIdentity identity)

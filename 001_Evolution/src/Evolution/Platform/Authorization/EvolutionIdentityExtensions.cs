@@ -12,7 +12,7 @@ namespace Evolution.Platform.Authorization
     {
         /// <summary>
         /// Uses ordinal key comparison and splits on ',' or ';'. Empty pieces and unknown ids are
-        /// dropped because RoleProvider.Get returns null for them. Duplicates are kept.
+        /// dropped because RoleProvider.TryGet finds nothing for them. Duplicates are kept.
         /// </summary>
         public static IList<Rol> GetRolesFromClaims(this IDictionary<string, string> claims)
         {
@@ -26,8 +26,8 @@ namespace Evolution.Platform.Authorization
 
                     foreach (var item in identifer_list)
                     {
-                        var role = RoleProvider.Get(item);
-                        if (role is object)
+                        Rol role;
+                        if (RoleProvider.TryGet(item, out role))
                         {
                             cs.Add(role);
                         }
@@ -49,9 +49,9 @@ namespace Evolution.Platform.Authorization
             var ids_v1 = claims.GetClaimIdsFromVersion1("evolution.rol");
             foreach (var id in ids_v1)
             {
-                var item = RoleProvider.Get(id);
+                Rol item;
 
-                if (item is object)
+                if (RoleProvider.TryGet(id, out item))
                 {
                     item_lst.Add(item);
                 }
@@ -60,9 +60,9 @@ namespace Evolution.Platform.Authorization
             var ids_v2 = claims.GetClaimIdsFromVersion2("evolution.roles");
             foreach (var id in ids_v2)
             {
-                var item = RoleProvider.Get(id);
+                Rol item;
 
-                if (item is object)
+                if (RoleProvider.TryGet(id, out item))
                 {
                     item_lst.Add(item);
                 }
