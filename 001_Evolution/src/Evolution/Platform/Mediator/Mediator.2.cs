@@ -57,7 +57,7 @@ namespace Evolution.Platform.Mediator
 
             // Dynamic dispatch binds Invoke at run time against the resolved delegate's parameter
             // type.
-            handler.Invoke(message);
+            handler.Invoke((dynamic)message);
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace Evolution.Platform.Mediator
 
             if (handler == null) throw new InvalidOperationException(string.Format("no handler found for {0}", message.ToString()));
 
-            handler.Invoke(context,message);
+            handler.Invoke(context,(dynamic)message);
         }
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace Evolution.Platform.Mediator
             _single_invoker_catalog
                 .Register(action);
         }
-        private MultiInstanceHandlers<TMessage> GetOrCreate<TMessage>()
+        protected MultiInstanceHandlers<TMessage> GetOrCreate<TMessage>()
         {
             // The lock makes the check and the registration one step, so concurrent registrations
             // for one message type share a single holder. Adding to Handlers afterwards happens
