@@ -82,7 +82,7 @@ namespace Evolution.Platform.QueryProcessor
                         using (var context = this._context_factory.CreateDbContext())
                         {
 
-                            return (TResult)handler.Handle(context, query);
+                            return (TResult)handler.Handle(context, (dynamic)query);
                         }
                     }
                 });
