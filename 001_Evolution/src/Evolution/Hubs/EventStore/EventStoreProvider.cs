@@ -50,7 +50,7 @@ namespace Evolution.Hubs.EventStore
         {
             using(var ctx =_dbContextFactory.CreateDbContext())
             {
-               return ctx.Query<JalveTix.Types.Data.MsSql.ACT_STORE>("select * from ACT_STORE where globSeqNo in @GLOBSEQNO ",new {GLOBSEQNO=global_seq_nos})
+               return ctx.Query<JalveTix.Types.Data.MsSql.ACT_STORE>("select * from ACT_STORE where globSeqNo in (@GLOBSEQNO) ",new {GLOBSEQNO=global_seq_nos})
                     .Select(evt =>
                     {
                         var ev = new JalveTix.DataStream.PersistenceEvent()
@@ -69,7 +69,7 @@ namespace Evolution.Hubs.EventStore
             {
                 var list = ctx.Query<JalveTix.Types.Data.MsSql.ACT_STORE>(
                     $@"
-select top (@MAX) 
+select top 10 
   Id, 
   BatchId, 
   AggId, 
@@ -78,7 +78,7 @@ select top (@MAX)
   Meta, 
   Data 
 from dbo.ACT_STORE s where s.globSeqNo > @LASTSEQNO 
-order by id ASC", new {LASTSEQNO = lastSeqNo, MAX = max_responses}).Select(evt =>
+order by id ASC", new {LASTSEQNO = lastSeqNo}).Select(evt =>
                     {
                         var meta = JsonConvert.DeserializeObject<JalveTix.Types.Data.MsSql.Metadata>(evt.Meta);
                         var event_res= new JalveTix.DataStream.PersistenceEvent()
