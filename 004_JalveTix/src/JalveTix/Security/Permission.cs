@@ -540,7 +540,7 @@ namespace JalveTix.Security
 
         public static readonly Permission SUP_DASHBOARDS_REVIEW = new Permission
         {
-            Name = "sup_dashboards",
+            Name = "sup_dashboards_review",
             Roles = new Rol[] { BuiltInRol.ADMINISTRATOR, 
                                 BuiltInRol.SUPERVISAR,
                                 BuiltInRol.SUPERVISAR_BY_OPPORTUNITY,
@@ -605,7 +605,7 @@ namespace JalveTix.Security
         // metodos de eliminar privado o publico de los que no son de su propiedad
         public static readonly Permission SUP_DASHBOARDS_DELETE_NOT_OWNED = new Permission
         {
-            Name = "sup_dashboards_update_not_owned",
+            Name = "sup_dashboards_delete_not_owned",
             Roles = new Rol[] { BuiltInRol.ADMINISTRATOR, 
                                 BuiltInRol.ADMINISTRAR_DASHBOARDS
                               }
@@ -1384,7 +1384,7 @@ namespace JalveTix.Security
 
         public static readonly Permission ADMIN_CAMPAIGN_DELETE_BY_OPPORTUNITY = new Permission
         {
-            Name = "admin_campaign_delete",
+            Name = "admin_campaign_delete_by_opportunity",
             Roles = new Rol[] { BuiltInRol.ADMINISTRATOR, 
                                 BuiltInRol.ADMINISTRAR_CAMPAIGNS_DELETE,
                                 BuiltInRol.ADMINISTRAR_CAMPAIGNS_DELETE_BY_OPPORTUNITY 

@@ -14,9 +14,7 @@ namespace JalveTix.Settings {
                     return db;
                 }
 
-                // Presence is checked case-insensitively, but the indexer below uses the
-                // dictionary's own comparer. A case mismatch can therefore throw and fall back to
-                // db through the catch.
+                // Presence and lookup both ignore case.
                 var present = db.Overrides.Keys.Any(name => name.Equals(module_name, StringComparison.OrdinalIgnoreCase));
 
                 if (!present) {
@@ -24,7 +22,7 @@ namespace JalveTix.Settings {
                 }
 
                 // A nested Overrides inside the returned override is not consulted.
-                var overridden = db.Overrides[module_name];
+                var overridden = db.Overrides.FirstOrDefault(kv => kv.Key.Equals(module_name, StringComparison.OrdinalIgnoreCase)).Value;
 
                 return overridden == null ? db : overridden;
             }

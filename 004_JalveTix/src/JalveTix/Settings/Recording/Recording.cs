@@ -16,7 +16,7 @@ namespace JalveTix.Settings.Recording {
 
             // The path is built at run time from CommonApplicationData, so it follows the
             // machine's data folder. The DefaultValue attribute holds the usual result.
-            AudioFolder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData), "Evolution\\Audio");
+            AudioFolder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData), "Evolution", "Audio");
         }
     }
 }
