@@ -71,9 +71,13 @@ namespace JalveTix.Customers
         /// </summary>
         public void UpdateWith(CustomerCommonInfoChangesDTO changes)
         {
-            // ObjAction.Copy does the copying here. The summary above says only properties that
-            // are not null are applied.
-            ObjAction.Copy(changes, this);
+            foreach (var p in typeof(CustomerCommonInfoChangesDTO).GetProperties())
+            {
+                var value = p.GetValue(changes, null);
+                var d = GetType().GetProperty(p.Name);
+                if (value != null && d != null && d.CanWrite && d.PropertyType.IsAssignableFrom(p.PropertyType))
+                    d.SetValue(this, value, null);
+            }
         }
     }
 
@@ -311,9 +315,7 @@ IsTopPriorityLocator: {2}
             var i = 0;
             foreach (var kv in l)
             {
-                // The format string has only the placeholders {0} and {1}. They take the index and
-                // the key, and the extra value argument is not formatted.
-                s.AppendFormat(" {0}: {1}", i++, kv.Key, kv.Value);
+                s.AppendFormat("#{0}: {1}={2}\r\n", i++, kv.Key, kv.Value);
             }
 
             return string.Format("CustomerData dictionary entries count={0}\r\n{1}", total, s.ToString());
