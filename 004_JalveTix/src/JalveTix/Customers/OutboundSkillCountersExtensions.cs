@@ -9,13 +9,13 @@ namespace JalveTix.Customers
     {
        /// <summary>
        /// Turns one activity change into a 0/1 counter vector for the given skill, so it can be
-       /// added to or subtracted from running totals.
+       /// added to or subtracted from running totals. activesegment is the status of the
+       /// activity's segment (SegmentDTO.StatusEnum).
        /// </summary>
        public static OutboundSkillCountersDTO 
-       GetOutboundSkillCounters(this CustomerActivity change, Nullable<long> skillId)
+       GetOutboundSkillCounters(this CustomerActivity change, Nullable<long> skillId, int activesegment)
        {
             // UNA pata - UN skill verificado
-            int activesegment = 7;
             var result = new OutboundSkillCountersDTO();
             result.SkillId = skillId;
             result.CampaignId = change.CampaignId;
@@ -30,8 +30,7 @@ namespace JalveTix.Customers
                  ? 1
                  : 0);
 
-            // Uses the same list and status test as NoPlanCount, plus a test on the local
-            // activesegment value set above.
+            // Uses the same list and status test as NoPlanCount, plus a test on the segment status.
             result.NoPlanInActiveSegmentCount =
                ((change.List == CustomerBase.ListTypeEnum.ListNoPlan &&
                   (change.Status == CustomerActivity.StatusEnum.InQueue
