@@ -34,10 +34,10 @@ namespace JalveTix.DurableTask
         }
         public DurableTaskHasBeenScheduled(string correlationId, DurableTaskValue task, DateTime when)
         {
+            this.CopyFrom(task);
             CorrelationId = correlationId;
             // Converted to UTC, so a local time still schedules correctly.
             Scheduled_UTCDatetime = when.ToUniversalTime();
-            ((IDurableTaskValue)this).CloneFrom(task);
         }
     }
 }

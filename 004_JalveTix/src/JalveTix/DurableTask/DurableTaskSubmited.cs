@@ -38,8 +38,8 @@ namespace JalveTix.DurableTask
         /// </summary>
         public DurableTaskSubmited(string correlationId, IDurableTaskValue task)
         {
+            this.CopyFrom(task);
             CorrelationId = correlationId; //UUID - 36Chars
-            ((IDurableTaskValue)this).CloneFrom(task);
         }
     }
 }
