@@ -48,6 +48,16 @@ namespace Evolution.Tests.Types
         }
 
         [Fact]
+        public void Map_items_with_and_without_key_serialize()
+        {
+            var item = new TZMapItem(new TZMapCode("PHONES"), "+34", new TZCustomZoneName("Europe/Madrid"), new TZCustomZoneNameClass("ES"));
+            Assert.Equal(3, item.KeyLen);
+            var dictionary = new TZMapItem(new TZMapCode("PHONES"), null, null, null);
+            Assert.Equal(0, dictionary.KeyLen);
+            Assert.Contains("\"KeyLen\":0", Newtonsoft.Json.JsonConvert.SerializeObject(dictionary));
+        }
+
+        [Fact]
         public void Time_range_is_picked_by_settings_name_and_shift()
         {
             var list = new TZTimeRangeList(new[] { Range("A", 3, 800, 2000), Range("B", 3, 900, 2100), Range("B", 4, 1000, 1800) })

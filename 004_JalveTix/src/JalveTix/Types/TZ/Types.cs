@@ -423,9 +423,9 @@ namespace JalveTix.Types.TZ
         public TZCustomZoneNameClass CustomNameClass { get; protected set; }
 
         /// <summary>
-        /// Key length, for example 3 for "+34"; throws when MapKey is null.
+        /// Key length, for example 3 for "+34"; 0 for an item without key (a dictionary entry).
         /// </summary>
-        public int KeyLen { get { return MapKey.Length; } }
+        public int KeyLen { get { return MapKey == null ? 0 : MapKey.Length; } }
         #endregion
 
         public TZMapItem(TZMapCode code, string key, TZCustomZoneName customName, TZCustomZoneNameClass custom_name_class)
