@@ -256,6 +256,7 @@ namespace JalveTix.WS.Customer.V1
         {
             obj.Copy(this);
             this.CustomerId = obj.CustomerId;
+            this.Email2 = obj.EMail2;
             if( obj.Activities != null && obj.Activities.Count > 0)
                 this.Activities = obj.Activities.Select(val => new Activity_V1(val)).ToList();
             if (obj.Locators != null && obj.Locators.Count > 0)
