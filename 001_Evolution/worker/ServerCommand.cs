@@ -71,6 +71,9 @@ namespace Evolution.Platform.Worker
                 container.Register<ISettings>(settings);
                 container.Register<IHealth>(health);
                 container.Register<IHealthRepository>(health);
+                var service_events = new ServiceEventsSubscriptions();
+                container.Register<IServiceEvents>(service_events);
+                container.Register<IServiceEventsNotifier>(service_events);
                 container.UseNamedServicesCatalog(descriptor.ModuleName);
                 Evolution.Platform.Core.ServiceLocator.ServiceLocator.Register(container);
 
@@ -78,6 +81,7 @@ namespace Evolution.Platform.Worker
                 var services = descriptor.Services ?? new MatrixServiceDescriptor[0];
                 var runs = new List<Task<IMainResult>>();
                 var created = new List<IDisposable>();
+                NamedServicesHttpHost http_host = null;
                 try
                 {
                     var contexts = services.Select(s => new ServiceHostContext(container, new DictionaryParameters(s.ServiceParameters), settings, metrics, instance_info)).ToArray();
@@ -109,6 +113,13 @@ namespace Evolution.Platform.Worker
                         var run = main.Run(contexts[i].Parameters, contexts[i]);
                         runs.Add(services[i].Timeout.HasValue ? run.WaitAsync(services[i].Timeout.Value) : run);
                     }
+
+                    // The catalog is served at BaseUri, its routes announced under the module name.
+                    if (descriptor.BaseUri != null)
+                    {
+                        http_host = new NamedServicesHttpHost(container, descriptor.BaseUri, descriptor.ModuleName);
+                        http_host.Start().Wait();
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -121,7 +132,9 @@ namespace Evolution.Platform.Worker
                 Console.CancelKeyPress += on_cancel;
                 try
                 {
-                    Task.WhenAny(Task.WhenAll(runs), stop.Task).Wait();
+                    // A module that only serves named services runs until Ctrl-C.
+                    Task work = runs.Count == 0 && http_host != null ? new TaskCompletionSource<bool>().Task : Task.WhenAll(runs);
+                    Task.WhenAny(work, stop.Task).Wait();
                 }
                 catch (Exception)
                 {
@@ -146,6 +159,7 @@ namespace Evolution.Platform.Worker
                     }
                 }
 
+                http_host?.Dispose();
                 foreach (var service in created)
                     service.Dispose();
 

@@ -41,6 +41,7 @@ namespace Evolution.Platform.Services
         List<AnnouncementKeeper>        _keepers = new List<AnnouncementKeeper>();
         CancellationTokenSource         _stop = new CancellationTokenSource();
         Task                            _loop;
+        UnannounceTracker               _registry;
 
         /// <param name="cluster_name">name the cluster endpoint is announced under (the one a
         /// NamedServiceClientFactory is given), e.g. "v1/cluster/admin"; its route is
@@ -70,12 +71,14 @@ namespace Evolution.Platform.Services
             if (notifier != null)
                 await notifier.NotifyOnRegisterHttpRoutesEvent();
 
-            var registry = _container.TryResolve<IClusterProvider>();
-            if (registry == null)
+            var cluster_provider = _container.TryResolve<IClusterProvider>();
+            if (cluster_provider == null)
             {
                 _logger.Warning("NamedServicesHttpHost: no IClusterProvider registered, routes are not announced");
                 return;
             }
+            var registry = new UnannounceTracker(cluster_provider);
+            _registry = registry;
             var catalog = _container.Resolve<INamedServicesCatalog>();
             var names = catalog.GetAll().Select(kv => kv.Key).ToList();
             await Task.Run(() =>
@@ -159,11 +162,46 @@ namespace Evolution.Platform.Services
             catch (Exception) { }
         }
 
+        /// <summary>
+        /// Hands every call on to the registry and keeps the unannounce tasks.
+        /// </summary>
+        class UnannounceTracker : IClusterProvider
+        {
+            IClusterProvider _inner;
+            public List<Task> Pending = new List<Task>();
+
+            public UnannounceTracker(IClusterProvider inner) { _inner = inner; }
+
+            public Task<ServerSet> GetServerSetOf(string serviceName) { return _inner.GetServerSetOf(serviceName); }
+
+            public Task<IList<JalveTix.Types.Platform.ServiceDiscovery.ServiceInstance>> GetAllServices() { return _inner.GetAllServices(); }
+
+            public Task<IAnnouncement> AnnounceServiceAsync(string serviceName, string serviceId, Uri uri, TimeSpan? check_interval)
+            {
+                return _inner.AnnounceServiceAsync(serviceName, serviceId, uri, check_interval);
+            }
+
+            public Task<Nothing> UnannounceServiceAsync(string serviceId)
+            {
+                var task = _inner.UnannounceServiceAsync(serviceId);
+                lock (Pending)
+                    Pending.Add(task);
+                return task;
+            }
+        }
+
         public void Dispose()
         {
             foreach (var keeper in _keepers)
                 keeper.Dispose();
             _keepers.Clear();
+            // The keepers do not wait for their unannouncements; wait here (bounded) so a
+            // stopping process does not leave its routes in the registry.
+            if (_registry != null)
+            {
+                try { Task.WaitAll(_registry.Pending.ToArray(), TimeSpan.FromSeconds(5)); }
+                catch (AggregateException e) { _logger.Warning($"NamedServicesHttpHost: unannounce failed: {e.GetOriginalException().Message}"); }
+            }
             _stop.Cancel();
             if (_listener != null)
             {

@@ -1,0 +1,80 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Evolution.Platform.Core.Metrics;
+using Evolution.Platform.Registry.SimpleRegistry;
+using Evolution.Platform.Services;
+using Evolution.Queues.V1;
+using Stubs.Servers;
+using ZALTEVAN.Core;
+using Xunit;
+
+namespace Evolution.Tests.Remote
+{
+    public class WorkerServingTests
+    {
+        /// <summary>The worker program built beside this test assembly (same configuration).</summary>
+        static string WorkerDll()
+        {
+            var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/'));
+            var framework = bin.Name;
+            var configuration = bin.Parent.Name;
+            var root = bin;
+            while (root != null && !File.Exists(Path.Combine(root.FullName, "Evolution.sln")))
+                root = root.Parent;
+            return Path.Combine(root.FullName, "001_Evolution", "worker", "bin", configuration, framework, "Evolution.Platform.Worker.dll");
+        }
+
+        [Fact]
+        public async Task Worker_serves_its_catalog_at_BaseUri_announces_it_and_unannounces_on_stop()
+        {
+            var log = new RemoteLogger();
+            var module = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), $"module-{Guid.NewGuid():N}"));
+            using (var registry = (RegistryServer)new RegistryServer(Remote.FreePort()).Start())
+            {
+                var base_uri = new Uri($"http://127.0.0.1:{Remote.FreePort()}/");
+                File.WriteAllText(Path.Combine(module.FullName, "module.json"),
+                    $@"{{""ModuleName"":""v1/cluster/worker"",""RegistryConnectionString"":""http://localhost:{registry.Port}"",""BaseUri"":""{base_uri}"",""Services"":[]}}");
+                var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+                foreach (var a in new[] { WorkerDll(), "server", "-path", module.FullName, "-config", "module" })
+                    start.ArgumentList.Add(a);
+                var worker = Process.Start(start);
+                worker.OutputDataReceived += (s, e) => log.Info(e.Data ?? "");
+                worker.ErrorDataReceived += (s, e) => log.Error(e.Data ?? "");
+                worker.BeginOutputReadLine();
+                worker.BeginErrorReadLine();
+                try
+                {
+                    var provider = new SimpleRegistryProvider(log, registry.Port, TimeSpan.FromSeconds(5));
+                    Remote.Eventually(() => provider.GetAllServices().Result.Any(s => s.ServiceName == "v1/cluster/worker"), 30, "worker announced");
+                    Assert.Equal(new Uri(base_uri, "v1/cluster/worker/namedservice"), (await provider.GetServiceInstancesAsync("v1/cluster/worker")).Single().ServiceAddress);
+
+                    using (var http = new HttpClient(new HttpClientHandler { UseProxy = false }))
+                        Assert.Equal(200, (int)(await http.GetAsync(new Uri(base_uri, "status"))).StatusCode);
+
+                    // The dispatcher answers through the cluster endpoint; this module's catalog is empty.
+                    var factory = new NamedServiceClientFactory("v1/cluster/worker", log, new InProcessMetrics(), registry.Port, TimeSpan.FromSeconds(10));
+                    await factory.Initialize();
+                    var proxy = await factory.CreateServiceProxy<QueryQueueRequestDTO, QueueInfoResponse>("v1/queues/GetQueueInfo");
+                    var error = await Assert.ThrowsAnyAsync<Exception>(() => proxy.Apply(new QueryQueueRequestDTO()));
+                    Assert.Contains("does not contain service v1/queues/GetQueueInfo", error.GetOriginalException().Message);
+
+                    // Ctrl-C: the worker stops serving and unannounces.
+                    Process.Start("kill", $"-INT {worker.Id}").WaitForExit();
+                    Assert.True(worker.WaitForExit(20000), "worker stops on SIGINT");
+                    Assert.Equal(0, worker.ExitCode);
+                    Assert.Empty(await provider.GetAllServices());
+                }
+                finally
+                {
+                    if (!worker.HasExited)
+                        worker.Kill();
+                    module.Delete(true);
+                }
+            }
+        }
+    }
+}
