@@ -97,8 +97,10 @@ namespace ZALTEVAN.Core
                            );
 
             // Loads the set known at construction so calls need not wait for the first change
-            // notification; this blocks for up to the timeout per address.
-            ResetServerList(serverSet);
+            // notification; this blocks for up to the timeout per address. An empty set (a
+            // registry that has not answered yet) is not loaded, so calls wait for the first list.
+            if (serverSet.Addresses.Count > 0)
+                ResetServerList(serverSet);
         }
 
         internal class Factory :  IClientFactory<T,R>

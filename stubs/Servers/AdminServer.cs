@@ -28,7 +28,7 @@ namespace Stubs.Servers
 
         public AdminServer(int port) : base(port) { }
 
-        protected override Reply Handle(string method, string path, string body, HttpListenerRequest request)
+        protected override Reply Handle(string method, string path, string body, Func<string, string> header)
         {
             if (method != "POST" || path != ClusterRoute)
                 return null;

@@ -38,7 +38,7 @@ namespace Stubs.Servers
             _store = store ?? new DialogStore();
         }
 
-        protected override Reply Handle(string method, string path, string body, HttpListenerRequest request)
+        protected override Reply Handle(string method, string path, string body, Func<string, string> header)
         {
             if (method != "POST")
                 return null;
@@ -50,7 +50,7 @@ namespace Stubs.Servers
             string op;
             if (path.StartsWith("api/Messaging/"))
             {
-                if (!Authorized(request))
+                if (!Authorized(header("Authorization")))
                     return new Reply(401, "invalid or missing bearer token");
                 op = path.Substring("api/Messaging/".Length);
                 if (op == "received") op = "receive";
@@ -98,9 +98,8 @@ namespace Stubs.Servers
             }
         }
 
-        bool Authorized(HttpListenerRequest request)
+        bool Authorized(string auth)
         {
-            var auth = request.Headers["Authorization"];
             if (auth == null || !auth.StartsWith("Bearer "))
                 return false;
             var token = auth.Substring("Bearer ".Length).Trim();

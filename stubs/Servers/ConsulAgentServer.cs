@@ -30,7 +30,7 @@ namespace Stubs.Servers
 
         public ConsulAgentServer(int port) : base(port) { }
 
-        protected override Reply Handle(string method, string path, string body, HttpListenerRequest request)
+        protected override Reply Handle(string method, string path, string body, Func<string, string> header)
         {
             lock (_services)
             {

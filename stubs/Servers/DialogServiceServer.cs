@@ -31,7 +31,7 @@ namespace Stubs.Servers
             Store = store ?? new DialogStore();
         }
 
-        protected override Reply Handle(string method, string path, string body, HttpListenerRequest request)
+        protected override Reply Handle(string method, string path, string body, Func<string, string> header)
         {
             if (method != "POST" || !path.StartsWith("v1/Dialogs/"))
                 return null;

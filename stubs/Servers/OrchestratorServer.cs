@@ -22,7 +22,7 @@ namespace Stubs.Servers
 
         public OrchestratorServer(int port) : base(port) { }
 
-        protected override Reply Handle(string method, string path, string body, HttpListenerRequest request)
+        protected override Reply Handle(string method, string path, string body, Func<string, string> header)
         {
             if (method != "POST")
                 return null;

@@ -37,7 +37,7 @@ namespace Stubs.Servers
 
         public RegistryServer(int port) : base(port) { }
 
-        protected override Reply Handle(string method, string path, string body, HttpListenerRequest request)
+        protected override Reply Handle(string method, string path, string body, Func<string, string> header)
         {
             if (method != "POST")
                 return null;

@@ -1,22 +1,25 @@
 // Common base of the server stand-ins in this folder (not itself a stand-in): a small HTTP server
-// on 127.0.0.1:<port> (also reachable as localhost:<port>) over the framework's HttpListener, answering JSON the way the platform's
-// clients expect (003 wire rules): 200 + JSON body on success, 404 for an unknown route, and
-// 500 + ResponseStatus JSON (ErrorCode "Exception", SerializedException) when a handler throws.
+// on 127.0.0.1:<port> (Kestrel from the ASP.NET Core shared framework, listening on the loopback
+// address only, whatever Host header the client sends, e.g. "localhost"), answering JSON the way
+// the platform's clients expect (003 wire rules): 200 + JSON body on success, 404 for an unknown
+// route, and 500 + ResponseStatus JSON (ErrorCode "Exception", SerializedException) when a
+// handler throws.
 using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 
 namespace Stubs.Servers
 {
     public abstract class StubHttpServer : IDisposable
     {
-        readonly HttpListener _listener = new HttpListener();
-        readonly CancellationTokenSource _stop = new CancellationTokenSource();
-        Task _loop;
+        WebApplication _app;
 
         public int Port { get; }
 
@@ -27,45 +30,34 @@ namespace Stubs.Servers
         {
             Port = port;
             BaseUri = new Uri($"http://127.0.0.1:{port}/");
-            _listener.Prefixes.Add(BaseUri.ToString());
-            // Clients that name the host "localhost" (SimpleRegistryProvider) send that Host header.
-            _listener.Prefixes.Add($"http://localhost:{port}/");
         }
 
         public StubHttpServer Start()
         {
-            _listener.Start();
-            _loop = Task.Run(AcceptLoop);
+            var builder = WebApplication.CreateSlimBuilder(new WebApplicationOptions { Args = new string[0], ContentRootPath = AppContext.BaseDirectory });
+            builder.WebHost.ConfigureKestrel(o => o.Listen(IPAddress.Loopback, Port));
+            builder.Logging.ClearProviders();
+            _app = builder.Build();
+            _app.Run(Serve);
+            _app.StartAsync().GetAwaiter().GetResult();
             return this;
         }
 
-        async Task AcceptLoop()
-        {
-            while (!_stop.IsCancellationRequested)
-            {
-                HttpListenerContext ctx;
-                try { ctx = await _listener.GetContextAsync(); }
-                catch when (_stop.IsCancellationRequested || !_listener.IsListening) { return; }
-                catch (HttpListenerException) { return; }
-                _ = Task.Run(() => Serve(ctx));
-            }
-        }
-
-        void Serve(HttpListenerContext ctx)
+        async Task Serve(HttpContext ctx)
         {
             int status;
             string body;
             try
             {
                 string request_body;
-                using (var reader = new StreamReader(ctx.Request.InputStream, ctx.Request.ContentEncoding ?? Encoding.UTF8))
-                    request_body = reader.ReadToEnd();
-                var path = ctx.Request.Url.AbsolutePath.Trim('/');
-                var reply = Handle(ctx.Request.HttpMethod, path, request_body, ctx.Request);
+                using (var reader = new StreamReader(ctx.Request.Body, Encoding.UTF8))
+                    request_body = await reader.ReadToEndAsync();
+                var path = Uri.UnescapeDataString(ctx.Request.Path.Value ?? "").Trim('/');
+                var reply = Handle(ctx.Request.Method, path, request_body, name => ctx.Request.Headers[name].ToString());
                 if (reply == null)
                 {
                     status = 404;
-                    body = $"no route {ctx.Request.HttpMethod} /{path}";
+                    body = $"no route {ctx.Request.Method} /{path}";
                 }
                 else
                 {
@@ -86,23 +78,16 @@ namespace Stubs.Servers
                     SerializedException = JsonConvert.SerializeObject(new Exception(e.Message)),
                 });
             }
-            try
-            {
-                var bytes = Encoding.UTF8.GetBytes(body ?? "");
-                ctx.Response.StatusCode = status;
-                ctx.Response.ContentType = "application/json; charset=utf-8";
-                ctx.Response.ContentLength64 = bytes.Length;
-                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                ctx.Response.Close();
-            }
-            catch (Exception) { /* client went away */ }
+            ctx.Response.StatusCode = status;
+            ctx.Response.ContentType = "application/json; charset=utf-8";
+            await ctx.Response.WriteAsync(body ?? "", Encoding.UTF8);
         }
 
         /// <summary>
-        /// Answers one request; path has no leading or trailing '/'. Null means "no such route"
-        /// (404).
+        /// Answers one request; path has no leading or trailing '/'; header gives a request header
+        /// ("" when absent). Null means "no such route" (404).
         /// </summary>
-        protected abstract Reply Handle(string method, string path, string body, HttpListenerRequest request);
+        protected abstract Reply Handle(string method, string path, string body, Func<string, string> header);
 
         protected static T Read<T>(string body)
         {
@@ -113,9 +98,11 @@ namespace Stubs.Servers
 
         public void Dispose()
         {
-            _stop.Cancel();
-            try { _listener.Stop(); _listener.Close(); } catch (ObjectDisposedException) { }
-            try { _loop?.Wait(TimeSpan.FromSeconds(5)); } catch (AggregateException) { }
+            if (_app == null)
+                return;
+            _app.StopAsync().GetAwaiter().GetResult();
+            _app.DisposeAsync().AsTask().GetAwaiter().GetResult();
+            _app = null;
         }
     }
 
