@@ -4,13 +4,17 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reactive.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Evolution.Platform.Core.IoC.Funq;
 using Evolution.Platform.Core.Metrics;
+using Evolution.Platform.Registry.SimpleRegistry;
+using Evolution.Platform.Services;
 using Evolution.Platform.Services.Workflows;
 using JalveTix.Types.Platform.ServiceDiscovery;
 using Newtonsoft.Json.Linq;
+using Stubs.Servers;
 using Xunit;
 using ZALTEVAN.Core;
 using ZALTEVAN.Core.Logging;
@@ -160,6 +164,48 @@ namespace Evolution.Tests.Workflows
                 var got = (JObject)((JObject)((IDictionary<string, object>)result.Output)["Content"])["Got"];
                 Assert.Equal("Quote", (string)got["ServiceName"]);
                 Assert.Equal(7L, (long)got["Request"]);
+            }
+        }
+
+        [Fact]
+        public async Task Workflow_clients_reach_the_engine_and_its_repository_over_http()
+        {
+            const string cluster = "v1/cluster/workflows";
+            var log = new DummyLoggerAdapter();
+            using (var registry = (RegistryServer)new RegistryServer(FreePort()).Start())
+            {
+                // a host container serving the engine under the routes the clients name (no platform code registers them yet)
+                var host_ioc = new Container();
+                host_ioc.Register<ILogger>(log);
+                host_ioc.Register<IClusterProvider>(new SimpleRegistryProvider(log, registry.Port, TimeSpan.FromSeconds(2)));
+                host_ioc.UseNamedServicesCatalog(cluster);
+                var catalog = host_ioc.Resolve<INamedServicesCatalog>();
+                var repo = _engine.WorkFlowRepository;
+                catalog.RegisterWithName<WorkflowRunRequest, WorkflowRunResult>("v1/wf/activate", () => req => _engine.Activate(req));
+                catalog.RegisterWithName<RegisterWorkflowDefinition, Nothing>("v1/wf/register", () => req => { repo.RegisterWorkflowDefinition(req.WorkflowDefinition); return Task.FromResult(new Nothing()); });
+                catalog.RegisterWithName<GetWorkflowDefinition, WorkflowDefinition>("v1/wf/get", () => req => Task.FromResult(repo.Get(req.Name)));
+                catalog.RegisterWithName<ListWorkflowDefinition, IEnumerable<WorkflowDefinition>>("v1/wf/list", () => req => Task.FromResult<IEnumerable<WorkflowDefinition>>(repo.GetAll()));
+
+                using (var host = new NamedServicesHttpHost(host_ioc, new Uri($"http://127.0.0.1:{FreePort()}/"), cluster))
+                using (var clients = new NamedServiceClientFactory(cluster, log, new InProcessMetrics(), registry.Port, TimeSpan.FromSeconds(10)))
+                {
+                    await host.Start();
+                    await clients.Initialize();
+
+                    var definition = new WorkflowDefinition("remote-wf", typeof(CampaignWorkflowInput).FullName,
+                        Step("query-campaign"), Step("write-file", "FileName", "{Folder}/remote.txt", "Text", "{Reason} {CampaignId}"));
+                    await (await clients.GetRegisterWorkflowDefinitionService().FirstAsync()).Apply(new RegisterWorkflowDefinition(definition));
+                    var got = await (await clients.GetWorkflowDefinitionsService().FirstAsync()).Apply(new GetWorkflowDefinition("remote-wf"));
+                    Assert.Equal(new[] { "query-campaign", "write-file" }, got.Steps.Select(s => s.ActionName));
+                    var listed = await (await clients.ListWorkflowDefinitionsService().FirstAsync()).Apply(new ListWorkflowDefinition());
+                    Assert.Equal(new[] { "remote-wf" }, listed.Select(d => d.WorkflowName));
+
+                    var activate = await clients.GetActivateWorkflowService().FirstAsync();
+                    var run = await activate.Apply(new WorkflowRunRequest { WorkflowName = "remote-wf", Input = new { CampaignId = 3, Folder = _folder } });
+                    Assert.True(run.IsSuccessful, run.Error?.ToString());
+                    Assert.Equal("I'm task 1 3" + Environment.NewLine, File.ReadAllText(Path.Combine(_folder, "remote.txt")));
+                    Assert.False((await activate.Apply(new WorkflowRunRequest { WorkflowName = "no-such-workflow", Input = new { } })).IsSuccessful);
+                }
             }
         }
 
