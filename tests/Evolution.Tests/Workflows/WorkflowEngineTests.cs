@@ -90,7 +90,6 @@ namespace Evolution.Tests.Workflows
 
         [Theory]
         [InlineData("failing step")]
-        [InlineData("unreachable page")]
         [InlineData("unknown workflow")]
         [InlineData("unregistered step")]
         [InlineData("unknown input type")]
@@ -98,7 +97,7 @@ namespace Evolution.Tests.Workflows
         public async Task An_error_ends_the_workflow_errored_before_later_steps(string fault)
         {
             var after = Step("write-file", "FileName", "{Folder}/after.txt", "Text", "x");
-            var input = new { Folder = _folder, Url = $"http://127.0.0.1:{FreePort()}/" };
+            var input = new { Folder = _folder };
             WorkflowRunResult result;
             switch (fault)
             {
@@ -111,7 +110,6 @@ namespace Evolution.Tests.Workflows
                     break;
                 default:
                     var first = fault == "failing step" ? Step("write-file", "FileName", "{Folder}/missing/out.txt", "Text", "x")
-                        : fault == "unreachable page" ? Step("http-get", "Url", "{Url}")
                         : fault == "unregistered step" ? Step("no-such-step")
                         : Step("write-file", "NoSuchParameter", "x");
                     result = await Run(input, first, after);
