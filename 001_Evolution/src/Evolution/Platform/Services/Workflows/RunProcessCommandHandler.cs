@@ -43,7 +43,7 @@ namespace Evolution.Platform.Services.Workflows {
 			}
 
 			// allow to run for a fixed time
-			ps.Process.WaitForExit(timeout);
+			if (ps.Process.WaitForExit(timeout)) ps.Process.WaitForExit(); // the second wait lets the output handlers drain
 			request.Output.Reason = "process completed: cmd = " + request.Input.Cmd;
 			request.Output.StdOut = sb.ToString();
 

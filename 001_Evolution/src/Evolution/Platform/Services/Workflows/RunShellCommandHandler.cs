@@ -79,7 +79,7 @@ namespace Evolution.Platform.Services.Workflows
             }
 
             /// Wait for the process to complete
-            cmd.Process.WaitForExit(timeout);
+            if (cmd.Process.WaitForExit(timeout)) cmd.Process.WaitForExit(); // the second wait lets the output handlers drain
 
             request.Output.Reason = "process completed: cmd = " + request.Input.Cmd;
 
