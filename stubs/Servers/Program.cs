@@ -38,11 +38,13 @@ namespace Stubs.Servers
             registry_port ??= ports.TryGetValue("registry", out var rp) ? rp : (int?)null;
 
             var started = new List<StubHttpServer>();
+            var done = new ManualResetEventSlim();
             var store = new DialogStore();
             void Run(StubHttpServer server, IEnumerable<string> routes, string what)
             {
                 server.Start();
                 started.Add(server);
+                server.Stopping.Register(() => done.Set());
                 Console.WriteLine($"{what} listening on {server.BaseUri}");
                 if (routes != null && registry_port.HasValue)
                     RegistryAnnouncer.Announce(registry_port.Value, server, routes);
@@ -58,14 +60,13 @@ namespace Stubs.Servers
                 var admin = new AdminServer(p);
                 admin.Start();
                 started.Add(admin);
+                admin.Stopping.Register(() => done.Set());
                 Console.WriteLine($"admin cluster listening on {admin.BaseUri}{AdminServer.ClusterRoute}");
                 if (registry_port.HasValue)
                     RegistryAnnouncer.Announce(registry_port.Value, AdminServer.ClusterName, new Uri(admin.BaseUri, AdminServer.ClusterRoute));
             }
 
-            var done = new ManualResetEventSlim();
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => done.Set();
+            // Ctrl-C and SIGTERM reach the servers' host lifetime, which stops them.
             done.Wait();
             foreach (var server in started)
                 server.Dispose();

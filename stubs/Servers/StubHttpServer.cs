@@ -32,6 +32,9 @@ namespace Stubs.Servers
             BaseUri = new Uri($"http://127.0.0.1:{port}/");
         }
 
+        /// <summary>Cancelled when the server is asked to stop (e.g. SIGTERM or Ctrl-C to the program).</summary>
+        public System.Threading.CancellationToken Stopping { get { return _app.Lifetime.ApplicationStopping; } }
+
         public StubHttpServer Start()
         {
             var builder = WebApplication.CreateSlimBuilder(new WebApplicationOptions { Args = new string[0], ContentRootPath = AppContext.BaseDirectory });
