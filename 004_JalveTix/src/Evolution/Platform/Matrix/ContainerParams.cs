@@ -111,17 +111,18 @@ namespace Evolution.Platform.Matrix
         }
 
         /// <summary>
-        /// Lower-cases the name, keeps only the last path segment and drops a trailing ".json". For
-        /// example "Sub/That.JSON" gives "that". ToLower uses the current culture.
+        /// Keeps only the last path segment and drops a trailing ".json" (any case); the case of the
+        /// name is kept, as file names are case-sensitive on some systems. For example
+        /// "Sub/That.JSON" gives "That".
         /// </summary>
         public static string NormalizedConfigurationFilename(string configuration_filename)
         {
             if (string.IsNullOrEmpty(configuration_filename))
                 throw new ArgumentNullException("configuration-filename");
 
-            configuration_filename = configuration_filename.ToLower().Replace('/', '\\').Split('\\').Last();        // "this\\that.json" -> filename=that.json 
-            if (configuration_filename.EndsWith(".json"))
-                configuration_filename = configuration_filename.Substring(0, configuration_filename.LastIndexOf(".json"));             // "that.json" => "that"
+            configuration_filename = configuration_filename.Replace('/', '\\').Split('\\').Last();        // "this\\that.json" -> filename=that.json 
+            if (configuration_filename.EndsWith(".json", StringComparison.OrdinalIgnoreCase))
+                configuration_filename = configuration_filename.Substring(0, configuration_filename.Length - ".json".Length);             // "that.json" => "that"
             return configuration_filename;
 
         }
