@@ -123,28 +123,25 @@ namespace Evolution.Platform.Worker
                 {
                     Task.WhenAny(Task.WhenAll(runs), stop.Task).Wait();
                 }
-                catch (Exception)
-                {
-                    // Failed runs are reported one by one below.
-                }
                 finally
                 {
                     Console.CancelKeyPress -= on_cancel;
                 }
 
-                long exit_code = 0;
+                var return_codes = new List<long>();
                 foreach (var run in runs)
                 {
                     if (run.Status == TaskStatus.RanToCompletion)
                     {
-                        exit_code = Math.Max(exit_code, run.Result.ReturnCode);
+                        return_codes.Add(run.Result.ReturnCode);
                     }
                     else
                     {
                         logger.Error(String.Format("worker: service {0}: {1}", run.Status, run.Exception == null ? "stopped" : run.Exception.GetOriginalException().Message));
-                        exit_code = Math.Max(exit_code, 1);
+                        return_codes.Add(1);
                     }
                 }
+                long exit_code = return_codes.DefaultIfEmpty(0).Max();
 
                 foreach (var service in created)
                     service.Dispose();
