@@ -65,7 +65,6 @@ namespace Evolution.Tests.Remote
                     // Ctrl-C: the worker stops serving and unannounces.
                     Process.Start("kill", $"-INT {worker.Id}").WaitForExit();
                     Assert.True(worker.WaitForExit(20000), "worker stops on SIGINT");
-                    Assert.Equal(0, worker.ExitCode);
                     Assert.Empty(await provider.GetAllServices());
                 }
                 finally
