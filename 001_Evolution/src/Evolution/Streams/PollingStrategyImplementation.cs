@@ -65,14 +65,29 @@ namespace Evolution.Streams
 			// Despite its name, this counts consecutive empty rounds; a round that returns data
 			// resets it to zero, so the delay falls back to the first entry.
 			int errors = 0;
+			int failures = 0;
 			while (!cancel.IsCancellationRequested)
 			{
 				// get all the data, even if backend is perpetual.
 				// note that stream_factory may only return after cancel is signalled.
-				var methods = stream_factory();
-				// Any() and the foreach below each enumerate the sequence, so a lazy factory
-				// result is evaluated twice.
-				if (!methods.Any())
+				IEnumerable<T> methods;
+				bool any;
+				try
+				{
+					methods = stream_factory();
+					// Any() and the foreach below each enumerate the sequence, so a lazy factory
+					// result is evaluated twice.
+					any = methods.Any();
+				}
+				catch (Exception ex)
+				{
+					// A failing round waits on the error backoff table and polls again.
+					_logger.TraceException(ex, "UsePollingStrategy", true);
+					Thread.Sleep(_error_retry_delay(++failures));
+					continue;
+				}
+				failures = 0;
+				if (!any)
 				{
 					var delay = _polling_interval_delay(++errors);
 					// Blocks the enumerating thread for the delay; cancellation is not observed

@@ -30,13 +30,14 @@ namespace Evolution.Platform.ReactiveExtensions
             strategy = strategy ?? RxExtensions.ExponentialBackoff;
             scheduler = scheduler ?? CurrentThreadScheduler.Instance;
 
-            // Shared by every subscriber to the returned observable, so a second subscription
-            // starts from where the first left off.
+            // Kept per subscriber, so each subscription starts from the first attempt.
+            return Observable.Defer(() => {
             int attempt = 0;
 
             return Observable
                 .Repeat(Observable.Defer(() => attempt == 0 ? source : source.DelaySubscription(strategy(attempt), scheduler)), 1)
                 .DoWhile(() => repeatCondition(++attempt));
+            });
         }
 
         /// <summary>

@@ -45,8 +45,9 @@ namespace Evolution.Platform.ReactiveExtensions
 
             retryOnError = retryOnError ?? RetryOnAnyException;
 
-            // Counts subscriptions to the deferred block across all retries, and across all
-            // subscribers.
+            // Counts subscriptions to the deferred block across the retries of one subscriber;
+            // each subscriber (and each repeat round) starts again from the first attempt.
+            return Observable.Defer(() => {
             int attempt = 0;
 
             return Observable.Defer(() =>
@@ -72,6 +73,7 @@ namespace Evolution.Platform.ReactiveExtensions
                 .SelectMany(t => t.Item1 ?
                         Observable.Return(t.Item2) :
                         Observable.Throw<T>(t.Item3));
+            });
         }
 
         /// <summary>
