@@ -57,7 +57,8 @@ namespace Evolution.Platform.QueryProcessor
                     // TQuery.
                     var handler_type = typeof(IQueryHandler<,,>).MakeGenericType(db_context_type, command_type, result_type);
 
-                    // Dynamic call because the handler type is only known at run time.
+                    // Dynamic call because the handler type is only known at run time; the query
+                    // goes in as dynamic too, so Handle binds to the overload of its runtime type.
                     dynamic handler = _container.TryResolve(handler_type);
 
                     if(handler == null)
@@ -82,7 +83,7 @@ namespace Evolution.Platform.QueryProcessor
                         using (var context = this._context_factory.CreateDbContext())
                         {
 
-                            return (TResult)handler.Handle(context, query);
+                            return (TResult)handler.Handle(context, (dynamic)query);
                         }
                     }
                 });
