@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using Evolution.Platform.ReactiveExtensions;
@@ -104,6 +105,24 @@ namespace Evolution.Tests.Platform.InProcess
             clock.AdvanceBy(TimeSpan.FromMinutes(1));
 
             Assert.Equal(new[] { TimeSpan.Zero, TimeSpan.FromSeconds(10), TimeSpan.FromMinutes(1), TimeSpan.FromSeconds(70) }, subscribed);
+        }
+
+        [Fact]
+        public void Each_subscriber_starts_its_own_repeats()
+        {
+            var clock = new HistoricalScheduler();
+            var subscribed = new List<TimeSpan>();
+            var source = Source(clock, 0, subscribed);
+            var counted = source.RepeatWithBackoffStrategy(n => n < 2, n => TimeSpan.FromSeconds(10 * n), clock);
+            var selected = source.RepeatWithBackoffStrategy(TimeSpan.FromSeconds(99), item => TimeSpan.FromSeconds(10), n => n < 2, clock);
+            foreach (var repeated in new[] { counted, counted, selected, selected })
+            {
+                repeated.Subscribe(_ => { });
+                clock.AdvanceBy(TimeSpan.FromMinutes(1));
+            }
+
+            var minute = TimeSpan.FromMinutes(1);
+            Assert.Equal(Enumerable.Range(0, 4).SelectMany(i => new[] { i * minute, i * minute + TimeSpan.FromSeconds(10) }), subscribed);
         }
 
         [Theory]

@@ -47,10 +47,11 @@ namespace Evolution.Platform.ReactiveExtensions
         {   
             scheduler = scheduler ?? CurrentThreadScheduler.Instance;
 
+            return Observable.Defer(() => {
             int attempt = 0;
 
-            // Holds the delay chosen by the latest item, carried over to the next round; shared by
-            // all subscribers.
+            // Holds the delay chosen by the latest item, carried over to the next round; kept per
+            // subscriber.
             TimeSpan delay = default_delay;
 
             return Observable
@@ -70,6 +71,7 @@ namespace Evolution.Platform.ReactiveExtensions
                     return attempt == 0 ? resrc : resrc.DelaySubscription(delay, scheduler);
                 }), 1)
                 .DoWhile(() => repeatCondition(++attempt));
+            });
         }
     }
 }
