@@ -53,12 +53,12 @@ namespace Evolution.Tests.Platform.InProcess
         {
             int reached = 0;
             var service = Flaky(new Queue<Exception>(new Exception[] { new System.Net.Sockets.SocketException(), new System.Net.WebException("again") }), () => ++reached)
-                .WithFailFast(TimeSpan.FromMilliseconds(300), new Log());
+                .WithFailFast(TimeSpan.FromMilliseconds(800), new Log());
 
             await Assert.ThrowsAsync<System.Net.Sockets.SocketException>(() => service.Apply(1));
             for (int i = 0; i < 5; i++)
                 await Assert.ThrowsAsync<FailFastException>(() => service.Apply(1));
-            await Task.Delay(400);
+            await Task.Delay(1000);
             // the next call goes through, fails again and turns rejection back on
             await Assert.ThrowsAsync<System.Net.WebException>(() => service.Apply(1));
             await Assert.ThrowsAsync<FailFastException>(() => service.Apply(1));

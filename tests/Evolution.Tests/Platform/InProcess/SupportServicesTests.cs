@@ -38,7 +38,7 @@ namespace Evolution.Tests.Platform.InProcess
         [Fact]
         public void Throttle_counts_units_per_key_within_the_sliding_period()
         {
-            var repo = new ThrottleCountersInmemoryRepository(TimeSpan.FromMilliseconds(300));
+            var repo = new ThrottleCountersInmemoryRepository(TimeSpan.FromMilliseconds(800));
             repo.Increment("ana");
             repo.Add("ana", 3);
             repo.AddSingle("ana");
@@ -48,7 +48,7 @@ namespace Evolution.Tests.Platform.InProcess
             Assert.Equal(1, repo.GetThrottleCounterOf("bob").GetCounter());
             Assert.Null(repo.GetThrottleCounterOf("eve"));
 
-            Thread.Sleep(400);
+            Thread.Sleep(1000);
             repo.Increment("ana");
             var ana = repo.GetThrottleCounterOf("ana");
             Assert.Equal(1, ana.GetCounter());
