@@ -30,13 +30,14 @@ namespace Evolution.Platform.ReactiveExtensions
             strategy = strategy ?? RxExtensions.ExponentialBackoff;
             scheduler = scheduler ?? CurrentThreadScheduler.Instance;
 
-            // Shared by every subscriber to the returned observable, so a second subscription
-            // starts from where the first left off.
+            // Kept per subscriber, so each subscription starts from the first attempt.
+            return Observable.Defer(() => {
             int attempt = 0;
 
             return Observable
                 .Repeat(Observable.Defer(() => attempt == 0 ? source : source.DelaySubscription(strategy(attempt), scheduler)), 1)
                 .DoWhile(() => repeatCondition(++attempt));
+            });
         }
 
         /// <summary>
@@ -46,10 +47,11 @@ namespace Evolution.Platform.ReactiveExtensions
         {   
             scheduler = scheduler ?? CurrentThreadScheduler.Instance;
 
+            return Observable.Defer(() => {
             int attempt = 0;
 
-            // Holds the delay chosen by the latest item, carried over to the next round; shared by
-            // all subscribers.
+            // Holds the delay chosen by the latest item, carried over to the next round; kept per
+            // subscriber.
             TimeSpan delay = default_delay;
 
             return Observable
@@ -69,6 +71,7 @@ namespace Evolution.Platform.ReactiveExtensions
                     return attempt == 0 ? resrc : resrc.DelaySubscription(delay, scheduler);
                 }), 1)
                 .DoWhile(() => repeatCondition(++attempt));
+            });
         }
     }
 }
