@@ -3,87 +3,17 @@ namespace Evolution.Platform.References
     using System;
 
     /// <summary>
-    /// Value object wrapping a campaign id as text; equality compares that text, case-sensitive
-    /// (same shape as ServiceReference).
+    /// Reference to a campaign by its id (see EntityReference).
     /// </summary>
     [Serializable]
-    public class CampaignReference : IEquatable<CampaignReference>, IEntityReference<long>
+    public class CampaignReference : EntityReference<CampaignReference>
     {
-        private readonly string _reference;
-
-        public string Value
+        public CampaignReference(string reference) : base(reference)
         {
-            get { return _reference; }
         }
 
-        public CampaignReference(string reference)
+        public CampaignReference(long reference) : base(reference)
         {
-            _reference = reference;
-        }
-
-        public CampaignReference(long reference)
-        {
-            _reference = reference.ToString();
-        }
-
-        public static implicit operator string(CampaignReference rhs)
-        {
-            return rhs.Value;
-        }
-
-        public override string ToString()
-        {
-            return _reference;
-        }
-
-        public bool Equals(CampaignReference other)
-        {
-            if (ReferenceEquals(other, null))
-            {
-                return false;
-            }
-
-            if (ReferenceEquals(this, other))
-            {
-                return true;
-            }
-
-            return string.Equals(_reference, other._reference);
-        }
-
-        public override bool Equals(object obj)
-        {
-            if (ReferenceEquals(null, obj))
-            {
-                return false;
-            }
-
-            if (ReferenceEquals(this, obj))
-            {
-                return true;
-            }
-
-            if (obj.GetType() != GetType())
-            {
-                return false;
-            }
-
-            return Equals((CampaignReference)obj);
-        }
-
-        public override int GetHashCode()
-        {
-            return _reference == null ? 0 : _reference.GetHashCode();
-        }
-
-        public static bool operator ==(CampaignReference left, CampaignReference right)
-        {
-            return Equals(left, right);
-        }
-
-        public static bool operator !=(CampaignReference left, CampaignReference right)
-        {
-            return !Equals(left, right);
         }
     }
 }

@@ -3,87 +3,17 @@ namespace Evolution.Platform.References
     using System;
 
     /// <summary>
-    /// Value object wrapping a transaction id as text; equality compares that text, case-sensitive
-    /// (same shape as ServiceReference).
+    /// Reference to a transaction by its id (see EntityReference).
     /// </summary>
     [Serializable]
-    public class TransactionReference : IEquatable<TransactionReference>, IEntityReference<long>
+    public class TransactionReference : EntityReference<TransactionReference>
     {
-        private readonly string _reference;
-
-        public string Value
+        public TransactionReference(string reference) : base(reference)
         {
-            get { return _reference; }
         }
 
-        public TransactionReference(string reference)
+        public TransactionReference(long reference) : base(reference)
         {
-            _reference = reference;
-        }
-
-        public TransactionReference(long reference)
-        {
-            _reference = reference.ToString();
-        }
-
-        public static implicit operator string(TransactionReference rhs)
-        {
-            return rhs.Value;
-        }
-
-        public override string ToString()
-        {
-            return _reference;
-        }
-
-        public bool Equals(TransactionReference other)
-        {
-            if (ReferenceEquals(other, null))
-            {
-                return false;
-            }
-
-            if (ReferenceEquals(this, other))
-            {
-                return true;
-            }
-
-            return string.Equals(_reference, other._reference);
-        }
-
-        public override bool Equals(object obj)
-        {
-            if (ReferenceEquals(null, obj))
-            {
-                return false;
-            }
-
-            if (ReferenceEquals(this, obj))
-            {
-                return true;
-            }
-
-            if (obj.GetType() != GetType())
-            {
-                return false;
-            }
-
-            return Equals((TransactionReference)obj);
-        }
-
-        public override int GetHashCode()
-        {
-            return _reference == null ? 0 : _reference.GetHashCode();
-        }
-
-        public static bool operator ==(TransactionReference left, TransactionReference right)
-        {
-            return Equals(left, right);
-        }
-
-        public static bool operator !=(TransactionReference left, TransactionReference right)
-        {
-            return !Equals(left, right);
         }
     }
 }
