@@ -1,3 +1,4 @@
+using Evolution.Tests.Platform.Hosting;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -27,7 +28,7 @@ namespace Evolution.Tests.Platform.InProcess
         {
             int reached = 0;
             var service = Flaky(new Queue<Exception>(new[] { new HttpRequestException("down") }), () => ++reached)
-                .WithFailFast(FailFastPolicies.FailFastByCounter(3), new Log());
+                .WithFailFast(FailFastPolicies.FailFastByCounter(3), new RecordingLogger());
 
             await Assert.ThrowsAsync<HttpRequestException>(() => service.Apply(1));
             await Assert.ThrowsAsync<FailFastException>(() => service.Apply(1));
@@ -42,7 +43,7 @@ namespace Evolution.Tests.Platform.InProcess
         {
             int reached = 0;
             var service = Flaky(new Queue<Exception>(new[] { new InvalidOperationException("bug") }), () => ++reached)
-                .WithFailFast(FailFastPolicies.FailFastByCounter(3), new Log());
+                .WithFailFast(FailFastPolicies.FailFastByCounter(3), new RecordingLogger());
 
             await Assert.ThrowsAsync<InvalidOperationException>(() => service.Apply(1));
             Assert.Equal(2, await service.Apply(1));
@@ -53,7 +54,7 @@ namespace Evolution.Tests.Platform.InProcess
         {
             int reached = 0;
             var service = Flaky(new Queue<Exception>(new Exception[] { new System.Net.Sockets.SocketException(), new System.Net.WebException("again") }), () => ++reached)
-                .WithFailFast(TimeSpan.FromMilliseconds(800), new Log());
+                .WithFailFast(TimeSpan.FromMilliseconds(800), new RecordingLogger());
 
             await Assert.ThrowsAsync<System.Net.Sockets.SocketException>(() => service.Apply(1));
             for (int i = 0; i < 5; i++)
@@ -70,8 +71,8 @@ namespace Evolution.Tests.Platform.InProcess
         {
             int reached = 0;
             var inner = Flaky(new Queue<Exception>(new[] { new HttpRequestException("down") }), () => ++reached);
-            var filter = new FailFast<int, int>(FailFastPolicies.NoFailFast(), new Log())
-                .WithFailFast(TimeSpan.FromMinutes(1), 2, new Log());
+            var filter = new FailFast<int, int>(FailFastPolicies.NoFailFast(), new RecordingLogger())
+                .WithFailFast(TimeSpan.FromMinutes(1), 2, new RecordingLogger());
             var service = filter.AndThen(inner);
 
             await Assert.ThrowsAsync<HttpRequestException>(() => service.Apply(1));

@@ -1,3 +1,4 @@
+using Evolution.Tests.Platform.Hosting;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -81,7 +82,7 @@ namespace Evolution.Tests.Platform.InProcess
 
             Message<Ping> seen = null;
             var inner = ServiceFactory<Message<Ping>, Message<Pong>>.FromFunction(m => { seen = m; return Echo.Apply(m); });
-            var chained = new ZALTEVAN.Core.FailFast<Ping, Pong>(ZALTEVAN.Core.FailFastPolicies.NoFailFast(), new Log())
+            var chained = new ZALTEVAN.Core.FailFast<Ping, Pong>(ZALTEVAN.Core.FailFastPolicies.NoFailFast(), new RecordingLogger())
                 .AddHeaders(headers).AndThen(inner);
             Assert.Equal("pong 2 for ana", (await chained.Apply(new Ping { N = 2 })).Text);
             Assert.Equal(typeof(Ping).FullName, seen.BodyTypeName());

@@ -1,3 +1,4 @@
+using Evolution.Tests.Platform.Hosting;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,7 +42,7 @@ namespace Evolution.Tests.Platform.InProcess
             private readonly DBConnectionODBC _config; private readonly Func<string, System.Data.IDbConnection> _connections;
             public int Created;
             public ContextFactory(DBConnectionODBC config, Func<string, System.Data.IDbConnection> connections) { _config = config; _connections = connections; }
-            public DbContext CreateDbContext() { Created++; return new MSSQLDBContext(_config, _connections, new Log()); }
+            public DbContext CreateDbContext() { Created++; return new MSSQLDBContext(_config, _connections, new RecordingLogger()); }
         }
 
         private readonly string _file = Path.Combine(Path.GetTempPath(), "evo-inproc-" + Guid.NewGuid().ToString("N") + ".db");
@@ -68,7 +69,7 @@ namespace Evolution.Tests.Platform.InProcess
         [Fact]
         public void Context_binds_named_parameters_on_connections_from_its_factory_and_keeps_units_of_work()
         {
-            using (var ctx = new MSSQLDBContext(_config, cs => new SqliteConnection(cs), new Log()))
+            using (var ctx = new MSSQLDBContext(_config, cs => new SqliteConnection(cs), new RecordingLogger()))
             {
                 Assert.Equal(new[] { "ana" }, ctx.Query<string>("select LOGIN from usuario where IDUSUARIO = @Id", new { Id = 1L }));
 
@@ -88,7 +89,7 @@ namespace Evolution.Tests.Platform.InProcess
                 Assert.Equal(2, other.Query<long>("select count(*) from usuario", null).Single());
 
             // a factory that fails gives no connection; the context says so instead of running the SQL
-            using (var broken = new MSSQLDBContext(_config, cs => { throw new InvalidOperationException("no driver"); }, new Log()))
+            using (var broken = new MSSQLDBContext(_config, cs => { throw new InvalidOperationException("no driver"); }, new RecordingLogger()))
                 Assert.Throws<InvalidOperationException>(() => broken.Query<long>("select 1", null).ToList());
         }
 
@@ -97,7 +98,7 @@ namespace Evolution.Tests.Platform.InProcess
         {
             var container = new Container();
             container.Register<IQueryHandler<DbContext, LoginsLike, IEnumerable<string>>>(c => new LoginsLikeHandler());
-            var log = new Log();
+            var log = new RecordingLogger();
             var processor = new QueryProcessor(container, log, new InProcessMetrics(), _factory);
             int before = _factory.Created;
 
@@ -119,8 +120,8 @@ namespace Evolution.Tests.Platform.InProcess
         public async System.Threading.Tasks.Task Persisted_position_follows_saved_events_and_survives_a_new_provider()
         {
             var metrics = new InProcessMetrics();
-            var memory = new InMemoryEventStoreProvider(_factory, "hubs.eventsource.inmemory", 100, new Log(), metrics);
-            var store = new InMemoryEventStoreProviderWithPersistenPosition(memory, _factory, new Log());
+            var memory = new InMemoryEventStoreProvider(_factory, "hubs.eventsource.inmemory", 100, new RecordingLogger(), metrics);
+            var store = new InMemoryEventStoreProviderWithPersistenPosition(memory, _factory, new RecordingLogger());
             Assert.Equal(0, store.GetLastCommitedPosition());
 
             await store.Save(new[] { 3L, 5L, 4L }.Select(n => new PersistenceEvent { SeqNo = n, Meta = new Dictionary<string, string>(), Body = new byte[] { (byte)n } }));
@@ -129,7 +130,7 @@ namespace Evolution.Tests.Platform.InProcess
             Assert.Equal(5, store.GetCurrentPosition("hubs.eventsource.inmemory"));
             Assert.Equal(new long[] { 4, 5 }, store.Read(3, 10).Select(e => e.SeqNo));
 
-            var again = new InMemoryEventStoreProviderWithPersistenPosition(memory, _factory, new Log());
+            var again = new InMemoryEventStoreProviderWithPersistenPosition(memory, _factory, new RecordingLogger());
             Assert.Equal(5, again.GetLastCommitedPosition());
             using (var ctx = _factory.CreateDbContext())
                 Assert.Equal(1, ctx.Query<long>("select count(*) from ACT_ViewsPosition", null).Single());

@@ -1,3 +1,4 @@
+using Evolution.Tests.Platform.Hosting;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +23,7 @@ namespace Evolution.Tests.Platform.InProcess
                 return new[] { 1, 2, 3 };
             };
 
-            var items = await factory.Streamify(new Log()).ToList().Timeout(TimeSpan.FromSeconds(5));
+            var items = await factory.Streamify(new RecordingLogger()).ToList().Timeout(TimeSpan.FromSeconds(5));
 
             Assert.Equal(new[] { 1, 2, 3 }, items);
             Assert.Equal(2, calls);
@@ -44,12 +45,12 @@ namespace Evolution.Tests.Platform.InProcess
             };
             using (var cancel = new CancellationTokenSource())
             {
-                var items = factory.UsePollingStrategy(cancel.Token, new Log(), new[] { TimeSpan.FromMilliseconds(10) }, new[] { TimeSpan.FromMilliseconds(10) })
+                var items = factory.UsePollingStrategy(cancel.Token, new RecordingLogger(), new[] { TimeSpan.FromMilliseconds(10) }, new[] { TimeSpan.FromMilliseconds(10) })
                     .Take(4).ToList();
 
                 Assert.Equal(new[] { "a", "b", "r4", "r5" }, items);
                 cancel.Cancel();
-                Assert.Empty(factory.UsePollingStrategy(cancel.Token, new Log(), new long[] { 10 }));
+                Assert.Empty(factory.UsePollingStrategy(cancel.Token, new RecordingLogger(), new long[] { 10 }));
             }
         }
 
@@ -65,13 +66,13 @@ namespace Evolution.Tests.Platform.InProcess
             using (var cancel = new CancellationTokenSource())
             {
                 // the error delay table would add 20 ms + 100 ms + 500 ms + 1 s + 5 s + ... if rounds counted as retries
-                var items = await factory.UsePollingStrategy(cancel.Token, new Log(), new[] { TimeSpan.FromMilliseconds(10) })
+                var items = await factory.UsePollingStrategy(cancel.Token, new RecordingLogger(), new[] { TimeSpan.FromMilliseconds(10) })
                     .Take(8).ToList().Timeout(TimeSpan.FromSeconds(3));
 
                 Assert.Equal(new[] { 1, 3, 4, 5, 6, 7, 8, 9 }, items);
 
                 cancel.Cancel();
-                Assert.Equal(new[] { 10 }, await factory.UsePollingStrategy(cancel.Token, new Log(), new long[] { 10 }).ToList());
+                Assert.Equal(new[] { 10 }, await factory.UsePollingStrategy(cancel.Token, new RecordingLogger(), new long[] { 10 }).ToList());
             }
         }
 

@@ -1,3 +1,4 @@
+using Evolution.Tests.Platform.Hosting;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -142,7 +143,7 @@ namespace Evolution.Tests.Platform.InProcess
                 "{\"ModuleName\":\"demo\",\"LogLevel\":2,\"BaseUri\":\"http://127.0.0.1:8085/\",\"Settings\":{\"A\":1}," +
                 "\"Services\":[{\"ServiceName\":\"Evolution.Platform.Core.Runtime.ProcessRunnerService\",\"AssemblyName\":\"Evolution.Platform\",\"ServiceParameters\":{\"cmd\":\"echo\"},\"Timeout\":\"00:00:10\"}]}");
             File.WriteAllText(Path.Combine(dir, "broken.json"), "{\"ModuleName\":");
-            var log = new Log();
+            var log = new RecordingLogger();
 
             var desc = MatrixModuleDescriptorFactory.LoadFromFile(Path.Combine(dir, "demo.cfg"), log);
             Assert.Equal(("demo", 2, 8085), (desc.ModuleName, desc.LogLevel.Value, desc.BaseUri.Port));

@@ -1,3 +1,4 @@
+using Evolution.Tests.Platform.Hosting;
 using System;
 using System.IO;
 using System.Linq;
@@ -85,7 +86,7 @@ namespace Evolution.Tests.Platform.InProcess
         [Fact]
         public void Prototype_catalog_gives_a_fresh_instance_per_get()
         {
-            var catalog = new TypeProtoypeCatalog(new Log());
+            var catalog = new TypeProtoypeCatalog(new RecordingLogger());
             catalog.Register(new[] { typeof(Square) });
 
             var a = catalog.Get(typeof(Square).FullName.ToUpperInvariant());
@@ -99,7 +100,7 @@ namespace Evolution.Tests.Platform.InProcess
         [Fact]
         public void Assembly_loader_creates_the_named_service_with_the_host_context_or_logs_why_not()
         {
-            var log = new Log();
+            var log = new RecordingLogger();
             var registry = Path.Combine(Path.GetTempPath(), "evo-inproc-" + Guid.NewGuid().ToString("N") + ".json");
             var container = Configure.Begin()
                 .Logging(l => l.Use(log))
