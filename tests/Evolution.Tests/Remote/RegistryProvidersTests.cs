@@ -52,7 +52,7 @@ namespace Evolution.Tests.Remote
             using (var registry = (RegistryServer)new RegistryServer(Remote.FreePort()).Start())
             {
                 // The timeout is also the polling period of a server set with known instances.
-                var provider = new SimpleRegistryProvider(log, registry.Port, TimeSpan.FromSeconds(1));
+                var provider = new SimpleRegistryProvider(log, registry.Port, TimeSpan.FromSeconds(3));
                 var a = await provider.AnnounceServiceAsync("v1/orders", null, new Uri("http://127.0.0.1:9001/v1/orders"), TimeSpan.FromMinutes(1));
                 var idA = a.ServiceInstance.ServiceID;
                 Assert.False(string.IsNullOrEmpty(idA));

@@ -205,7 +205,8 @@ namespace Evolution.Platform.Services
             _stop.Cancel();
             if (_listener != null)
             {
-                try { _listener.Stop(); _listener.Close(); } catch (ObjectDisposedException) { }
+                // Close alone: Stop then Close removes the prefixes twice, and the second removal rebinds the port.
+                try { _listener.Close(); } catch (ObjectDisposedException) { }
                 try { _loop?.Wait(TimeSpan.FromSeconds(5)); } catch (AggregateException) { }
                 _listener = null;
             }
