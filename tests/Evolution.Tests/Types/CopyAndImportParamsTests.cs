@@ -76,7 +76,7 @@ namespace Evolution.Tests.Types
             var task = new EvoTaskParams("import", 3)
             {
                 sParametro1 = "77",
-                sParametro2 = "10.0.0.1",
+                sParametro2 = "127.0.0.1",
                 sParametro3 = "20240102 08:30:00",
                 sParametro4 = "20240301 20:00:00",
                 sParametro5 = "4",
@@ -88,7 +88,7 @@ namespace Evolution.Tests.Types
 
             Assert.Equal(77, p.CampaignId);
             Assert.Equal(3, p.IdUsuarioCreador);
-            Assert.Equal("10.0.0.1", p.IPAddress);
+            Assert.Equal("127.0.0.1", p.IPAddress);
             Assert.Equal(new DateTime(2024, 1, 2, 8, 30, 0), p.InicioCampaign);
             Assert.Equal(new DateTime(2024, 3, 1, 20, 0, 0), p.FinCampaign);
             Assert.Equal(4, p.MaxNumIntentos);
