@@ -8,10 +8,15 @@ using JalveTix.Types.TZ;
 namespace JalveTix.TZ.Services.Storage
 {
     /// <summary>
-    /// In-memory storage with fixed test data; update methods report zero rows written.
+    /// In-memory storage over its own rows of TZ_Shift and TZ_ZoneName, filled once per instance with
+    /// fixed test data: reads look them up and hand out copies, and the updates write to them as the
+    /// SQL storage's UPDATEs do, returning how many rows they changed.
     /// </summary>
     public class TZSQLStorageFake : ITZStorage
     {
+        private List<TZShift> _shifts = Shifts();
+        private readonly List<TZZoneName> _zoneNames = ZoneNames();
+
         public TZSQLStorageFake() {}
 
         #region StorageStorageNotYetImplemented
@@ -19,28 +24,20 @@ namespace JalveTix.TZ.Services.Storage
         {
         }
 
+        /// <summary>
+        /// The row with this id; null when there is none.
+        /// </summary>
         public virtual TZShift GetTZShift(TZShift_Id id)
         {
-            // Only this id is known; any other id returns null.
-            if (id.Value() == 100000001)
-            {
-                TZShift ret = new TZShift(new TZShift_Id(100000001), "America/Costa_Rica", "CR", "UTC-6",
-                    TimeSpan.FromHours(-6), TimeSpan.FromHours(-5), new DateTime(2015, 05, 09, 02, 30, 00), "test", "Central America Standard Time");
-                return ret;
-            }
-            return null;
+            return _shifts.Where(tz => tz.Id.Equals(id)).Select(Copy).FirstOrDefault();
         }
 
+        /// <summary>
+        /// The row with this exact, case-sensitive Olson name; null when there is none.
+        /// </summary>
         public virtual TZShift GetTZShiftByName(string olsonName)
         {
-            // Only this exact, case-sensitive name is known.
-            if (olsonName == "America/Managua")
-            {
-                TZShift ret = new TZShift(new TZShift_Id(100000134), "America/Managua", "CAST", "UTC-6",
-                    TimeSpan.FromHours(-6), TimeSpan.FromHours(-5), new DateTime(2015, 05, 09, 02, 30, 00), "test", "Central America Standard Time");
-                return ret;
-            }
-            return null;
+            return _shifts.Where(tz => tz.OlsonName == olsonName).Select(Copy).FirstOrDefault();
         }
 
         /// <summary>
@@ -48,6 +45,11 @@ namespace JalveTix.TZ.Services.Storage
         /// as storage returns them.
         /// </summary>
         public virtual IEnumerable<TZShift> GetAllTZShifts()
+        {
+            return _shifts.Select(Copy).ToList();
+        }
+
+        private static List<TZShift> Shifts()
         {
             List<TZShift> ret = new List<TZShift>();
 
@@ -65,22 +67,54 @@ namespace JalveTix.TZ.Services.Storage
             return ret;
         }
 
+        private static TZShift Copy(TZShift tz)
+        {
+            return new TZShift(tz.Id, tz.OlsonName, tz.Abbreviation, tz.UTC_Shift_str, tz.UTC_Shift, tz.LocalShift, tz.UpdatedOn, tz.UpdatedReason, tz.IdSystemTimeZone);
+        }
+
         /// <summary>
-        /// Reports zero rows written regardless of the list, so the service result shows updated 0
-        /// against the number of changed records.
+        /// Replaces the rows with the ids of the given shifts; returns how many rows it wrote.
         /// </summary>
         public int UpdateTZShift(IEnumerable<TZShift> list)
         {
-            return 0;
+            // A new list, so that reads running meanwhile keep enumerating the old one.
+            List<TZShift> rows = new List<TZShift>(_shifts);
+            int count = 0;
+            foreach (TZShift tz in list)
+            {
+                int i = rows.FindIndex(row => row.Id.Equals(tz.Id));
+                if (i >= 0)
+                {
+                    rows[i] = Copy(tz);
+                    ++count;
+                }
+            }
+            _shifts = rows;
+            return count;
         }
+
+        /// <summary>
+        /// Sets DisplayName on the 'Default' rows whose CustomName is a framework zone's ID and whose
+        /// DisplayName differs or is null; returns how many rows it changed.
+        /// </summary>
         public int UpdateZoneNameDefault(IEnumerable<TZFrameWork> fwTimeZones)
         {
-            return 0;
+            int count = 0;
+            foreach (TZFrameWork fwTZ in fwTimeZones)
+            {
+                foreach (TZZoneName zn in _zoneNames.Where(zn => zn.Class._value.Value() == "Default" && zn.CustomName._value.Value() == fwTZ.ID
+                    && zn.DisplayName != fwTZ.DisplayName))
+                {
+                    zn.DisplayName = fwTZ.DisplayName;
+                    ++count;
+                }
+            }
+            return count;
         }
 
         public virtual TZShift_Id GetTZShift_Id_Of(TZCustomZoneName custom_id, TZCustomZoneNameClass catalog_code)
         {
-            return ZoneNames().Where(zn => zn.CustomName.Equals(custom_id) && zn.Class.Equals(catalog_code))
+            return _zoneNames.Where(zn => zn.CustomName.Equals(custom_id) && zn.Class.Equals(catalog_code))
                 .Select(zn => zn.IdTimeZoneShift).FirstOrDefault();
         }
 
@@ -115,7 +149,7 @@ namespace JalveTix.TZ.Services.Storage
 
         public IEnumerable<TZZoneName> GetZoneNameByClass(TZCustomZoneNameClass znClass)
         {
-            return ZoneNames().Where(zn => zn.Class.Equals(znClass)).ToList();
+            return _zoneNames.Where(zn => zn.Class.Equals(znClass)).ToList();
         }
 
         /// <summary>

@@ -28,13 +28,9 @@ namespace Evolution.Tests.TZ
             public void Error(string s) => Add(s);
         }
 
-        /// <summary>Keeps what the update job writes (re-implements ITZStorage.UpdateTZShift).</summary>
-        class CapturingStorage : TZSQLStorageFake, ITZStorage
+        class NoShiftsStorage : TZSQLStorageFake
         {
-            public readonly List<TZShift> Written = new List<TZShift>();
-            public bool NoShifts;
-            public override IEnumerable<TZShift> GetAllTZShifts() => NoShifts ? new List<TZShift>() : base.GetAllTZShifts();
-            public new int UpdateTZShift(IEnumerable<TZShift> list) { Written.AddRange(list); return Written.Count; }
+            public override IEnumerable<TZShift> GetAllTZShifts() => new List<TZShift>();
         }
 
         static TZServiceFactory Factory(ITZStorage storage = null, TZConfiguration config = null, ILogger logger = null)
@@ -46,11 +42,13 @@ namespace Evolution.Tests.TZ
         public async Task GetTZShift_by_id_by_olson_name_and_by_long()
         {
             var service = Factory().GetTZShiftService();
-            var byId = await service.Apply(new TZShift_Id(100000001));
-            Assert.Equal("America/Costa_Rica", byId.OlsonName);
+            var byId = await service.Apply(new TZShift_Id(100000002));
+            Assert.Equal("Europe/Madrid", byId.OlsonName);
             Assert.Equal(new DateTime(2015, 5, 9, 2, 30, 0), byId.UpdatedOn);
-            Assert.Equal(100000134, (await service.Apply("America/Managua")).Id.Value());
+            Assert.Equal(100000003, (await service.Apply("America/Creston")).Id.Value());
             Assert.Equal("Central America Standard Time", service.GetTZShift(100000001L).IdSystemTimeZone);
+            Assert.Null(await service.Apply(new TZShift_Id(100000134)));
+            Assert.Null(await service.Apply("America/Managua"));
         }
 
         [Theory]
@@ -119,30 +117,39 @@ namespace Evolution.Tests.TZ
         [InlineData(false)]
         public async Task UpdateTZShiftService_refreshes_rows_from_system_zones(bool withCallCenter)
         {
-            var storage = new CapturingStorage();
             var config = TZConfiguration.Create();
             if (withCallCenter)
                 config.CallCenterTZ(TimeZoneInfo.FindSystemTimeZoneById("Central America Standard Time"));
-            var result = await Factory(storage, config).GetUpdateTZShiftService().Apply(new Nothing());
+            var factory = Factory(new TZSQLStorageFake(), config);
+            var result = await factory.GetUpdateTZShiftService().Apply(new Nothing());
 
             Assert.Equal(3, result.Processed);
             Assert.Equal(3, result.Updated);
             TimeSpan callCenter = withCallCenter ? TimeSpan.FromHours(-6) : TimeSpan.Zero;
-            foreach (var shift in storage.Written)
+            var written = new List<TZShift>();
+            foreach (long id in new[] { 100000001L, 100000002L, 100000003L })
+                written.Add(await factory.GetTZShiftService().Apply(new TZShift_Id(id)));
+            foreach (var shift in written)
             {
                 var zone = TimeZoneInfo.FindSystemTimeZoneById(shift.IdSystemTimeZone);
                 Assert.Equal(zone.GetUtcOffset(DateTimeOffset.UtcNow), shift.UTC_Shift);
                 Assert.Equal(shift.UTC_Shift - callCenter, shift.LocalShift);
             }
-            var cr = storage.Written.Single(s => s.OlsonName == "America/Costa_Rica");
+            var cr = written.Single(s => s.OlsonName == "America/Costa_Rica");
             Assert.Equal("UTC-6", cr.UTC_Shift_str);
             Assert.Equal("LocalShift updated (other data may have been updated as well)", cr.UpdatedReason);
+            var names = await factory.GetZoneNameService().Apply(new Nothing());
+            Assert.Equal(TimeZoneInfo.FindSystemTimeZoneById("Romance Standard Time").DisplayName,
+                names.List.Single(n => n.CustomName._value.Value() == "Romance Standard Time").DisplayName);
+
+            var again = await factory.GetUpdateTZShiftService().Apply(new Nothing());
+            Assert.Equal(0, again.Processed);
         }
 
         [Fact]
         public async Task UpdateTZShiftService_faults_without_shifts()
         {
-            var task = Factory(new CapturingStorage { NoShifts = true }).GetUpdateTZShiftService().Apply(new Nothing());
+            var task = Factory(new NoShiftsStorage()).GetUpdateTZShiftService().Apply(new Nothing());
             Assert.Equal("Error loading table TZ_Shift", (await Assert.ThrowsAsync<TZException>(() => task)).Message);
         }
 
@@ -200,7 +207,7 @@ namespace Evolution.Tests.TZ
             var idle = new ListLogger();
             using (Factory(logger: idle)) { }
             var logger = new ListLogger();
-            var factory = Factory(new CapturingStorage(), TZConfiguration.Create().UpdateEvery(TimeSpan.FromMilliseconds(50)), logger);
+            var factory = Factory(null, TZConfiguration.Create().UpdateEvery(TimeSpan.FromMilliseconds(50)), logger);
             var until = DateTime.UtcNow.AddSeconds(10);
             while (logger.Count("UpdateTZShiftService Start") < 2 && DateTime.UtcNow < until)
                 Thread.Sleep(20);
