@@ -140,5 +140,23 @@ namespace Evolution.Tests.Platform.App
             Assert.Equal(6, await mediator.ToService<Add, int>().Apply(new Add { A = 2, B = 3 }));
             Assert.Equal(8, await mediator.SendAsync<int>(new Twice { N = 4 }));
         }
+
+        [Fact]
+        public void RegisterTypeFrom_registers_a_handler_under_the_message_it_handles()
+        {
+            var container = new Container();
+            var ping = new PingHandler();
+            var happened = new HappenedHandler();
+            container.Register<ICommandHandler<Ping>>(ping);
+            container.Register<HappenedHandler>(happened);
+
+            var mediator = new Mediator();
+            mediator.RegisterTypeFrom<ICommandHandler<Ping>>(container).RegisterTypeFrom(typeof(HappenedHandler), container);
+
+            mediator.Send((ICommand)new Ping { Text = "p" });
+            mediator.NotifyAll(new Happened { What = "h" });
+            Assert.Equal(new[] { "p" }, ping.Seen);
+            Assert.Equal(new[] { "h" }, happened.Seen);
+        }
     }
 }

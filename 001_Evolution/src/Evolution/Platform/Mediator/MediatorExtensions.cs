@@ -82,21 +82,31 @@ namespace Evolution.Platform.Mediator
                 // Event handlers are resolved by their own handler type and registered under the
                 // message type they handle.
                 var handler = autowirer_container.TryResolve(cmd_type);
-                var message_type = cmd_type.GetInterfaces().First(i => i.IsGenericType && (i.GetGenericTypeDefinition() == typeof(IMessageHandler<>) || i.GetGenericTypeDefinition() == typeof(IMessageHandler<,>))).GetGenericArguments().Last();
-                mediator.RegisterType<TContext>(message_type, handler);
+                mediator.RegisterType<TContext>(MessageTypeOf(cmd_type), handler);
             }
+        }
+
+        /// <summary>
+        /// The message type a handler type handles: the last type argument of its ICommandHandler&lt;&gt;,
+        /// IMessageHandler&lt;&gt; or IMessageHandler&lt;,&gt; (the handler type itself may be one of these).
+        /// </summary>
+        private static Type MessageTypeOf(Type handler_type)
+        {
+            return new[] { handler_type }.Concat(handler_type.GetInterfaces()).First(i => i.IsGenericType &&
+                (i.GetGenericTypeDefinition() == typeof(ICommandHandler<>) || i.GetGenericTypeDefinition() == typeof(IMessageHandler<>) || i.GetGenericTypeDefinition() == typeof(IMessageHandler<,>)))
+                .GetGenericArguments().Last();
         }
 
 
         public static IMediatorRegistry RegisterTypeFrom<TService>(this IMediatorRegistry mr, Container c)
         {
-            mr.RegisterType<IMediatorContext>(typeof (TService), c.TryResolve<TService>());
+            mr.RegisterType<IMediatorContext>(MessageTypeOf(typeof (TService)), c.TryResolve<TService>());
             return mr;
         }
 
         public static IMediatorRegistry RegisterTypeFrom(this IMediatorRegistry mr, Type type,  Container c)
         {
-            mr.RegisterType<IMediatorContext>(type, c.TryResolve(type));
+            mr.RegisterType<IMediatorContext>(MessageTypeOf(type), c.TryResolve(type));
             return mr;
         }
 
