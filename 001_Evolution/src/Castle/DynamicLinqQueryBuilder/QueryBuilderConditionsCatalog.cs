@@ -7,6 +7,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using Evolution.Platform.Core.IoC.Funq;
 using System.Collections;
+using System.Globalization;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Text.RegularExpressions;
 using DapperV2;
@@ -27,14 +28,17 @@ namespace Castle.DynamicLinqQueryBuilder
         public QueryBuilderConditionsCatalog()
         {
             _container = new Container(); // IoC 
-            // Only string conditions are registered here, so rules of any other type resolve to
-            // null and ProcessFilter will fail when it calls Apply.
             _container.Register<IWhereCondition<string>>(new StringCondition());
+            _container.Register<IWhereCondition<int>>(new ValueCondition<int>());
+            _container.Register<IWhereCondition<double>>(new ValueCondition<double>());
+            _container.Register<IWhereCondition<DateTime>>(new ValueCondition<DateTime>());
+            _container.Register<IWhereCondition<bool>>(new ValueCondition<bool>());
         }
 
         /// <summary>
-        /// Walks the rule tree depth first; a rule with child rules emits nothing itself, and every
-        /// leaf gets the same inclusive_or flag, so the children's own Condition is not read here.
+        /// Walks the rule tree depth first; a rule with child rules emits nothing itself, and its
+        /// rules join by its own Condition (OR puts them in the OR group); inclusive_or applies to a
+        /// rule given alone.
         /// </summary>
         public void ProcessFilter(FilterRule rule,
                                   SqlBuilderContext builder,
@@ -51,7 +55,7 @@ namespace Castle.DynamicLinqQueryBuilder
                 {
                     ProcessFilter(group,
                                   builder,
-                                  inclusive_or);
+                                  rule.IsOrInclusive());
                 }
 
                 return;
@@ -334,6 +338,55 @@ namespace Castle.DynamicLinqQueryBuilder
             }
         }
 
+
+        /// <summary>
+        /// Equal and not_equal for the rules of a non-string type: the value is converted to T
+        /// (invariant culture) and bound as a parameter.
+        /// </summary>
+        public class ValueCondition<T> : BaseCondition, IWhereCondition<T>
+        {
+            public void Apply(SqlBuilderContext builder,
+                              FilterRule filterRule,
+                              bool inclusive_rule_condition)
+            {
+                if (string.IsNullOrEmpty(filterRule.Operator))
+                {
+                    return;
+                }
+
+                if (!IsSafeFieldName(filterRule.GetFieldName()))
+                {
+                    throw new Exception(string.Format("Invalid field name: {0}", filterRule.Field));
+                }
+
+                string comparison;
+                switch (filterRule.Operator.ToLower())
+                {
+                    case "equal":
+                        comparison = "=";
+                        break;
+
+                    case "not_equal":
+                        comparison = "<>";
+                        break;
+
+                    default:
+                        throw new Exception(string.Format("Unknown expression operator: {0}", filterRule.Operator));
+                }
+
+                var value = (T)Convert.ChangeType(filterRule.Value, typeof(T), CultureInfo.InvariantCulture);
+                var field_name = filterRule.GetUniqueFieldName(builder.NextConditionId);
+                var where = string.Format("c.{0} {1} ?{2}?", filterRule.GetFieldName(), comparison, field_name);
+                if (inclusive_rule_condition)
+                {
+                    builder.SqlBuilder.OrWhere(where, AnonymousType(field_name, value));
+                }
+                else
+                {
+                    builder.SqlBuilder.Where(where, AnonymousType(field_name, value));
+                }
+            }
+        }
 
         #endregion
     }

@@ -8,9 +8,9 @@ namespace Evolution.Tests.Platform.App
 {
     public class QueryBuilderTests
     {
-        static FilterRule Rule(string field, string op, string value)
+        static FilterRule Rule(string field, string op, string value, string type = "string")
         {
-            return new FilterRule { Field = field, Type = "string", Operator = op, Value = value };
+            return new FilterRule { Field = field, Type = type, Operator = op, Value = value };
         }
 
         [Theory]
@@ -36,26 +36,45 @@ namespace Evolution.Tests.Platform.App
         [Theory]
         [InlineData(false, "WHERE c.A = ?A2? AND c.B like ?B3?\n")]
         [InlineData(true, "WHERE  ( c.A = ?A2? OR c.B like ?B3? ) \n")]
-        public void A_group_of_rules_joins_its_leaves_with_AND_or_OR(bool inclusive_or, string where)
+        public void A_group_of_rules_joins_its_leaves_by_its_own_condition(bool or, string where)
         {
             var builder = new SqlBuilder();
             var template = builder.AddTemplate("/**where**/");
-            var group = new FilterRule { Condition = inclusive_or ? "OR" : "AND", Rules = new List<FilterRule> { Rule("A", "equal", "1"), Rule("B", "contains", "2") } };
+            var group = new FilterRule { Condition = or ? "OR" : "AND", Rules = new List<FilterRule> { Rule("A", "equal", "1"), Rule("B", "contains", "2") } };
 
-            new QueryBuilderConditionsCatalog().ProcessFilter(group, new SqlBuilderContext(builder), inclusive_or);
+            new QueryBuilderConditionsCatalog().ProcessFilter(group, new SqlBuilderContext(builder));
 
             Assert.Equal(where, template.RawSql);
             Assert.Equal(new[] { "A2", "B3" }, ((DynamicParameters)template.Parameters).ParameterNames);
         }
 
-        [Theory]
-        [InlineData("Name; drop table T", "equal")]
-        [InlineData("Name", "between")]
-        public void Unsafe_field_names_and_unknown_operators_are_refused(string field, string op)
+        [Fact]
+        public void Integer_double_date_and_boolean_rules_bind_their_converted_values()
         {
             var builder = new SqlBuilder();
-            Assert.ThrowsAny<System.Exception>(() =>
-                new QueryBuilderConditionsCatalog().ProcessFilter(Rule(field, op, "x"), new SqlBuilderContext(builder)));
+            var template = builder.AddTemplate("/**where**/");
+            var group = new FilterRule { Condition = "AND", Rules = new List<FilterRule> { Rule("N", "equal", "42", "integer"),
+                Rule("D", "not_equal", "1.5", "double"), Rule("T", "equal", "2026-12-14", "date"), Rule("B", "equal", "true", "boolean") } };
+
+            new QueryBuilderConditionsCatalog().ProcessFilter(group, new SqlBuilderContext(builder));
+
+            Assert.Equal("WHERE c.N = ?N2? AND c.D <> ?D3? AND c.T = ?T4? AND c.B = ?B5?\n", template.RawSql);
+            var parameters = (DynamicParameters)template.Parameters;
+            Assert.Equal(42, parameters.Get<int>("N2"));
+            Assert.Equal(1.5, parameters.Get<double>("D3"));
+            Assert.Equal(new System.DateTime(2026, 12, 14), parameters.Get<System.DateTime>("T4"));
+            Assert.True(parameters.Get<bool>("B5"));
+        }
+
+        [Theory]
+        [InlineData("Name; drop table T", "equal", "string")]
+        [InlineData("Name", "between", "string")]
+        [InlineData("N", "contains", "integer")]
+        public void Unsafe_field_names_and_unknown_operators_are_refused(string field, string op, string type)
+        {
+            var builder = new SqlBuilder();
+            Assert.Throws<System.Exception>(() =>
+                new QueryBuilderConditionsCatalog().ProcessFilter(Rule(field, op, "x", type), new SqlBuilderContext(builder)));
             Assert.Equal("", builder.AddTemplate("/**where**/").RawSql);
         }
     }
