@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
 using System.Security.Claims;
 using Evolution.Platform.Authorization;
 using Evolution.Platform.References;
@@ -11,13 +15,33 @@ namespace Evolution.Tests.Platform.App
 {
     public class AuthorizationTests
     {
-        static readonly Rol Admin = BuiltInRol.ADMINISTRATOR;
-        static readonly Rol Supervisor = BuiltInRol.SUPERVISAR;
+        // Looked up by id, not through BuiltInRol's fields: RoleProvider alone must know the built-in roles.
+        static readonly Rol Admin = RoleProvider.Get("builtinrol_admin");
+        static readonly Rol Supervisor = RoleProvider.Get("supervisar_all");
 
-        public AuthorizationTests()
+        /// <summary>Loads the contracts and the platform anew, with statics that nothing has touched yet.</summary>
+        class FreshContext : AssemblyLoadContext
         {
-            // BuiltInRol's initializer registers the built-in roles with RoleProvider.
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(BuiltInRol).TypeHandle);
+            public FreshContext() : base(true) { }
+            protected override Assembly Load(AssemblyName name) => name.Name == "Evolution.Types" || name.Name == "Evolution.Platform"
+                ? LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll")) : null;
+        }
+
+        [Fact]
+        public void The_first_principal_of_a_process_gets_the_built_in_roles_of_its_claim_and_their_permissions()
+        {
+            var context = new FreshContext();
+            var types = context.LoadFromAssemblyName(new AssemblyName("Evolution.Types"));
+            var platform = context.LoadFromAssemblyName(new AssemblyName("Evolution.Platform"));
+            dynamic identity = Activator.CreateInstance(types.GetType(typeof(EvolutionIdentity).FullName), 42L, "ana");
+            identity.Claims["evolution.rol"] = "builtinrol_admin;reporting_all";
+
+            dynamic principal = Activator.CreateInstance(platform.GetType(typeof(DefaultEvolutionPrincipal).FullName), (object)identity);
+
+            Assert.Equal(2, (int)principal.Roles.Count);
+            Assert.True((bool)principal.IsInRole("reporting_all"));
+            Assert.NotEqual(0, (int)principal.Permissions.Count);
+            context.Unload();
         }
 
         static string[] Ids(IEnumerable<Rol> roles) { return roles.Select(r => r.Id).ToArray(); }
@@ -68,12 +92,13 @@ namespace Evolution.Tests.Platform.App
                 new Claim("evolution.rol", "builtinrol_admin"),
                 new Claim("evolution.roles", "supervisar_all"),
                 new Claim(ServiceAssignment.ClaimType, "7,8"),
+                new Claim("evolution.services", "9"),
             }, "test"));
 
             var principal = new DefaultEvolutionPrincipal(claims, 42);
 
             Assert.Equal(new[] { Admin.Id, Supervisor.Id }, Ids(principal.Roles));
-            Assert.Equal(new[] { "7", "8" }, principal.AssignedServices.Select(s => s.Value));
+            Assert.Equal(new[] { "7", "8", "9" }, principal.AssignedServices.Select(s => s.Value));
             Assert.Equal(42, principal.EvolutionIdentity.UserId);
         }
     }

@@ -149,8 +149,9 @@ namespace Evolution.Platform.Authorization
             Roles = EvolutionIdentityExtensions.GetRolesFromClaims(principal
                 .FindAll(c =>c.Type == "evolution.rol" || c.Type == "evolution.roles"));
 
+            // Likewise both service claim types, v1 ("evolution.serviceassignement") and v2 ("evolution.services").
             AssignedServices = EvolutionIdentityExtensions.GetServicesFromClaims(principal
-                .FindAll(Evolution.Platform.References.ServiceAssignment.ClaimType));
+                .FindAll(c => c.Type == Evolution.Platform.References.ServiceAssignment.ClaimType || c.Type == "evolution.services"));
         }
 
         #endregion

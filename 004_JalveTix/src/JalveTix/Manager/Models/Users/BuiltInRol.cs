@@ -2,9 +2,8 @@ namespace JalveTix.Manager.Models.Users
 {
     /// <summary>
     /// Every field below registers its Rol with RoleProvider in a static initializer, in the order
-    /// written. There is no static constructor, so the runtime only guarantees these run by the
-    /// first access to a BuiltInRol field. Until then, RoleProvider.Get, TryGet and GetRoles can
-    /// miss the built-in roles. Ids must differ ignoring case: a duplicate makes Dictionary.Add
+    /// written. RoleProvider runs this initializer before its first use, so its lookups always see
+    /// the built-in roles. Ids must differ ignoring case: a duplicate makes Dictionary.Add
     /// throw, which surfaces as a TypeInitializationException and leaves BuiltInRol unusable for
     /// the rest of the process.
     /// </summary>

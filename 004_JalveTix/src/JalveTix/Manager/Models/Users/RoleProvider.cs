@@ -10,6 +10,15 @@ namespace JalveTix.Manager.Models.Users
         /// </summary>
         private static Dictionary<string, Rol> _dictionary = new Dictionary<string, Rol>( System.StringComparer.OrdinalIgnoreCase );
 
+        /// <summary>
+        /// The built-in roles register themselves when BuiltInRol is initialised: that is done here,
+        /// so that the first lookup already sees them.
+        /// </summary>
+        static RoleProvider()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor( typeof( BuiltInRol ).TypeHandle );
+        }
+
         public static Rol Register( Rol rol )
         {
             _dictionary.Add( rol.Id, rol );
