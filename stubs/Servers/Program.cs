@@ -45,9 +45,11 @@ namespace Stubs.Servers
                 server.Start();
                 started.Add(server);
                 server.Stopping.Register(() => done.Set());
-                Console.WriteLine($"{what} listening on {server.BaseUri}");
+                Console.WriteLine($"{what} listening on {server.BaseUri}{(server as ClusterServer)?.Route}");
                 if (routes != null && registry_port.HasValue)
                     RegistryAnnouncer.Announce(registry_port.Value, server, routes);
+                if (server is ClusterServer cluster && registry_port.HasValue)
+                    RegistryAnnouncer.Announce(registry_port.Value, cluster);
             }
 
             if (ports.TryGetValue("registry", out var p)) Run(new RegistryServer(p), null, "registry");
@@ -55,16 +57,7 @@ namespace Stubs.Servers
             if (ports.TryGetValue("dialogs", out p)) Run(new DialogServiceServer(p, store), DialogServiceServer.Routes, "dialog service");
             if (ports.TryGetValue("gateway", out p)) Run(new ApiGatewayServer(p, users, store), ApiGatewayServer.InternalRoutes, "api gateway");
             if (ports.TryGetValue("orchestrator", out p)) Run(new OrchestratorServer(p), OrchestratorServer.Routes, "orchestrator");
-            if (ports.TryGetValue("admin", out p))
-            {
-                var admin = new AdminServer(p);
-                admin.Start();
-                started.Add(admin);
-                admin.Stopping.Register(() => done.Set());
-                Console.WriteLine($"admin cluster listening on {admin.BaseUri}{AdminServer.ClusterRoute}");
-                if (registry_port.HasValue)
-                    RegistryAnnouncer.Announce(registry_port.Value, AdminServer.ClusterName, new Uri(admin.BaseUri, AdminServer.ClusterRoute));
-            }
+            if (ports.TryGetValue("admin", out p)) Run(new AdminServer(p), null, "admin cluster");
 
             // Ctrl-C and SIGTERM reach the servers' host lifetime, which stops them.
             done.Wait();

@@ -95,6 +95,12 @@ namespace Stubs.Servers
                 Announce(registryPort, route, new Uri(server.BaseUri, route));
         }
 
+        /// <summary>A cluster stand-in is announced under its cluster name at its endpoint.</summary>
+        public static void Announce(int registryPort, ClusterServer server)
+        {
+            Announce(registryPort, server.Cluster, new Uri(server.BaseUri, server.Route));
+        }
+
         public static void Announce(int registryPort, string name, Uri uri)
         {
             using (var http = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { UseProxy = false }))
