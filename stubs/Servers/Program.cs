@@ -2,7 +2,8 @@
 // starts that stand-in on 127.0.0.1:<port>; with --registry-port (or --registry) the business
 // stand-ins announce their routes to the registry at 127.0.0.1:<registry port>.
 //   Stubs.Servers --registry 8085 --consul 8500 --dialogs 9101 --gateway 9102 --admin 9103
-//                 --orchestrator 9104 [--registry-port 8085] [--gateway-user name:password ...]
+//                 --orchestrator 9104 --host 9105 --activities 9106
+//                 [--registry-port 8085] [--gateway-user name:password ...]
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -32,7 +33,7 @@ namespace Stubs.Servers
             }
             if (ports.Count == 0)
             {
-                Console.Error.WriteLine("usage: Stubs.Servers [--registry P] [--consul P] [--dialogs P] [--gateway P] [--admin P] [--orchestrator P] [--registry-port P] [--gateway-user name:password]...");
+                Console.Error.WriteLine("usage: Stubs.Servers [--registry P] [--consul P] [--dialogs P] [--gateway P] [--admin P] [--orchestrator P] [--host P] [--activities P] [--registry-port P] [--gateway-user name:password]...");
                 return 2;
             }
             registry_port ??= ports.TryGetValue("registry", out var rp) ? rp : (int?)null;
@@ -58,6 +59,8 @@ namespace Stubs.Servers
             if (ports.TryGetValue("gateway", out p)) Run(new ApiGatewayServer(p, users, store), ApiGatewayServer.InternalRoutes, "api gateway");
             if (ports.TryGetValue("orchestrator", out p)) Run(new OrchestratorServer(p), OrchestratorServer.Routes, "orchestrator");
             if (ports.TryGetValue("admin", out p)) Run(new AdminServer(p), null, "admin cluster");
+            if (ports.TryGetValue("host", out p)) Run(new HostClusterServer(p), null, "host cluster");
+            if (ports.TryGetValue("activities", out p)) Run(new ActivitiesServer(p), null, "activities cluster");
 
             // Ctrl-C and SIGTERM reach the servers' host lifetime, which stops them.
             done.Wait();
