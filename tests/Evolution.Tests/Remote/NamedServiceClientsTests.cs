@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Reactive.Linq;
@@ -7,12 +8,12 @@ using Evolution.Platform.Core.IoC.Funq;
 using Evolution.Platform.Core.Metrics;
 using Evolution.Platform.Registry.SimpleRegistry;
 using Evolution.Platform.Services;
-using Evolution.Presence;
 using Evolution.Presence.Query;
 using Evolution.Queues.V1;
 using JalveTix.TZ.Services;
 using JalveTix.TZ.Services.Storage;
 using JalveTix.Types.Admin.Commands;
+using JalveTix.Types.Admin.DTO;
 using JalveTix.Types.TZ;
 using Stubs.Servers;
 using ZALTEVAN.Core;
@@ -36,8 +37,7 @@ namespace Evolution.Tests.Remote
 
         /// <summary>
         /// A host container as the worker builds it: catalog with a 002 TZ service registered by
-        /// name, queue and dashboard routes registered when the routes event is raised, the
-        /// registry stand-in as IClusterProvider.
+        /// name when the routes event is raised, the registry stand-in as IClusterProvider.
         /// </summary>
         static Container HostContainer(RemoteLogger log, int registry_port)
         {
@@ -50,14 +50,8 @@ namespace Evolution.Tests.Remote
             var catalog = container.Resolve<INamedServicesCatalog>();
 
             var tz = JalveTix.TZ.Services.TZServiceFactory.Create(TZConfiguration.Create(), new TZSQLStorageFake(), log);
-            catalog.RegisterWithName<TZShift_Id, TZShift>("v1/tz/GetTZShift", () => (IService<TZShift_Id, TZShift>)tz.GetTZShiftService());
             events.Subscribe(new RoutesObserver(() =>
-            {
-                catalog.RegisterWithName<QueryQueueRequestDTO, QueueInfoResponse>("v1/queues/GetQueueInfo",
-                    () => req => Task.FromResult(new QueueInfoResponse { QueueInfo = new QueueInfo { CampaignId = req.CampaignId, QueuedElementsCount = 3 } }));
-                catalog.RegisterWithName<AgentSessionAccumulatedTimeSpanQuery, AgentSessionAccumulatedTimeSpanDTO>("v1/dashboards/GetAgentSessionAccumulatedTimeSpan",
-                    () => req => Task.FromResult(new AgentSessionAccumulatedTimeSpanDTO()));
-            }));
+                catalog.RegisterWithName<TZShift_Id, TZShift>("v1/tz/GetTZShift", () => (IService<TZShift_Id, TZShift>)tz.GetTZShiftService())));
             return container;
         }
 
@@ -78,14 +72,13 @@ namespace Evolution.Tests.Remote
                     // registered on the routes event.
                     var announced = (await provider.GetAllServices()).ToDictionary(s => s.ServiceName, s => s.ServiceAddress);
                     Assert.Equal(new Uri(base_uri, Cluster + "/namedservice"), announced[Cluster]);
-                    Assert.Equal(new Uri(base_uri, "v1/queues/getqueueinfo"), announced["v1/queues/getqueueinfo"]);
-                    Assert.Contains("v1/tz/gettzshift", announced.Keys);
+                    Assert.Equal(new Uri(base_uri, "v1/tz/gettzshift"), announced["v1/tz/gettzshift"]);
 
                     // A route answers a plain POST of its JSON request.
                     var rest = HttpRest.NewClient(base_uri, TimeSpan.FromSeconds(10), log);
-                    var info = await rest.ToService<QueryQueueRequestDTO, QueueInfoResponse>("v1/queues/GetQueueInfo").Apply(new QueryQueueRequestDTO { CampaignId = 11 });
-                    Assert.Equal(11, info.QueueInfo.CampaignId);
-                    await Assert.ThrowsAsync<ItemNotFoundServiceException>(() => rest.ToService<QueryQueueRequestDTO, QueueInfoResponse>("v1/queues/Nope").Apply(new QueryQueueRequestDTO()));
+                    var posted = await rest.ToService<TZShift_Id, TZShift>("v1/tz/GetTZShift").Apply(new TZShift_Id(100000001));
+                    Assert.Equal("America/Costa_Rica", posted.OlsonName);
+                    await Assert.ThrowsAsync<ItemNotFoundServiceException>(() => rest.ToService<TZShift_Id, TZShift>("v1/tz/Nope").Apply(new TZShift_Id(1)));
 
                     // The client factory finds the cluster in the registry and invokes by name.
                     var factory = new NamedServiceClientFactory(Cluster, log, new InProcessMetrics(), registry.Port, TimeSpan.FromSeconds(10));
@@ -94,10 +87,6 @@ namespace Evolution.Tests.Remote
                     Assert.Equal("America/Costa_Rica", shift.OlsonName);
                     var reactive = await factory.ReactiveCreateServiceProxy<TZShift_Id, TZShift>("v1/tz/GetTZShift").FirstAsync();
                     Assert.Equal("America/Costa_Rica", (await reactive.Apply(new TZShift_Id(100000001))).OlsonName);
-
-                    var queue = await factory.GetQueueServices(log).QueryQueueInfo(new QueryQueueRequestDTO { CampaignId = 7 }).FirstAsync();
-                    Assert.Equal(7, queue.QueueInfo.CampaignId);
-                    Assert.NotNull(await factory.GetTimeSpanServices(log).QueryTimeSpan(new AgentSessionAccumulatedTimeSpanQuery(5)).FirstAsync());
 
                     // A name the catalog lacks comes back as the dispatcher's error.
                     var missing = await Assert.ThrowsAnyAsync<Exception>(async () =>
@@ -110,16 +99,25 @@ namespace Evolution.Tests.Remote
             }
         }
 
-        [Fact]
-        public async Task Admin_services_reach_the_admin_cluster_through_the_registry()
+        /// <summary>Starts the cluster stand-in, announces it to a registry stand-in and runs test with a client factory initialized on the cluster.</summary>
+        static async Task OnCluster(ClusterServer cluster, Func<NamedServiceClientFactory, RemoteLogger, Task> test)
         {
             var log = new RemoteLogger();
             using (var registry = (RegistryServer)new RegistryServer(Remote.FreePort()).Start())
-            using (var admin = (AdminServer)new AdminServer(Remote.FreePort()).Start())
+            using (cluster.Start())
             {
-                RegistryAnnouncer.Announce(registry.Port, AdminServer.ClusterName, new Uri(admin.BaseUri, AdminServer.ClusterRoute));
-                var factory = new NamedServiceClientFactory(AdminServer.ClusterName, log, new InProcessMetrics(), registry.Port, TimeSpan.FromSeconds(10));
+                RegistryAnnouncer.Announce(registry.Port, cluster);
+                var factory = new NamedServiceClientFactory(cluster.Cluster, log, new InProcessMetrics(), registry.Port, TimeSpan.FromSeconds(10));
                 await factory.Initialize();
+                await test(factory, log);
+            }
+        }
+
+        [Fact]
+        public Task Admin_services_reach_the_admin_cluster_through_the_registry()
+        {
+            return OnCluster(new AdminServer(Remote.FreePort()), async (factory, log) =>
+            {
                 var services = factory.GetAdminServices(log);
 
                 var group = await services.CreateGroup(new CreateGroupQueryBack { Body = new CreateGroupQuery { GroupName = "night shift" } }).FirstAsync();
@@ -127,7 +125,53 @@ namespace Evolution.Tests.Remote
                 Assert.Equal(new[] { group.GroupId }, (await services.ListGroups(new GetGroupsQueryBack()).FirstAsync()).Select(g => g.GroupId));
                 Assert.True(await services.DeleteGroup(new DeleteGroupCommandBack { Body = new DeleteGroupCommand { GroupId = group.GroupId } }).FirstAsync());
                 Assert.False(await services.DeleteGroup(new DeleteGroupCommandBack { Body = new DeleteGroupCommand { GroupId = group.GroupId } }).FirstAsync());
-            }
+            });
+        }
+
+        [Fact]
+        public Task Queue_services_keep_the_host_clusters_queues()
+        {
+            return OnCluster(new HostClusterServer(Remote.FreePort()), async (factory, log) =>
+            {
+                var queues = factory.GetQueueServices(log);
+
+                var created = await queues.CreateAndQueueDocument(new CreateAndQueueDocumentRequest { CampaignId = 7, Subject = "refund", Priority = 2 }).FirstAsync();
+                var queued = await queues.QueueDocument(new QueueDocumentRequest { CampaignId = 7, DocumentId = 55, Skillset = { new QueueSkill { IdSkill = 3, MinValue = 40 } } }).FirstAsync();
+                var details = await queues.QueryQueueDetails(new QueryQueueDetailsRequestDTO { CampaignId = 7 }).FirstAsync();
+                Assert.Equal(2, details.QueueInfo.QueuedElementsCount);
+                Assert.Equal(new[] { (created.InteractionId, created.DocumentId, 1L), (queued.InteractionId, 55L, 2L) },
+                    details.Items.Select(i => (i.InteractionId, i.DocumentId, i.PosNum)));
+                Assert.Equal(("refund", 2), (details.Items[0].Subject, details.Items[0].Priority));
+
+                // An update sets only the values it carries.
+                var updated = (await queues.Update(new UpdateQueueItemRequest { CampaignId = 7, InteractionId = queued.InteractionId, Priority = 9 }).FirstAsync()).QueueItemInfo;
+                Assert.Equal((9, 55L, 40), (updated.Priority, updated.DocumentId, updated.SkillSet.Skills.Single().Value));
+
+                // A copy leaves its source queued, a move takes it out; each queues the document as a new interaction.
+                var copy = await queues.CopyDocToQueue(new CopyDocToQueueRequest { CampaignId = 8, InteractionId = created.InteractionId }).FirstAsync();
+                var move = await queues.MoveDocToQueue(new MoveDocToQueueRequest { CampaignId = 8, InteractionId = queued.InteractionId }).FirstAsync();
+                var campaigns = new List<CampaignL> { new CampaignL { CampaignId = 7 }, new CampaignL { CampaignId = 8 } };
+                var by_service = await queues.QueryQueueDetailsByService(new QueryQueueDetailsByServiceRequestDTO { CampaignList = campaigns }).FirstAsync();
+                Assert.Equal(new[] { created.InteractionId }, by_service.CampaignQueues[0].Items.Select(i => i.InteractionId));
+                Assert.Equal(new[] { (copy.InteractionId, created.DocumentId), (move.InteractionId, 55L) },
+                    by_service.CampaignQueues[1].Items.Select(i => (i.InteractionId, i.DocumentId)));
+
+                await queues.DeQueue(new DeQueueRequest { InteractionId = created.InteractionId }).FirstAsync();
+                Assert.Equal(0, (await queues.QueryQueueInfo(new QueryQueueRequestDTO { CampaignId = 7 }).FirstAsync()).QueueInfo.QueuedElementsCount);
+                var gone = await Assert.ThrowsAnyAsync<Exception>(async () => await queues.DeQueue(new DeQueueRequest { InteractionId = created.InteractionId }).FirstAsync());
+                Assert.Contains($"interaction {created.InteractionId} is not queued", gone.GetOriginalException().Message);
+            });
+        }
+
+        [Fact]
+        public Task Time_span_queries_of_both_shapes_reach_the_activities_cluster()
+        {
+            return OnCluster(new ActivitiesServer(Remote.FreePort()), async (factory, log) =>
+            {
+                var time_spans = factory.GetTimeSpanServices(log);
+                Assert.NotNull(await time_spans.QueryTimeSpan(new AgentSessionAccumulatedTimeSpanQuery(5)).FirstAsync());
+                Assert.NotNull(await time_spans.QueryTimeSpan(new DailyAgentSessionAccumulatedTimeSpanQuery(4, 9)).FirstAsync());
+            });
         }
     }
 }
