@@ -34,11 +34,10 @@ namespace Evolution.Platform.Services.Workflows
         }
 
         /// <summary>
-        /// Uses Type.Name without the namespace, so types with the same name in different
-        /// namespaces give the same InputType.
+        /// Uses the type's full name, the name the engine finds the input type by.
         /// </summary>
         public WorkflowDefinition(string name, Type type)
-            : this(name, type.Name)
+            : this(name, type.FullName)
         {
         }
 
@@ -62,12 +61,12 @@ namespace Evolution.Platform.Services.Workflows
         }
 
         /// <summary>
-        /// Copies only InputType. WorkflowName is not part of the file format, and Steps start
-        /// empty.
+        /// Copies InputType and Steps. WorkflowName is not part of the file format.
         /// </summary>
         public WorkflowDefinitionFileFormat(WorkflowDefinition definition)
             : this(definition.InputType)
         {
+            this.Steps.AddRange(definition.Steps);
         }
 
 
