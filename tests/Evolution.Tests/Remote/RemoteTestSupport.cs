@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -29,6 +31,28 @@ namespace Evolution.Tests.Remote
             var port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             return port;
+        }
+
+        /// <summary>
+        /// Starts the worker program built beside this test assembly (same configuration) with
+        /// "server -path module_folder -config config"; its output lines go to the log.
+        /// </summary>
+        public static Process StartWorker(string module_folder, string config, IContextLogger log)
+        {
+            var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/'));
+            var root = bin;
+            while (root != null && !File.Exists(Path.Combine(root.FullName, "Evolution.sln")))
+                root = root.Parent;
+            var dll = Path.Combine(root.FullName, "001_Evolution", "worker", "bin", bin.Parent.Name, bin.Name, "Evolution.Platform.Worker.dll");
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+            foreach (var a in new[] { dll, "server", "-path", module_folder, "-config", config })
+                start.ArgumentList.Add(a);
+            var worker = Process.Start(start);
+            worker.OutputDataReceived += (s, e) => log.Info(e.Data ?? "");
+            worker.ErrorDataReceived += (s, e) => log.Error(e.Data ?? "");
+            worker.BeginOutputReadLine();
+            worker.BeginErrorReadLine();
+            return worker;
         }
 
         /// <summary>Waits until the condition holds (polling), failing after the timeout.</summary>

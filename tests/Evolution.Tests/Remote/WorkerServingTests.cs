@@ -16,18 +16,6 @@ namespace Evolution.Tests.Remote
 {
     public class WorkerServingTests
     {
-        /// <summary>The worker program built beside this test assembly (same configuration).</summary>
-        static string WorkerDll()
-        {
-            var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/'));
-            var framework = bin.Name;
-            var configuration = bin.Parent.Name;
-            var root = bin;
-            while (root != null && !File.Exists(Path.Combine(root.FullName, "Evolution.sln")))
-                root = root.Parent;
-            return Path.Combine(root.FullName, "001_Evolution", "worker", "bin", configuration, framework, "Evolution.Platform.Worker.dll");
-        }
-
         [Fact]
         public async Task Worker_serves_its_catalog_at_BaseUri_announces_it_and_unannounces_on_stop()
         {
@@ -38,14 +26,7 @@ namespace Evolution.Tests.Remote
                 var base_uri = new Uri($"http://127.0.0.1:{Remote.FreePort()}/");
                 File.WriteAllText(Path.Combine(module.FullName, "module.json"),
                     $@"{{""ModuleName"":""v1/cluster/worker"",""RegistryConnectionString"":""http://localhost:{registry.Port}"",""BaseUri"":""{base_uri}"",""Services"":[]}}");
-                var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-                foreach (var a in new[] { WorkerDll(), "server", "-path", module.FullName, "-config", "module" })
-                    start.ArgumentList.Add(a);
-                var worker = Process.Start(start);
-                worker.OutputDataReceived += (s, e) => log.Info(e.Data ?? "");
-                worker.ErrorDataReceived += (s, e) => log.Error(e.Data ?? "");
-                worker.BeginOutputReadLine();
-                worker.BeginErrorReadLine();
+                var worker = Remote.StartWorker(module.FullName, "module", log);
                 try
                 {
                     var provider = new SimpleRegistryProvider(log, registry.Port, TimeSpan.FromSeconds(5));
