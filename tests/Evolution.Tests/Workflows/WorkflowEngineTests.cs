@@ -3,17 +3,18 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reactive.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using Evolution.Platform.Core;
 using Evolution.Platform.Core.IoC.Funq;
 using Evolution.Platform.Core.Metrics;
 using Evolution.Platform.Registry.SimpleRegistry;
 using Evolution.Platform.Services;
 using Evolution.Platform.Services.Workflows;
-using JalveTix.Types.Platform.ServiceDiscovery;
 using Newtonsoft.Json.Linq;
+using Evolution.Tests.Remote;
+using static Evolution.Tests.Remote.Remote;
 using Stubs.Servers;
 using Xunit;
 using ZALTEVAN.Core;
@@ -32,28 +33,21 @@ namespace Evolution.Tests.Workflows
     public class WorkflowEngineTests : IDisposable
     {
         private readonly Container _ioc = new Container();
-        private readonly List<ServiceInstance> _services = new List<ServiceInstance>();
         private readonly string _folder = Directory.CreateTempSubdirectory("wf").FullName;
         private readonly WorkflowEngine _engine;
 
         public WorkflowEngineTests()
         {
-            _ioc.Register<ILogger>(new DummyLoggerAdapter());
+            // the engine and steps as the workflow module builds them, with no registry to look in
+            var log = new DummyLoggerAdapter();
+            _ioc.Register<ILogger>(log);
+            _ioc.Register<IContextLogger>(log);
             _ioc.Register<IMetrics>(new InProcessMetrics());
-            _ioc.Register<IClusterProvider>(new ListedServices(_services));
-            _engine = WorkflowBuilder.CreateWorkflow(_ioc)
-                .UsingLogger("wf")
-                .UsingMetrics("wf")
-                .UseInMemoryCatalog()
-                .RegisterStep("query-campaign", c => new QueryCampaignCommandHandler())
-                .RegisterStep("query-user", c => new QueryUserAction())
-                .RegisterStep("write-file", c => new WriteTextToFileCommandHandler(c.Resolve<ILogger>()))
-                .RegisterStep("run-process", c => new RunProcessCommandHandler(c.Resolve<ILogger>()))
-                .RegisterStep("run-cmd", c => new RunShellCommandHandler(c.Resolve<ILogger>()))
-                .RegisterStep("http-get", c => new HttpGetContentCommandHandler(c.Resolve<ILogger>()))
-                .RegisterStep("invoke-ws", c => new InvokeWebService(c.Resolve<IClusterProvider>(), c.Resolve<ILogger>()))
-                .RegisterStep("finish", c => new CompletingStep())
-                .Build();
+            _ioc.Register<IClusterProvider>(c => null);
+            _ioc.UseNamedServicesCatalog("wf");
+            new WorkflowServiceBuilder().Apply(new ServiceHostContext(_ioc, null, null, null, null)).Wait();
+            _ioc.Register<IWorkflowStepInstance>("finish", c => new CompletingStep());
+            _engine = _ioc.Resolve<WorkflowEngine>();
         }
 
         public void Dispose()
@@ -151,58 +145,56 @@ namespace Evolution.Tests.Workflows
         }
 
         [Fact]
-        public async Task Invoke_web_service_step_posts_its_input_to_the_named_service()
+        public async Task A_definition_made_from_a_type_runs_and_its_file_format_keeps_its_steps()
         {
-            using (var server = Serve(body => "{\"Got\":" + body + "}"))
-            {
-                _services.Add(new ServiceInstance { ServiceName = "quote", ServiceAddress = new Uri(server.Prefixes.Single()) });
-                var result = await Run(new { CampaignId = 7 }, Step("invoke-ws", "ServiceName", "Quote", "Request", "{CampaignId}"));
+            var definition = new WorkflowDefinition("typed-wf", typeof(CampaignWorkflowInput));
+            definition.Steps.Add(Step("query-campaign"));
 
-                Assert.True(result.IsSuccessful, result.Error?.ToString());
-                var got = (JObject)((JObject)((IDictionary<string, object>)result.Output)["Content"])["Got"];
-                Assert.Equal("Quote", (string)got["ServiceName"]);
-                Assert.Equal(7L, (long)got["Request"]);
-            }
+            Assert.Equal(definition.Steps, new WorkflowDefinitionFileFormat(definition).Steps);
+            var result = await _engine.Activate(new WorkflowRunRequest { Input = new { CampaignId = 7 } }, definition);
+            Assert.True(result.IsSuccessful, result.Error?.ToString());
         }
 
         [Fact]
-        public async Task Workflow_clients_reach_the_engine_and_its_repository_over_http()
+        public async Task The_workflow_module_serves_the_workflow_clients_through_the_registry()
         {
             const string cluster = "v1/cluster/workflows";
-            var log = new DummyLoggerAdapter();
+            var log = new RemoteLogger();
+            var module = Directory.CreateTempSubdirectory("wf-module").FullName;
             using (var registry = (RegistryServer)new RegistryServer(FreePort()).Start())
+            using (var quote = Serve(body => "{\"Got\":" + body + "}"))
             {
-                // a host container serving the engine under the routes the clients name (no platform code registers them yet)
-                var host_ioc = new Container();
-                host_ioc.Register<ILogger>(log);
-                host_ioc.Register<IClusterProvider>(new SimpleRegistryProvider(log, registry.Port, TimeSpan.FromSeconds(2)));
-                host_ioc.UseNamedServicesCatalog(cluster);
-                var catalog = host_ioc.Resolve<INamedServicesCatalog>();
-                var repo = _engine.WorkFlowRepository;
-                catalog.RegisterWithName<WorkflowRunRequest, WorkflowRunResult>("v1/wf/activate", () => req => _engine.Activate(req));
-                catalog.RegisterWithName<RegisterWorkflowDefinition, Nothing>("v1/wf/register", () => req => { repo.RegisterWorkflowDefinition(req.WorkflowDefinition); return Task.FromResult(new Nothing()); });
-                catalog.RegisterWithName<GetWorkflowDefinition, WorkflowDefinition>("v1/wf/get", () => req => Task.FromResult(repo.Get(req.Name)));
-                catalog.RegisterWithName<ListWorkflowDefinition, IEnumerable<WorkflowDefinition>>("v1/wf/list", () => req => Task.FromResult<IEnumerable<WorkflowDefinition>>(repo.GetAll()));
-
-                using (var host = new NamedServicesHttpHost(host_ioc, new Uri($"http://127.0.0.1:{FreePort()}/"), cluster))
-                using (var clients = new NamedServiceClientFactory(cluster, log, new InProcessMetrics(), registry.Port, TimeSpan.FromSeconds(10)))
+                // the shipped module on this test's registry and a free port
+                var descriptor = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "modules", "workflows", "workflows.json")));
+                descriptor["RegistryConnectionString"] = $"http://localhost:{registry.Port}";
+                descriptor["BaseUri"] = $"http://127.0.0.1:{FreePort()}/";
+                File.WriteAllText(Path.Combine(module, "workflows.json"), descriptor.ToString());
+                RegistryAnnouncer.Announce(registry.Port, "quote", new Uri(quote.Prefixes.Single()));
+                var worker = StartWorker(module, "workflows", log);
+                try
                 {
-                    await host.Start();
-                    await clients.Initialize();
+                    var provider = new SimpleRegistryProvider(log, registry.Port, TimeSpan.FromSeconds(5));
+                    Eventually(() => provider.GetAllServices().Result.Any(s => s.ServiceName == cluster), 60, "workflow module announced");
+                    using (var clients = new NamedServiceClientFactory(cluster, log, new InProcessMetrics(), registry.Port, TimeSpan.FromSeconds(10)))
+                    {
+                        await clients.Initialize();
 
-                    var definition = new WorkflowDefinition("remote-wf", typeof(CampaignWorkflowInput).FullName,
-                        Step("query-campaign"), Step("write-file", "FileName", "{Folder}/remote.txt", "Text", "{Reason} {CampaignId}"));
-                    await (await clients.GetRegisterWorkflowDefinitionService().FirstAsync()).Apply(new RegisterWorkflowDefinition(definition));
-                    var got = await (await clients.GetWorkflowDefinitionsService().FirstAsync()).Apply(new GetWorkflowDefinition("remote-wf"));
-                    Assert.Equal(new[] { "query-campaign", "write-file" }, got.Steps.Select(s => s.ActionName));
-                    var listed = await (await clients.ListWorkflowDefinitionsService().FirstAsync()).Apply(new ListWorkflowDefinition());
-                    Assert.Equal(new[] { "remote-wf" }, listed.Select(d => d.WorkflowName));
+                        var definition = new WorkflowDefinition("remote-wf", typeof(UpdateUserWorkflowInput).FullName, Step("invoke-ws", "ServiceName", "Quote", "Request", "{UserId}"));
+                        await (await clients.GetRegisterWorkflowDefinitionService().FirstAsync()).Apply(new RegisterWorkflowDefinition(definition));
+                        var listed = await (await clients.ListWorkflowDefinitionsService().FirstAsync()).Apply(new ListWorkflowDefinition());
+                        Assert.Equal(new[] { "remote-wf" }, listed.Select(d => d.WorkflowName));
+                        var got = await (await clients.GetWorkflowDefinitionsService().FirstAsync()).Apply(new GetWorkflowDefinition("remote-wf"));
+                        Assert.Equal("invoke-ws", got.Steps.Single().ActionName);
 
-                    var activate = await clients.GetActivateWorkflowService().FirstAsync();
-                    var run = await activate.Apply(new WorkflowRunRequest { WorkflowName = "remote-wf", Input = new { CampaignId = 3, Folder = _folder } });
-                    Assert.True(run.IsSuccessful, run.Error?.ToString());
-                    Assert.Equal("I'm task 1 3" + Environment.NewLine, File.ReadAllText(Path.Combine(_folder, "remote.txt")));
-                    Assert.False((await activate.Apply(new WorkflowRunRequest { WorkflowName = "no-such-workflow", Input = new { } })).IsSuccessful);
+                        var run = await (await clients.GetActivateWorkflowService().FirstAsync()).Apply(new WorkflowRunRequest { WorkflowName = "remote-wf", Input = new { UserId = 3 } });
+                        Assert.True(run.IsSuccessful, run.Error?.ToString());
+                        Assert.Equal(3L, (long)((JObject)run.Output)["Content"]["Got"]);
+                    }
+                }
+                finally
+                {
+                    worker.Kill();
+                    Directory.Delete(module, true);
                 }
             }
         }
@@ -222,15 +214,6 @@ namespace Evolution.Tests.Workflows
                 list.Add(new WorkflowInputSelector(selectors[i], selectors[i + 1]));
             }
             return new WorkflowStepDefinition { ActionName = action, InputSelectors = list };
-        }
-
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         // local HTTP server on 127.0.0.1 answering every request with reply(request body)
@@ -259,17 +242,6 @@ namespace Evolution.Tests.Workflows
             {
                 return WorkflowCompletedOk();
             }
-        }
-
-        // the registry the invoke-ws step looks the service up in: the services listed by the test
-        private class ListedServices : IClusterProvider
-        {
-            private readonly IList<ServiceInstance> _list;
-            public ListedServices(IList<ServiceInstance> list) { _list = list; }
-            public Task<IList<ServiceInstance>> GetAllServices() { return Task.FromResult(_list); }
-            public Task<ServerSet> GetServerSetOf(string serviceName) { throw new NotSupportedException(); }
-            public Task<IAnnouncement> AnnounceServiceAsync(string serviceName, string serviceId, Uri uri, TimeSpan? check_interval) { throw new NotSupportedException(); }
-            public Task<Nothing> UnannounceServiceAsync(string serviceId) { throw new NotSupportedException(); }
         }
     }
 }

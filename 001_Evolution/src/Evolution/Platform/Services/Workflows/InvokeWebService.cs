@@ -40,10 +40,9 @@ namespace Evolution.Platform.Services.Workflows
             // are never tried, and with no match Output.Content stays unchanged.
             foreach (var svc in filtered)
             {
-                var restClient = new RestClient(svc.ServiceAddress, TimeSpan.FromSeconds(15), _logger);
-                // Posts the whole step input, including ServiceName, not just Request, to the
-                // instance's base address.
-                var result = await restClient.PostAsync<dynamic, dynamic>("", request.Input);
+                var restClient = new RestClient(svc.ServiceAddress, request.Input.Timeout, _logger);
+                // Posts the Request to the instance's base address.
+                var result = await restClient.PostAsync<dynamic, dynamic>("", req);
                 request.Output.Content = result;
                 break;
             }
