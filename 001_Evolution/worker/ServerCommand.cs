@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
 using System.Threading.Tasks;
 
 using GoCommando;
@@ -35,6 +37,7 @@ namespace Evolution.Platform.Worker
 
         public void Run()
         {
+            AssemblyLoadContext.Default.Resolving += FindModuleAssembly;
             try
             {
                 ExitCode = RunModule();
@@ -44,6 +47,22 @@ namespace Evolution.Platform.Worker
                 Console.Error.WriteLine(String.Format("worker: module {0} in {1} cannot run: {2}", Config, Path, ex.GetOriginalException().Message));
                 ExitCode = 1;
             }
+            finally
+            {
+                AssemblyLoadContext.Default.Resolving -= FindModuleAssembly;
+            }
+        }
+
+        /// <summary>
+        /// A module's assembly that the worker was not built with (a service's AssemblyName, or one
+        /// that it uses): &lt;name&gt;.dll in the module folder, else in the worker's own folder.
+        /// </summary>
+        private Assembly FindModuleAssembly(AssemblyLoadContext context, AssemblyName name)
+        {
+            var file = new[] { System.IO.Path.GetFullPath(Path), AppContext.BaseDirectory }
+                .Select(folder => System.IO.Path.Combine(folder, name.Name + ".dll"))
+                .FirstOrDefault(File.Exists);
+            return file == null ? null : context.LoadFromAssemblyPath(file);
         }
 
         private int RunModule()

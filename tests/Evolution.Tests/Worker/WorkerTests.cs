@@ -2,6 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using Evolution.Platform.Core;
 using Evolution.Platform.Core.Runtime;
 using Evolution.Platform.Matrix;
 using Evolution.Tests.Platform.Hosting;
@@ -57,6 +60,27 @@ namespace Evolution.Tests.Worker
         public void Worker_ends_with_an_error_code_when_the_module_cannot_run(string json)
         {
             Assert.Equal(1, Server(Module("m", json), "m"));
+        }
+
+        [Fact]
+        public void Worker_runs_a_hosted_service_from_an_assembly_in_the_module_folder()
+        {
+            // The module's assembly Evolution.Tests.Module (not one the worker was built with) holds
+            // Evolution.Tests.Module.Runner, a ProcessRunnerService of its own.
+            var folder = Module("own", "{\"ModuleName\":\"t\",\"Services\":[{\"ServiceName\":\"Evolution.Tests.Module.Runner\",\"AssemblyName\":\"Evolution.Tests.Module\""
+                + ",\"ServiceParameters\":{\"cmd\":\"/bin/sh\",\"args\":\"-c \\\"exit 5\\\"\"}}]}");
+            var assembly = new PersistedAssemblyBuilder(new AssemblyName("Evolution.Tests.Module"), typeof(object).Assembly);
+            var type = assembly.DefineDynamicModule("Evolution.Tests.Module").DefineType("Evolution.Tests.Module.Runner", TypeAttributes.Public, typeof(ProcessRunnerService));
+            var args = new[] { typeof(IServiceHostContext) };
+            var il = type.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, args).GetILGenerator();
+            il.Emit(OpCodes.Ldarg_0);
+            il.Emit(OpCodes.Ldarg_1);
+            il.Emit(OpCodes.Call, typeof(ProcessRunnerService).GetConstructor(args));
+            il.Emit(OpCodes.Ret);
+            type.CreateType();
+            assembly.Save(Path.Combine(folder, "Evolution.Tests.Module.dll"));
+
+            Assert.Equal(5, Server(folder, "own"));
         }
 
         [Fact]
