@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Runtime.Loader;
 using System.Threading.Tasks;
 
@@ -27,7 +28,7 @@ namespace Evolution.Platform.Worker
     /// &lt;moduleFolder&gt;/&lt;configName&gt;.json, sets up the container, builds every service of the
     /// module (IDependencyBuilder first, then IHostedServiceMain) and runs the hosted services until
     /// they end. ExitCode is the largest ReturnCode; 1 when the module cannot be loaded, a service
-    /// fails or the run is stopped with Ctrl-C.
+    /// fails or the run is stopped with Ctrl-C or SIGTERM.
     /// </summary>
     public class ServerCommand : ICommand
     {
@@ -145,19 +146,21 @@ namespace Evolution.Platform.Worker
                     runs.Add(TaskFailed.FromException<IMainResult>(ex));
                 }
 
-                // Ends when every hosted service has ended, or on Ctrl-C.
+                // Ends when every hosted service has ended, or on Ctrl-C or SIGTERM.
                 var stop = new TaskCompletionSource<bool>();
                 ConsoleCancelEventHandler on_cancel = (s, e) => { e.Cancel = true; stop.TrySetResult(true); };
                 Console.CancelKeyPress += on_cancel;
+                var on_term = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; stop.TrySetResult(true); });
                 try
                 {
-                    // A module that only serves named services runs until Ctrl-C.
+                    // A module that only serves named services runs until Ctrl-C or SIGTERM.
                     Task work = runs.Count == 0 && http_host != null ? new TaskCompletionSource<bool>().Task : Task.WhenAll(runs);
                     Task.WhenAny(work, stop.Task).Wait();
                 }
                 finally
                 {
                     Console.CancelKeyPress -= on_cancel;
+                    on_term.Dispose();
                 }
 
                 var return_codes = new List<long>();

@@ -28,8 +28,10 @@ namespace Evolution.Tests.Remote
             return Path.Combine(root.FullName, "001_Evolution", "worker", "bin", configuration, framework, "Evolution.Platform.Worker.dll");
         }
 
-        [Fact]
-        public async Task Worker_serves_its_catalog_at_BaseUri_announces_it_and_unannounces_on_stop()
+        [Theory]
+        [InlineData("INT")]
+        [InlineData("TERM")]
+        public async Task Worker_serves_its_catalog_at_BaseUri_announces_it_and_unannounces_on_stop(string signal)
         {
             var log = new RemoteLogger();
             var module = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), $"module-{Guid.NewGuid():N}"));
@@ -62,9 +64,9 @@ namespace Evolution.Tests.Remote
                     var error = await Assert.ThrowsAnyAsync<Exception>(() => proxy.Apply(new QueryQueueRequestDTO()));
                     Assert.Contains("does not contain service v1/queues/GetQueueInfo", error.GetOriginalException().Message);
 
-                    // Ctrl-C: the worker stops serving and unannounces.
-                    Process.Start("kill", $"-INT {worker.Id}").WaitForExit();
-                    Assert.True(worker.WaitForExit(20000), "worker stops on SIGINT");
+                    // Ctrl-C or SIGTERM: the worker stops serving and unannounces.
+                    Process.Start("kill", $"-{signal} {worker.Id}").WaitForExit();
+                    Assert.True(worker.WaitForExit(20000), "worker stops on SIG" + signal);
                     Assert.Empty(await provider.GetAllServices());
                 }
                 finally
