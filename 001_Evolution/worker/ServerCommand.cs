@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Runtime.Loader;
 using System.Threading.Tasks;
 
 using GoCommando;
@@ -25,7 +28,7 @@ namespace Evolution.Platform.Worker
     /// &lt;moduleFolder&gt;/&lt;configName&gt;.json, sets up the container, builds every service of the
     /// module (IDependencyBuilder first, then IHostedServiceMain) and runs the hosted services until
     /// they end. ExitCode is the largest ReturnCode; 1 when the module cannot be loaded, a service
-    /// fails or the run is stopped with Ctrl-C.
+    /// fails or the run is stopped with Ctrl-C or SIGTERM.
     /// </summary>
     public class ServerCommand : ICommand
     {
@@ -35,6 +38,7 @@ namespace Evolution.Platform.Worker
 
         public void Run()
         {
+            AssemblyLoadContext.Default.Resolving += FindModuleAssembly;
             try
             {
                 ExitCode = RunModule();
@@ -44,6 +48,22 @@ namespace Evolution.Platform.Worker
                 Console.Error.WriteLine(String.Format("worker: module {0} in {1} cannot run: {2}", Config, Path, ex.GetOriginalException().Message));
                 ExitCode = 1;
             }
+            finally
+            {
+                AssemblyLoadContext.Default.Resolving -= FindModuleAssembly;
+            }
+        }
+
+        /// <summary>
+        /// A module's assembly that the worker was not built with (a service's AssemblyName, or one
+        /// that it uses): &lt;name&gt;.dll in the module folder, else in the worker's own folder.
+        /// </summary>
+        private Assembly FindModuleAssembly(AssemblyLoadContext context, AssemblyName name)
+        {
+            var file = new[] { System.IO.Path.GetFullPath(Path), AppContext.BaseDirectory }
+                .Select(folder => System.IO.Path.Combine(folder, name.Name + ".dll"))
+                .FirstOrDefault(File.Exists);
+            return file == null ? null : context.LoadFromAssemblyPath(file);
         }
 
         private int RunModule()
@@ -126,19 +146,21 @@ namespace Evolution.Platform.Worker
                     runs.Add(TaskFailed.FromException<IMainResult>(ex));
                 }
 
-                // Ends when every hosted service has ended, or on Ctrl-C.
+                // Ends when every hosted service has ended, or on Ctrl-C or SIGTERM.
                 var stop = new TaskCompletionSource<bool>();
                 ConsoleCancelEventHandler on_cancel = (s, e) => { e.Cancel = true; stop.TrySetResult(true); };
                 Console.CancelKeyPress += on_cancel;
+                var on_term = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; stop.TrySetResult(true); });
                 try
                 {
-                    // A module that only serves named services runs until Ctrl-C.
+                    // A module that only serves named services runs until Ctrl-C or SIGTERM.
                     Task work = runs.Count == 0 && http_host != null ? new TaskCompletionSource<bool>().Task : Task.WhenAll(runs);
                     Task.WhenAny(work, stop.Task).Wait();
                 }
                 finally
                 {
                     Console.CancelKeyPress -= on_cancel;
+                    on_term.Dispose();
                 }
 
                 var return_codes = new List<long>();
