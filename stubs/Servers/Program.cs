@@ -1,4 +1,4 @@
-// Console entry of the server stand-ins (see README-section.md). Each --<server> <port> option
+// Console entry of the server stand-ins (see README.md, "Server stand-ins"). Each --<server> <port> option
 // starts that stand-in on 127.0.0.1:<port>; with --registry-port (or --registry) the business
 // stand-ins announce their routes to the registry at 127.0.0.1:<registry port>.
 //   Stubs.Servers --registry 8085 --consul 8500 --dialogs 9101 --gateway 9102 --admin 9103
