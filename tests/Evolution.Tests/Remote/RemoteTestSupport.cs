@@ -2,9 +2,8 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
+using Evolution.Tests.Core;
 using ZALTEVAN.Core.Logging;
 using Xunit;
 
@@ -24,14 +23,7 @@ namespace Evolution.Tests.Remote
 
     public static class Remote
     {
-        public static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
+        public static int FreePort() => LocalHttpServer.FreePort();
 
         /// <summary>
         /// Starts the worker program built beside this test assembly (same configuration) with

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reactive.Linq;
-using System.Text;
 using System.Threading.Tasks;
 using Evolution.Platform.Core;
 using Evolution.Platform.Core.IoC.Funq;
@@ -12,6 +11,7 @@ using Evolution.Platform.Core.Metrics;
 using Evolution.Platform.Registry.SimpleRegistry;
 using Evolution.Platform.Services;
 using Evolution.Platform.Services.Workflows;
+using Evolution.Tests.Core;
 using Newtonsoft.Json.Linq;
 using Evolution.Tests.Remote;
 using static Evolution.Tests.Remote.Remote;
@@ -133,9 +133,9 @@ namespace Evolution.Tests.Workflows
         [Fact]
         public async Task Http_get_step_stores_status_and_content_of_the_page()
         {
-            using (var server = Serve(body => "<p>page</p>"))
+            using (var server = new LocalHttpServer(req => (200, "<p>page</p>")))
             {
-                var result = await Run(new { Url = server.Prefixes.Single() }, Step("http-get", "Url", "{Url}"));
+                var result = await Run(new { Url = server.BaseUri.ToString() }, Step("http-get", "Url", "{Url}"));
 
                 Assert.True(result.IsSuccessful, result.Error?.ToString());
                 var state = (IDictionary<string, object>)result.Output;
@@ -162,14 +162,14 @@ namespace Evolution.Tests.Workflows
             var log = new RemoteLogger();
             var module = Directory.CreateTempSubdirectory("wf-module").FullName;
             using (var registry = (RegistryServer)new RegistryServer(FreePort()).Start())
-            using (var quote = Serve(body => "{\"Got\":" + body + "}"))
+            using (var quote = new LocalHttpServer(req => (200, "{\"Got\":" + req.Body + "}")))
             {
                 // the shipped module on this test's registry and a free port
                 var descriptor = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "modules", "workflows", "workflows.json")));
                 descriptor["RegistryConnectionString"] = $"http://localhost:{registry.Port}";
                 descriptor["BaseUri"] = $"http://127.0.0.1:{FreePort()}/";
                 File.WriteAllText(Path.Combine(module, "workflows.json"), descriptor.ToString());
-                RegistryAnnouncer.Announce(registry.Port, "quote", new Uri(quote.Prefixes.Single()));
+                RegistryAnnouncer.Announce(registry.Port, "quote", quote.BaseUri);
                 var worker = StartWorker(module, "workflows", log);
                 try
                 {
@@ -214,26 +214,6 @@ namespace Evolution.Tests.Workflows
                 list.Add(new WorkflowInputSelector(selectors[i], selectors[i + 1]));
             }
             return new WorkflowStepDefinition { ActionName = action, InputSelectors = list };
-        }
-
-        // local HTTP server on 127.0.0.1 answering every request with reply(request body)
-        private static HttpListener Serve(Func<string, string> reply)
-        {
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{FreePort()}/");
-            listener.Start();
-            Task.Run(async () =>
-            {
-                while (listener.IsListening)
-                {
-                    var context = await listener.GetContextAsync();
-                    var body = new StreamReader(context.Request.InputStream).ReadToEnd();
-                    var bytes = Encoding.UTF8.GetBytes(reply(body));
-                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    context.Response.Close();
-                }
-            });
-            return listener;
         }
 
         private class CompletingStep : WorkflowStepInstanceBase<object>
