@@ -100,10 +100,10 @@ namespace JalveTix.TZ.Services.Storage
         public int UpdateZoneNameDefault(IEnumerable<TZFrameWork> fwTimeZones)
         {
             int count = 0;
+            IEnumerable<TZZoneName> defaults = GetZoneName();
             foreach (TZFrameWork fwTZ in fwTimeZones)
             {
-                foreach (TZZoneName zn in _zoneNames.Where(zn => zn.Class._value.Value() == "Default" && zn.CustomName._value.Value() == fwTZ.ID
-                    && zn.DisplayName != fwTZ.DisplayName))
+                foreach (TZZoneName zn in defaults.Where(zn => zn.CustomName._value.Value() == fwTZ.ID && zn.DisplayName != fwTZ.DisplayName))
                 {
                     zn.DisplayName = fwTZ.DisplayName;
                     ++count;
