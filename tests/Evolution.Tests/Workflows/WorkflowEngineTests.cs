@@ -189,6 +189,13 @@ namespace Evolution.Tests.Workflows
                         var run = await (await clients.GetActivateWorkflowService().FirstAsync()).Apply(new WorkflowRunRequest { WorkflowName = "remote-wf", Input = new { UserId = 3 } });
                         Assert.True(run.IsSuccessful, run.Error?.ToString());
                         Assert.Equal(3L, (long)((JObject)run.Output)["Content"]["Got"]);
+
+                        // JSON text as the Request reaches the module's own v1/wf/get as a GetWorkflowDefinition
+                        definition = new WorkflowDefinition("get-wf", typeof(UpdateUserWorkflowInput).FullName, Step("invoke-ws", "ServiceName", "v1/wf/get", "Request", "{\"Name\": \"{ModelName}\"}"));
+                        await (await clients.GetRegisterWorkflowDefinitionService().FirstAsync()).Apply(new RegisterWorkflowDefinition(definition));
+                        run = await (await clients.GetActivateWorkflowService().FirstAsync()).Apply(new WorkflowRunRequest { WorkflowName = "get-wf", Input = new { UserId = 3, ModelName = "remote-wf" } });
+                        Assert.True(run.IsSuccessful, run.Error?.ToString());
+                        Assert.Equal("invoke-ws", (string)((JObject)run.Output)["Content"]["Steps"][0]["ActionName"]);
                     }
                 }
                 finally

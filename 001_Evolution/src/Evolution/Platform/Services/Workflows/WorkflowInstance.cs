@@ -21,8 +21,9 @@ namespace Evolution.Platform.Services.Workflows
     /// </summary>
     public class WorkflowInstance<TWorkflowInputType> : WorkflowInstanceBase
     {
-        // "{path}" inside a selector value: a path into the workflow state (input members and earlier step outputs)
-        private static readonly Regex Placeholder = new Regex(@"\{([^{}]+)\}", RegexOptions.Compiled);
+        // "{path}" inside a selector value: a path into the workflow state (input members and earlier step outputs);
+        // a path holds no quotes, so the members of JSON text are not taken for one
+        private static readonly Regex Placeholder = new Regex(@"\{([^{}""]+)\}", RegexOptions.Compiled);
 
         private readonly List<IWorkflowStepInstance> _steps = new List<IWorkflowStepInstance>();
 
@@ -112,7 +113,8 @@ namespace Evolution.Platform.Services.Workflows
         /// <summary>
         /// A new step input with each selected parameter set: a selector value that is one "{path}" gives the
         /// value at that path, a value with "{path}" parts inside gives the text with each part filled in, and any
-        /// other value is taken literally; the result is converted to the parameter's type.
+        /// other value is taken literally; the result is converted to the parameter's type. For a parameter of type
+        /// object, filled text that is a JSON object or array is taken as that JSON value.
         /// </summary>
         private static object CreateStepInput(Type input_type, List<WorkflowInputSelector> selectors, ExpandoObject state)
         {
@@ -128,7 +130,12 @@ namespace Evolution.Platform.Services.Workflows
                 {
                     throw new ArgumentException(string.Format("Step input {0} has no parameter {1}", input_type.FullName, selector.ParameterName));
                 }
-                property.SetValue(input, ConvertTo(property.PropertyType, SelectValue(selector.ValueSelector, state)));
+                var value = SelectValue(selector.ValueSelector, state);
+                if (property.PropertyType == typeof(object) && value is string text && !IsWholePlaceholder(selector.ValueSelector))
+                {
+                    value = JsonOrText(text);
+                }
+                property.SetValue(input, ConvertTo(property.PropertyType, value));
             }
             return input;
         }
@@ -139,12 +146,33 @@ namespace Evolution.Platform.Services.Workflows
             {
                 return null;
             }
-            var whole = Placeholder.Match(value_selector);
-            if (whole.Success && whole.Length == value_selector.Length)
+            if (IsWholePlaceholder(value_selector))
             {
-                return ValueAt(whole.Groups[1].Value, state);
+                return ValueAt(value_selector.Substring(1, value_selector.Length - 2), state);
             }
             return Placeholder.Replace(value_selector, m => Convert.ToString(ValueAt(m.Groups[1].Value, state), CultureInfo.InvariantCulture));
+        }
+
+        private static bool IsWholePlaceholder(string value_selector)
+        {
+            var whole = Placeholder.Match(value_selector);
+            return whole.Success && whole.Length == value_selector.Length;
+        }
+
+        private static object JsonOrText(string text)
+        {
+            var trimmed = text.Trim();
+            if (trimmed.StartsWith("{") || trimmed.StartsWith("["))
+            {
+                try
+                {
+                    return JToken.Parse(trimmed);
+                }
+                catch (Newtonsoft.Json.JsonReaderException)
+                {
+                }
+            }
+            return text;
         }
 
         /// <summary>
