@@ -130,33 +130,24 @@ namespace Evolution.Platform.Services.Workflows
                 {
                     throw new ArgumentException(string.Format("Step input {0} has no parameter {1}", input_type.FullName, selector.ParameterName));
                 }
-                var value = SelectValue(selector.ValueSelector, state);
-                if (property.PropertyType == typeof(object) && value is string text && !IsWholePlaceholder(selector.ValueSelector))
-                {
-                    value = JsonOrText(text);
-                }
-                property.SetValue(input, ConvertTo(property.PropertyType, value));
+                property.SetValue(input, ConvertTo(property.PropertyType, SelectValue(selector.ValueSelector, state, property.PropertyType == typeof(object))));
             }
             return input;
         }
 
-        private static object SelectValue(string value_selector, ExpandoObject state)
+        private static object SelectValue(string value_selector, ExpandoObject state, bool json_text)
         {
             if (value_selector == null)
             {
                 return null;
             }
-            if (IsWholePlaceholder(value_selector))
-            {
-                return ValueAt(value_selector.Substring(1, value_selector.Length - 2), state);
-            }
-            return Placeholder.Replace(value_selector, m => Convert.ToString(ValueAt(m.Groups[1].Value, state), CultureInfo.InvariantCulture));
-        }
-
-        private static bool IsWholePlaceholder(string value_selector)
-        {
             var whole = Placeholder.Match(value_selector);
-            return whole.Success && whole.Length == value_selector.Length;
+            if (whole.Success && whole.Length == value_selector.Length)
+            {
+                return ValueAt(whole.Groups[1].Value, state);
+            }
+            var text = Placeholder.Replace(value_selector, m => Convert.ToString(ValueAt(m.Groups[1].Value, state), CultureInfo.InvariantCulture));
+            return json_text ? JsonOrText(text) : text;
         }
 
         private static object JsonOrText(string text)
