@@ -14,6 +14,8 @@ using ZALTEVAN.Core.ServiceDiscovery;
 
 namespace Evolution.Tests.Worker
 {
+    /// <summary>In the one collection of the test classes that register or read the process-wide ServiceLocator container, so they never run at once.</summary>
+    [Collection("service-locator")]
     public class WorkerTests
     {
         private static readonly string SampleFolder = Path.Combine(AppContext.BaseDirectory, "modules", "sample");

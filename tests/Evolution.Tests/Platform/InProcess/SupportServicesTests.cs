@@ -20,6 +20,8 @@ using Locator = Evolution.Platform.Core.ServiceLocator.ServiceLocator;
 
 namespace Evolution.Tests.Platform.InProcess
 {
+    /// <summary>In the one collection of the test classes that register or read the process-wide ServiceLocator container, so they never run at once.</summary>
+    [Collection("service-locator")]
     public class SupportServicesTests
     {
         public class CallTelemetry : TelemetryMessage { public string Route { get; set; } }
