@@ -97,24 +97,25 @@ namespace Evolution.Tests.Core
             var logger = new ListLogger();
             using (var server = new LocalHttpServer(r =>
                 (200, JsonConvert.SerializeObject(new AddReply { Sum = JsonConvert.DeserializeObject<AddRequest>(r.Body).A + 1, By = "announced" }))))
-            using (var proxy = new LoadBalancerProxy<AddRequest, AddReply>(await registry.GetServerSetOf("adder"), TimeSpan.FromSeconds(10), logger))
             {
                 var keeper = new AnnouncementKeeper("adder", null, server.BaseUri, TimeSpan.FromMilliseconds(30), registry, logger);
+                using (var proxy = new LoadBalancerProxy<AddRequest, AddReply>(await registry.GetServerSetOf("adder"), TimeSpan.FromSeconds(10), logger))
+                {
+                    Assert.Equal("announced", (await proxy.Apply(new AddRequest { A = 1 })).By);
+                    await Eventually(() => Task.FromResult(registry.Calls.Count(c => c == "announce:adder-1")), n => n >= 2);
 
-                Assert.Equal("announced", (await proxy.Apply(new AddRequest { A = 1 })).By);
-                await Eventually(() => Task.FromResult(registry.Calls.Count(c => c == "announce:adder-1")), n => n >= 2);
+                    keeper.Dispose();
+                    var callsAtDispose = registry.Calls.ToArray();
+                    Assert.Equal("unannounce:adder-1", callsAtDispose.Last());
+                    Assert.Equal("announce:null", callsAtDispose.First());
+                    Assert.True(callsAtDispose.Count(c => c == "announce:adder-1") >= 2);
 
-                keeper.Dispose();
-                var callsAtDispose = registry.Calls.ToArray();
-                Assert.Equal("unannounce:adder-1", callsAtDispose.Last());
-                Assert.Equal("announce:null", callsAtDispose.First());
-                Assert.True(callsAtDispose.Count(c => c == "announce:adder-1") >= 2);
-
-                // the server set follows the registry: no instance left
-                var ex = await Eventually(() => Record.ExceptionAsync(() => proxy.Apply(new AddRequest())), e => e is NoServersAvailable);
-                Assert.IsType<NoServersAvailable>(ex);
-                await Task.Delay(100);
-                Assert.Equal(callsAtDispose.Length, registry.Calls.Count);
+                    // the server set follows the registry: no instance left
+                    var ex = await Eventually(() => Record.ExceptionAsync(() => proxy.Apply(new AddRequest())), e => e is NoServersAvailable);
+                    Assert.IsType<NoServersAvailable>(ex);
+                    await Task.Delay(100);
+                    Assert.Equal(callsAtDispose.Length, registry.Calls.Count);
+                }
             }
         }
 
