@@ -100,15 +100,16 @@ namespace ZALTEVAN.Core
                     // Snapshot taken under the lock, so a concurrent Update cannot change the list
                     // while it is copied.
                     si.AddRange(_serviceInstances);
+
+                    // An empty list is not emitted on subscription. Updates to an empty list are still
+                    // published.
+                    if (si.Any()) { observer.OnNext(si); }
+
+                    // Updates are delivered on a new thread, because of ObserveOn with the new thread
+                    // scheduler. The subscription is made under the same lock, so an Update after the
+                    // snapshot is not missed.
+                    return _sequence.Subscribe(observer);
                 }
-
-                // An empty list is not emitted on subscription. Updates to an empty list are still
-                // published.
-                if (si.Any()) { observer.OnNext(si); }
-
-                // Updates are delivered on a new thread, because of ObserveOn with the new thread
-                // scheduler.
-                return _sequence.Subscribe(observer);
 
             }).ObserveOn(NewThreadScheduler.Default)
                .SubscribeOn(ThreadPoolScheduler.Instance)
