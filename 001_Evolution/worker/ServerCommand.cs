@@ -102,6 +102,11 @@ namespace Evolution.Platform.Worker
                 var runs = new List<Task<IMainResult>>();
                 var created = new List<IDisposable>();
                 NamedServicesHttpHost http_host = null;
+                // Ends when every hosted service has ended, or on Ctrl-C or SIGTERM.
+                var stop = new TaskCompletionSource<bool>();
+                ConsoleCancelEventHandler on_cancel = (s, e) => { e.Cancel = true; stop.TrySetResult(true); };
+                Console.CancelKeyPress += on_cancel;
+                var on_term = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; stop.TrySetResult(true); });
                 try
                 {
                     var contexts = services.Select(s => new ServiceHostContext(container, new DictionaryParameters(s.ServiceParameters), settings, metrics, instance_info)).ToArray();
@@ -146,11 +151,6 @@ namespace Evolution.Platform.Worker
                     runs.Add(TaskFailed.FromException<IMainResult>(ex));
                 }
 
-                // Ends when every hosted service has ended, or on Ctrl-C or SIGTERM.
-                var stop = new TaskCompletionSource<bool>();
-                ConsoleCancelEventHandler on_cancel = (s, e) => { e.Cancel = true; stop.TrySetResult(true); };
-                Console.CancelKeyPress += on_cancel;
-                var on_term = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; stop.TrySetResult(true); });
                 try
                 {
                     // A module that only serves named services runs until Ctrl-C or SIGTERM.
