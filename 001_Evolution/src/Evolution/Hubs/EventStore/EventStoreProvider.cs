@@ -69,7 +69,7 @@ namespace Evolution.Hubs.EventStore
             {
                 var list = ctx.Query<JalveTix.Types.Data.MsSql.ACT_STORE>(
                     $@"
-select top 10 
+select top (@MAXRESPONSES) 
   Id, 
   BatchId, 
   AggId, 
@@ -78,7 +78,7 @@ select top 10
   Meta, 
   Data 
 from dbo.ACT_STORE s where s.globSeqNo > @LASTSEQNO 
-order by id ASC", new {LASTSEQNO = lastSeqNo}).Select(evt =>
+order by id ASC", new {LASTSEQNO = lastSeqNo, MAXRESPONSES = max_responses}).Select(evt =>
                     {
                         var meta = JsonConvert.DeserializeObject<JalveTix.Types.Data.MsSql.Metadata>(evt.Meta);
                         var event_res= new JalveTix.DataStream.PersistenceEvent()
