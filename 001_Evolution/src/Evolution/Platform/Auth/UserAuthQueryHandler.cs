@@ -241,7 +241,7 @@ select gu.* from {0}PARTICIPANTE_EN_GRUPOUSUARIOS pgu
 				guard.Info(string.Format("id_list: {0}", string.Join(",", id_list)));
 
 				// 3. retrieve all roles for identities
-				sql = @"select pr.* from PARTICIPANTE_EN_ROL pr where pr.IDPARTICIPANTE in @IdList ";
+				sql = string.Format(@"select pr.* from {0}PARTICIPANTE_EN_ROL pr where pr.IDPARTICIPANTE in @IdList ", context.DbOwner);
 				guard.Info(string.Format("sql: {0}", sql));
 
 				var db_roles = context.Query<PARTICIPANTE_EN_ROL>(
@@ -253,7 +253,7 @@ select gu.* from {0}PARTICIPANTE_EN_GRUPOUSUARIOS pgu
 				 .ToList();
 				
 				// 4. retrieve all service references
-				sql = "select IDGRUPACD from OPORTPART where IDPARTICIPANTE in @IdList ";
+				sql = string.Format("select IDGRUPACD from {0}OPORTPART where IDPARTICIPANTE in @IdList ", context.DbOwner);
 				guard.Info(string.Format("sql: {0}", sql));
 
 				List<ServiceReference> service_references = context.Query<long>(
