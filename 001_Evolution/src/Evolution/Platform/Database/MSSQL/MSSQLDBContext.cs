@@ -36,8 +36,9 @@ namespace Evolution.Platform.Database.MSSQL
                 {
                     return new OdbcConnection(this.ConnectionString);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    _logger.Debug(ex.ToString());
                     return null;
                 }
             };
@@ -60,8 +61,9 @@ namespace Evolution.Platform.Database.MSSQL
                 {
                     return new OdbcConnection(this.ConnectionString);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    _logger.Debug(ex.ToString());
                     return null;
                 }
             };
