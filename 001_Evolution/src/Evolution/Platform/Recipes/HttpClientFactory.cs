@@ -70,7 +70,9 @@ namespace Evolution.Platform.Recipes
 				var _task = _provider.GetServerSetOf (serviceName);
 				if (serviceDiscoveryTimeout.HasValue) {
 					// The timeout is passed as whole milliseconds, so 1.5 s becomes 1500.
-					_task.Wait ((int)serviceDiscoveryTimeout.Value.TotalMilliseconds);
+					if (!_task.Wait ((int)serviceDiscoveryTimeout.Value.TotalMilliseconds)) {
+						throw new TimeoutException (string.Format ("Service discovery for '{0}' did not complete in time", serviceName));
+					}
 				} else {
 					_task.Wait ();
 				}
@@ -128,7 +130,7 @@ namespace Evolution.Platform.Recipes
 			var server_set = new ZALTEVAN.Core.ServerSet (service_name, service_instances);
 
 			_container.Register <IService<T,R>, string>(
-				(c, request) => new LoadBalancerProxy<T, R>( server_set, TimeSpan.FromMinutes(1), c.Resolve<ILogger>() ) );
+				(c, request) => new LoadBalancerProxy<T, R>( server_set, timeout, c.Resolve<ILogger>() ) );
 
 			return this;
 		}
