@@ -94,10 +94,8 @@ namespace Evolution.Tests.Remote
                 var id = ann.ServiceInstance.ServiceID;
                 Assert.False(string.IsNullOrEmpty(id));
 
-                // Registration is not awaited by the provider: wait until the agent holds it.
-                ServerSet set = null;
-                Remote.Eventually(() => (set = provider.GetServerSetOf("v1/orders").Result).ServiceInstances.Count == 1, what: "registered");
-                var instance = set.ServiceInstances.Single();
+                // The announcement completes once the agent holds the registration.
+                var instance = (await provider.GetServerSetOf("v1/orders")).ServiceInstances.Single();
                 Assert.Equal(id, instance.ServiceID);
                 Assert.Equal("v1/orders", instance.ServiceName);
                 Assert.Equal(new Uri($"http://{System.Net.Dns.GetHostName()}:9001"), instance.ServiceAddress);
@@ -111,6 +109,9 @@ namespace Evolution.Tests.Remote
                 // The agent answers 404 for an unknown id.
                 await Assert.ThrowsAsync<HttpRequestException>(() => provider.UnannounceServiceAsync(id));
             }
+
+            // With no agent, the announcement fails.
+            await Assert.ThrowsAsync<HttpRequestException>(() => new ConsulProvider(log, Remote.FreePort()).AnnounceServiceAsync("v1/orders", null, new Uri("http://127.0.0.1:9001/"), null));
         }
     }
 }

@@ -51,9 +51,8 @@ namespace Evolution.Platform.Registry.Consul
             Uri uri,
             TimeSpan? maybe_check_interval)
         {
-            // The registration task is not awaited, so its failures never reach the returned
-            // announcement. Only exceptions thrown synchronously while starting the call are
-            // caught.
+            // The returned announcement completes only after the registration task, and carries its
+            // failures. Exceptions thrown synchronously while starting the call are caught below.
             try
             {
                 // Falls back to 10 seconds. This value goes into the returned instance, while the
@@ -62,10 +61,13 @@ namespace Evolution.Platform.Registry.Consul
                 // The id registered is the one returned, so a keeper can renew and deregister it.
                 serviceId = string.IsNullOrEmpty(serviceId) ? Guid.NewGuid().ToString() : serviceId;
                 var task = this._client.RegisterServiceAsync(serviceId, serviceName, uri, check_interval);
-                return Tasks.FromResult(
-                    (IAnnouncement)
-                    new Announcement(
-                        new ServiceInstance(serviceId, serviceName, uri, new List<string>(), check_interval)));
+                return task.ContinueWith(t =>
+                {
+                    t.GetAwaiter().GetResult();
+                    return (IAnnouncement)
+                        new Announcement(
+                            new ServiceInstance(serviceId, serviceName, uri, new List<string>(), check_interval));
+                });
             }
             catch (Exception ex)
             {
