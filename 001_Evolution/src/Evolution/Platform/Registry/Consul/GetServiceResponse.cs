@@ -88,7 +88,7 @@ namespace Evolution.Platform.Registry.Consul
         {
             return new ServerSet(
                 service_group.Key,
-                service_group.Select(s => new ServiceInstance(s.ID, s.Name, new Uri(s.Address), new List<string>(), s.Check.TTL)).ToList());
+                service_group.Select(s => s.AsServiceInstance()).ToList());
         }
     }
 }
