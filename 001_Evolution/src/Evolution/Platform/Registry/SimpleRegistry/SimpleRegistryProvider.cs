@@ -338,7 +338,7 @@ namespace Evolution.Platform.Registry.SimpleRegistry
             _logger.Warning(string.Format("ReactiveServerSet [{0}] completed", ServiceName));
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             // Unsubscribes before base disposal so Update is not called on a disposed set; with
             // RefCount this also ends polling if it was the last subscriber.
