@@ -120,9 +120,15 @@ namespace Evolution.Platform.Services
 
                 string response = restClient.MakeRequest("/api/Messaging/received", null, content);
 
-                // Unlike the other methods, an empty response is not checked; it can leave respDTO
-                // null.
-                respDTO = JsonConvert.DeserializeObject<ReceiveResponseDTO>(response);
+                // As in the other methods, an empty body keeps the default DTO and logs an error.
+                if (!string.IsNullOrEmpty(response))
+                {
+                    respDTO = JsonConvert.DeserializeObject<ReceiveResponseDTO>(response);
+                }
+                else
+                {
+                    _logger.Error("Received unexpected response");
+                }
             }
 
             // The result is set before returning, so awaiting never yields and exceptions above
