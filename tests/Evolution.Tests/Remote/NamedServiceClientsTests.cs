@@ -83,8 +83,9 @@ namespace Evolution.Tests.Remote
                     // The client factory finds the cluster in the registry and invokes by name.
                     var factory = new NamedServiceClientFactory(Cluster, log, new InProcessMetrics(), registry.Port, TimeSpan.FromSeconds(10));
                     await factory.Initialize();
-                    var shift = await (await factory.CreateServiceProxy<TZShift_Id, TZShift>("v1/tz/GetTZShift")).Apply(new TZShift_Id(100000001));
-                    Assert.Equal("America/Costa_Rica", shift.OlsonName);
+                    using (var proxy = await factory.CreateServiceProxy<TZShift_Id, TZShift>("v1/tz/GetTZShift"))
+                        Assert.Equal("America/Costa_Rica", (await proxy.Apply(new TZShift_Id(100000001))).OlsonName);
+                    // Disposing that proxy leaves the factory's other proxies working.
                     var reactive = await factory.ReactiveCreateServiceProxy<TZShift_Id, TZShift>("v1/tz/GetTZShift").FirstAsync();
                     Assert.Equal("America/Costa_Rica", (await reactive.Apply(new TZShift_Id(100000001))).OlsonName);
 

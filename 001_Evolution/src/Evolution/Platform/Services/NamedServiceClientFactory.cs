@@ -148,6 +148,11 @@ namespace Evolution.Platform.Services
 
         public void Dispose()
         {
+            if (_named_service != null)
+            {
+                _named_service.Dispose();
+                _named_service = null;
+            }
         }
 
         /// <summary>
@@ -238,16 +243,12 @@ namespace Evolution.Platform.Services
             }
 
             /// <summary>
-            /// Disposes the shared dispatcher client, which belongs to the factory. Disposing one
-            /// proxy breaks every other proxy made from the same factory.
+            /// Releases this proxy's reference to the shared dispatcher client, which belongs to
+            /// the factory and is disposed by it. Other proxies from the same factory keep working.
             /// </summary>
             public void Dispose()
             {
-                if (_named_service != null)
-                {
-                    _named_service.Dispose();
-                    _named_service = null;
-                }
+                _named_service = null;
             }
         }
     }
