@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Reactive.Linq;
 using System.Threading.Tasks;
 using Evolution.Platform.Core.IoC.Funq;
 using Evolution.Platform.Services;
@@ -45,6 +48,19 @@ namespace Evolution.Tests.Platform.Hosting
         {
             var ex = await Record.ExceptionAsync(() => Dispatcher().InvokeActionCommand(new InvokeNamedServiceRequest { ServiceName = name, Request = null }));
             Assert.IsType(error, ex);
+        }
+
+        [Fact]
+        public async Task InvokeService_retries_a_transient_failure_up_to_its_retry_count()
+        {
+            int calls = 0;
+            var flaky = Observable.Return(ZALTEVAN.Core.ServiceFactory<int, int>.FromFunction(n =>
+                ++calls % 2 == 1 ? Task.FromException<int>(new HttpRequestException("connection refused")) : Task.FromResult(n + 1)));
+
+            Assert.Equal(2, await flaky.InvokeService(1, TimeSpan.FromSeconds(10), 1));
+            Assert.Equal(2, calls);
+            await Assert.ThrowsAsync<HttpRequestException>(async () => await flaky.InvokeService(1, TimeSpan.FromSeconds(10), 0));
+            Assert.Equal(3, calls);
         }
     }
 }

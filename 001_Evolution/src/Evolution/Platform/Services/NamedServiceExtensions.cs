@@ -86,13 +86,13 @@ namespace Evolution.Platform.Services
         /// <returns>Observable of service results</returns>
         public static IObservable<R> InvokeService<T, R>(this IObservable<IService<T,R>> factory, T request, InvokeServicePolicy invoke_policy = null)
         {
-            // Without a policy, the defaults are a 10 s timeout and MaxRetry 1. MaxRetry is never
-            // read here, so no retry happens.
+            // Without a policy, the defaults are a 10 s timeout and MaxRetry 1. Errors accepted by
+            // RetryOn are retried up to MaxRetry times.
             var policy = invoke_policy ?? new InvokeServicePolicy();            
             // Only the first service from the factory is used. Later emissions are ignored.
             var service_created = factory.Take(1);
 
-            return Observable.Create<R>(obs =>
+            return RetryOnTransient(Observable.Create<R>(obs =>
             {
                 var timer_action = service_created.SelectMany(service => Observable.FromAsync(() =>
                 {
@@ -123,7 +123,14 @@ namespace Evolution.Platform.Services
                         {
                             obs.OnCompleted();
                         });
-            }).SubscribeOn(TaskPoolScheduler.Default).Timeout(policy.Timeout);
+            }).SubscribeOn(TaskPoolScheduler.Default), policy.MaxRetry).Timeout(policy.Timeout);
+        }
+
+        internal static IObservable<R> RetryOnTransient<R>(IObservable<R> source, int retries_left)
+        {
+            return source.Catch<R, Exception>(err => retries_left > 0 && RetryOn(err)
+                ? RetryOnTransient(source, retries_left - 1)
+                : Observable.Throw<R>(err));
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace Evolution.Platform.Services
             // and invocation.
             var service_created = factory.Take(1);
 
-            return Observable.Create<R>(obs =>
+            return NamedServiceExtensions.RetryOnTransient(Observable.Create<R>(obs =>
             {
                 var timer_action = service_created.SelectMany(service => Observable.FromAsync(() =>
                 {
@@ -74,7 +74,7 @@ namespace Evolution.Platform.Services
                     {
                         obs.OnCompleted();
                     });
-            }).SubscribeOn(TaskPoolScheduler.Default).Timeout(_invoke_policy.Timeout).WithLogGuard($"Invoke {typeof(T).Name}", _logger);
+            }).SubscribeOn(TaskPoolScheduler.Default), _invoke_policy.MaxRetry).Timeout(_invoke_policy.Timeout).WithLogGuard($"Invoke {typeof(T).Name}", _logger);
         }
     }
 
@@ -86,7 +86,7 @@ namespace Evolution.Platform.Services
         public InvokeServicePolicy()
         {
             Timeout = TimeSpan.FromSeconds(10);
-            // The default is one retry. Invoke itself never reads MaxRetry.
+            // The default is one retry.
             MaxRetry = 1;
         }
 
