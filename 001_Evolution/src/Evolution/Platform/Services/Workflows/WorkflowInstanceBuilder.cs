@@ -210,7 +210,7 @@ namespace Evolution.Platform.Services.Workflows
                 .RegisterStep("query-campaign", c => new QueryCampaignCommandHandler());
          
             //setupt initial catalog
-            var repo = ioc.Resolve<WorkflowRepository>();
+            var repo = ioc.Resolve<IWorkflowRepository>();
 
             // The step actions here are looked up by name among registered steps; "query-user" is
             // not among the names registered above.
