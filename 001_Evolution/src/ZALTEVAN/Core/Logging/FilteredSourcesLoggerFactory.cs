@@ -86,7 +86,7 @@ namespace ZALTEVAN.Core.Logging
         /// <returns></returns>
         public ILogger Create<T>()
         {
-            return Create(typeof(T).Name);
+            return _builder.TryResolveNamed<ILogger>(typeof(T).Name) ?? _logger;
         }
 
         /// <summary>
