@@ -60,7 +60,7 @@ namespace JalveTix.TZ.Services.Storage {
                                   ,[LocalShift] as LocalShift
                                   ,[UpdatedOn] as UpdatedOn
                                   ,[UpdatedReason] as UpdatedReason
-                                  ,[UpdatedReason] as UpdatedReason
+                                  ,[IdSystemTimeZone] as IdSystemTimeZone
                                 from [TZ_Shift] where IdTimeZoneShift=" + id.Value().ToString();
 
                 // First() throws when no row has this id.
@@ -370,7 +370,7 @@ namespace JalveTix.TZ.Services.Storage {
                                    ,[LocalShift] as LocalShift
                                    ,[UpdatedOn] as UpdatedOn
                                    ,[UpdatedReason] as UpdatedReason
-                                   ,CASE zn.DisplayName 
+                                   ,CASE IsNull(zn.DisplayName, '') 
                                         WHEN NULL THEN IsNull(zn.CustomName, '') 
                                         WHEN '' THEN IsNull(zn.CustomName, '') 
                                         ELSE zn.DisplayName 
@@ -397,7 +397,7 @@ namespace JalveTix.TZ.Services.Storage {
                                    ,[LocalShift] as LocalShift
                                    ,[UpdatedOn] as UpdatedOn
                                    ,[UpdatedReason] as UpdatedReason
-                                   ,CASE zn.DisplayName 
+                                   ,CASE IsNull(zn.DisplayName, '') 
                                         WHEN NULL THEN IsNull(zn.CustomName, '') 
                                         WHEN '' THEN IsNull(zn.CustomName, '') 
                                         ELSE zn.DisplayName 
@@ -428,15 +428,15 @@ namespace JalveTix.TZ.Services.Storage {
                                    ,[LocalShift] as LocalShift
                                    ,[UpdatedOn] as UpdatedOn
                                    ,[UpdatedReason] as UpdatedReason
-                                   ,CASE zn.znClass
-                                        WHEN NULL THEN
-                                            CASE zn2.DisplayName 
+                                   ,CASE WHEN zn.znClass IS NULL
+                                        THEN
+                                            CASE IsNull(zn2.DisplayName, '') 
                                                 WHEN NULL THEN IsNull(zn2.CustomName, '') 
                                                 WHEN '' THEN IsNull(zn2.CustomName, '') 
                                                 ELSE zn2.DisplayName 
                                             END
                                         ELSE
-                                            CASE zn.DisplayName 
+                                            CASE IsNull(zn.DisplayName, '') 
                                                 WHEN NULL THEN IsNull(zn.CustomName, '') 
                                                 WHEN '' THEN IsNull(zn.CustomName, '') 
                                                 ELSE zn.DisplayName 
