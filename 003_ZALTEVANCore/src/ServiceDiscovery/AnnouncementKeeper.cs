@@ -88,7 +88,16 @@ namespace ZALTEVAN.Core.ServiceDiscovery
 
 
 			// if the ServiceID is still valid, just update it
-			_registry.AnnounceServiceAsync(_ServiceName, _ServiceID, _ServiceAddress, _CheckInterval);
+			try
+			{
+				_registry.AnnounceServiceAsync(_ServiceName, _ServiceID, _ServiceAddress, _CheckInterval).NoSCResult();
+			}
+			catch
+			{
+				_logger.Error($"AnnouncementKeeper renewal failed (try {value + 2}) -> ServiceName: {_ServiceName}, ServiceID: {_ServiceID}");
+				// Clearing the id makes the next tick announce again from scratch.
+				_ServiceID = null;
+			}
 		}
 
 

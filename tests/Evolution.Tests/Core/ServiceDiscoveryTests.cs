@@ -123,6 +123,7 @@ namespace Evolution.Tests.Core
         [InlineData(null, 0, "announce:null,announce:adder-1")]
         [InlineData(null, 1, "announce:null,announce:null,announce:adder-1")]
         [InlineData("given", 0, "announce:given,announce:given")]
+        [InlineData("given", 1, "announce:given,announce:null,announce:adder-1")]
         public async Task Keeper_announces_by_its_rules(string id, int failures, string expectedStart)
         {
             var registry = new InMemoryRegistry { FailuresLeft = failures };
@@ -134,7 +135,7 @@ namespace Evolution.Tests.Core
                 await Eventually(() => Task.FromResult(registry.Calls.Count), n => n >= expected.Length);
             }
             Assert.Equal(expected, registry.Calls.Take(expected.Length));
-            if (failures > 0) Assert.Contains(logger.Lines, l => l.StartsWith("E AnnouncementKeeper(first try)"));
+            if (failures > 0) Assert.Contains(logger.Lines, l => l.StartsWith(id == null ? "E AnnouncementKeeper(first try)" : "E AnnouncementKeeper renewal failed"));
         }
 
         [Fact]
