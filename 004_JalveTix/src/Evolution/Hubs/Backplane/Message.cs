@@ -94,7 +94,7 @@ namespace Evolution.Hubs.Backplane
         public DateTimeOffset UtcTime { get; set; }
 
         public LoginResponse(string user_login, string correlation_id, Exception ex)
-            : base(user_login, correlation_id, new List<KeyValuePair<string, string>>())
+            : base(user_login, correlation_id, ex)
         {
             this.UtcTime = DateTimeOffset.UtcNow;
         }
