@@ -205,9 +205,9 @@ namespace Evolution.Platform.Services.Orchestrator
                 );
 
             output.AppendLine("Services:");
-            // Services is not set up by this class; a descriptor with a null Services array throws
-            // here.
-            foreach (var service in Services)
+            // Services is not set up by this class; a descriptor with a null Services array prints
+            // no entries.
+            foreach (var service in Services ?? new MatrixServiceDescriptor[0])
             {
                 // Each service entry ends with its own line break, so none is added here.
                 output.AppendFormat("  {0}", service.ToString()); 
