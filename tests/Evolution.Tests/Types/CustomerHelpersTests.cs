@@ -90,6 +90,10 @@ namespace Evolution.Tests.Types
             Assert.Equal(new DateTime(2024, 1, 2), dto.ActivitySchedule.ScheduledOn);
             Assert.NotSame(changes.ActivitySchedule, dto.ActivitySchedule);
             Assert.Same(changes.TimeWindow, dto.TimeWindow);
+
+            // An update made from campaign and customer ids keeps the customer id in the event, not in its change set.
+            dto.UpdateFromChanges(new CampaignActivityUpdated(9, 3).Event);
+            Assert.Equal(3, dto.CustomerId);
         }
 
         [Fact]

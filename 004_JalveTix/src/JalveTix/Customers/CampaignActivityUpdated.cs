@@ -55,8 +55,12 @@ namespace JalveTix.Customers
         public static CustomerCampaignActivityDTO UpdateFromChanges(this CustomerCampaignActivityDTO dto,
             CampaignActivityChangeBase changes)
         {
-            // The ids are always overwritten, even when no other field is set.
-            dto.CustomerId = changes.CustomerId;
+            // The campaign id is always overwritten, even when no other field is set. The customer
+            // id is overwritten only when the change set carries one.
+            if (changes.CustomerId != 0)
+            {
+                dto.CustomerId = changes.CustomerId;
+            }
             dto.CampaignId = changes.CampaignId;
 
             if (changes.AssignedAgentId.HasValue)
