@@ -91,6 +91,7 @@ namespace JalveTix.Customers
             CurrentQuota = segment.CurrentQuota;
             MaxQuota = segment.MaxQuota;
             Priority = segment.Priority;
+            SegmentType = segment.SegmentType;
             SegmentCounters = segment.SegmentCounters;
             sQuery = segment.sQuery;
             LastRunDateTime = segment.LastRunDateTime;
