@@ -49,7 +49,7 @@ namespace JalveTix.Types.Phone
                     string[] keyValue = item.Split(':');
                     if (keyValue.Length >= 2)
                     {
-                        switch (keyValue[0].ToLower())
+                        switch (keyValue[0].Trim().ToLower())
                         {
                             case "optionassigntz":
                                 // A number that is not valid throws FormatException, and the
@@ -60,10 +60,10 @@ namespace JalveTix.Types.Phone
                                 this.TimeZoneID = new TZShift_Id(Convert.ToInt64(keyValue[1]));
                                 break;
                             case "matchdictionary":
-                                this.MatchDictionary = new TZMapCode(keyValue[1]);
+                                this.MatchDictionary = new TZMapCode(keyValue[1].Trim());
                                 break;
                             case "matchcolumn":
-                                this.MatchColumn = keyValue[1];
+                                this.MatchColumn = keyValue[1].Trim();
                                 break;
                             case "optionunmatchedtz":
                                 this.OptionUnmatchedTZ = Convert.ToInt32(keyValue[1]);
