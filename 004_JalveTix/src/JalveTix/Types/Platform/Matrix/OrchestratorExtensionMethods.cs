@@ -1,10 +1,11 @@
+using System.Net;
 using JalveTix.Types.Platform.ServiceDiscovery;
 
 namespace JalveTix.Types.Platform.Matrix
 {
 	/// <summary>
 	/// Builds HTML tables for the orchestrator views. Values go into the markup as they are, with
-	/// no HTML encoding.
+	/// no HTML encoding, except in the service instance tables.
 	/// </summary>
 	public static class OrchestratorExtensionMethods
 	{
@@ -120,15 +121,15 @@ namespace JalveTix.Types.Platform.Matrix
             sbtxtPart1 = sbtxtPart1 + "<tr style=\"background-color: white;\"><td style=\"vertical-align: top; width: 150px; font-weight: bold;\"> ServiceID </td><td><p style=\"white-space:normal; word-wrap: break-word;\">" + service.ServiceID.ToString() + "</p></td></tr>";
             if (service.ServiceName!= null)
             {
-                sbtxtPart1 = sbtxtPart1 + "<tr style=\"background-color: white;\"><td style=\"font-weight: bold;\"> ServiceName </td><td>" + service.ServiceName.ToString() + "</td></tr>";
+                sbtxtPart1 = sbtxtPart1 + "<tr style=\"background-color: white;\"><td style=\"font-weight: bold;\"> ServiceName </td><td>" + WebUtility.HtmlEncode(service.ServiceName.ToString()) + "</td></tr>";
             }
             if (service.ServiceAddress != null)
             {
-                sbtxtPart1 = sbtxtPart1 + "<tr style=\"background-color: white;\"><td style=\"font-weight: bold;\"> ServiceAddress </td><td>" + service.ServiceAddress.ToString() + "</td></tr>";
+                sbtxtPart1 = sbtxtPart1 + "<tr style=\"background-color: white;\"><td style=\"font-weight: bold;\"> ServiceAddress </td><td>" + WebUtility.HtmlEncode(service.ServiceAddress.ToString()) + "</td></tr>";
             }
             foreach (var item in service.ServiceTags)
             {
-                sbtxtPart1 = sbtxtPart1 + "<tr style=\"background-color: white;\"><td style=\"font-weight: bold;\"> ServiceTags </td><td>" + item + "</td></tr>";
+                sbtxtPart1 = sbtxtPart1 + "<tr style=\"background-color: white;\"><td style=\"font-weight: bold;\"> ServiceTags </td><td>" + WebUtility.HtmlEncode(item) + "</td></tr>";
             }  
             if (service.CheckInterval != null)
             {
@@ -150,11 +151,11 @@ namespace JalveTix.Types.Platform.Matrix
             foreach (var servIns in service.ListServicesInside)
             {
                 sbtxtPart1 += "<table cellpadding=\"5\" cellspacing=\"0\" border=\"0\" style=\"padding-left:50px; table-layout: fixed; width: 100%;\">";
-                sbtxtPart1 = sbtxtPart1 + "<tr style=\"background-color: white;\"><td style=\"vertical-align: top; width: 150px; font-weight: bold;\"> ServiceAddress </td><td><p style=\"white-space:normal; word-wrap: break-word;\">" + servIns.ServiceAddress.ToString() + "</p></td>";
+                sbtxtPart1 = sbtxtPart1 + "<tr style=\"background-color: white;\"><td style=\"vertical-align: top; width: 150px; font-weight: bold;\"> ServiceAddress </td><td><p style=\"white-space:normal; word-wrap: break-word;\">" + WebUtility.HtmlEncode(servIns.ServiceAddress.ToString()) + "</p></td>";
                 sbtxtPart1 = sbtxtPart1 + "<td style=\"vertical-align: top; width: 150px; font-weight: bold;\"> CheckInterval </td><td><p style=\"white-space:normal; word-wrap: break-word;\">" + servIns.CheckInterval.ToString() + "</p></td>";
                 foreach (var item in servIns.ServiceTags)
                 {
-                    sbtxtPart1 = sbtxtPart1 + "<td style=\"vertical-align: top; width: 150px; font-weight: bold;\"> Tag </td><td><p style=\"white-space:normal; word-wrap: break-word;\">" + item + "</p></td>";
+                    sbtxtPart1 = sbtxtPart1 + "<td style=\"vertical-align: top; width: 150px; font-weight: bold;\"> Tag </td><td><p style=\"white-space:normal; word-wrap: break-word;\">" + WebUtility.HtmlEncode(item) + "</p></td>";
                 }
                 sbtxtPart1 += "</tr></table>";
             }
