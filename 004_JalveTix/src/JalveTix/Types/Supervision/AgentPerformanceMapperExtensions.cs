@@ -45,7 +45,7 @@ namespace JalveTix.Types.Supervision
 
             o.CurrentStatus = data.Status;
             // With no ChangedOn, the status starts at now, so its elapsed time is zero.
-            o.CurrentStatusStartUtc = data.ChangedOn.GetValueOrDefault(now);
+            o.CurrentStatusStartUtc = data.ChangedOn.GetValueOrDefault(now).ToUniversalTime();
             o.CurrentStatusTime = now - o.CurrentStatusStartUtc;
 
             o.Id = data.Id;
