@@ -125,10 +125,13 @@ namespace Evolution.Tests.Types
             var tz = TZAssignOptions.FromJSON("{\"OptionAssignTZ\":\"2\",\"timezoneid\":15,\"MatchColumn\":\"zip\"}");
             Assert.Equal("OptionAssignTZ=2;TimeZoneID=15;MatchDictionary=;MatchColumn=zip;OptionUnmatchedTZ=0", tz.ToCSV);
             Assert.Equal(tz.ToCSV, TZAssignOptions.FromCSV(tz.ToCSV).ToCSV);
+            // Formatted JSON: spaces and line breaks around keys and values are not part of them.
+            Assert.Equal(tz.ToCSV, TZAssignOptions.FromJSON("{\n  \"OptionAssignTZ\": \"2\",\n  \"timezoneid\": 15,\n  \"MatchColumn\": \"zip\"\n}").ToCSV);
 
             var phone = PhoneAssignOptions.FromJSON("{\"OptionAssignTZ\":1,\"MatchDictionary\":\"ES\"}");
             Assert.Equal("OptionAssignTZ=1;TimeZoneID=0;MatchDictionary=ES;MatchColumn=;OptionUnmatchedTZ=0", phone.ToCSV);
             Assert.Equal(phone.ToCSV, PhoneAssignOptions.FromCSV(phone.ToCSV).ToCSV);
+            Assert.Equal(phone.ToCSV, PhoneAssignOptions.FromJSON("{ \"OptionAssignTZ\": 1, \"MatchDictionary\": \"ES\" }").ToCSV);
             Assert.Throws<FormatException>(() => PhoneAssignOptions.FromCSV("OptionAssignTZ=x"));
         }
     }

@@ -56,7 +56,7 @@ namespace JalveTix.Types.TZ
                     var pair = token.Split(':');
                     if (pair.Length >= 2)
                     {
-                        switch (pair[0].ToLower())
+                        switch (pair[0].Trim().ToLower())
                         {
                             case "optionassigntz":
                                 // Throws FormatException on a non-numeric value, leaving fields
@@ -67,10 +67,10 @@ namespace JalveTix.Types.TZ
                                 TimeZoneID = new TZShift_Id(Convert.ToInt64(pair[1]));
                                 break;
                             case "matchdictionary":
-                                MatchDictionary = new TZMapCode(pair[1]);
+                                MatchDictionary = new TZMapCode(pair[1].Trim());
                                 break;
                             case "matchcolumn":
-                                MatchColumn = pair[1];
+                                MatchColumn = pair[1].Trim();
                                 break;
                             case "optionunmatchedtz":
                                 OptionUnmatchedTZ = Convert.ToInt32(pair[1]);
