@@ -55,11 +55,12 @@ namespace JalveTix.Types.WorkFlow.DTO
 
             WfRuleDTO me = this;
 
-            // Each action of this rule must have an equal in other.Actions; order and repeats are
-            // ignored.
+            // Each action of either rule must have an equal in the other rule's Actions; order and
+            // repeats are ignored.
             Func<bool> AreActionsEquals = () => me.Actions
                 .Select<WfActionDTO, bool>(x => other.Actions.Any(y => x.Equals(y)))
-                .All<bool>(x => x);
+                .All<bool>(x => x)
+                && other.Actions.All(y => me.Actions.Any(x => y.Equals(x)));
 
             // Condition must be non-null on this rule.
             return (me.Id == other.Id
