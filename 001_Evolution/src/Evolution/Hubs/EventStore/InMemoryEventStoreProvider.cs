@@ -69,8 +69,8 @@ namespace Evolution.Hubs.EventStore
 
         public IEnumerable<PersistenceEvent> Read(long lastSeqNo, int max_responses)
         {
-            var lll = _dict.Keys.OrderBy(it => it).Where(seq => seq > lastSeqNo).Take(max_responses);
-            foreach(var seqno in lll)
+            var next_seqnos = _dict.Keys.OrderBy(it => it).Where(seq => seq > lastSeqNo).Take(max_responses);
+            foreach(var seqno in next_seqnos)
             {
                 PersistenceEvent evt;
                 var getRes = _dict.TryGetValue(seqno, out evt);
