@@ -12,7 +12,7 @@ namespace Evolution.Platform.Services
     /// <summary>
     /// Provides a factory that create base microServices given a service name and T, R
     /// </summary>
-    public interface INamedServiceClientFactory: IDisposable
+    public partial interface INamedServiceClientFactory: IDisposable
     {
         /// <summary>
         /// Initializes the factory

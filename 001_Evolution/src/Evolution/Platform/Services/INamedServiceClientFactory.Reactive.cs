@@ -1,14 +1,11 @@
 using System;
-using System.Threading.Tasks;
 
 using ZALTEVAN.Core;
 
 namespace Evolution.Platform.Services
 {
-    public interface INamedServiceClientFactory : IDisposable
+    public partial interface INamedServiceClientFactory : IDisposable
     {
-        Task Initialize();
-        Task<IService<T, R>> CreateServiceProxy<T, R>(string service_name);
         /// <summary>
         /// Observable counterpart of CreateServiceProxy, for callers built on Reactive Extensions.
         /// </summary>
