@@ -20,7 +20,7 @@ namespace ZALTEVAN.Comun
         /// </summary>
         public static string ToGoDuration(this TimeSpan duration)
         {
-            decimal ns = (decimal)duration.Ticks * 100m;
+            decimal ns = duration.Ticks * 100m;
             if (ns == 0) return "0s";
 
             var sb = new StringBuilder();

@@ -17,7 +17,7 @@ namespace Evolution.Streams
 		public static IEnumerable<TMessageType> UsePollingStrategy<TMessageType>(this Func<IEnumerable<TMessageType>> stream_factory, CancellationToken cancel,
 			ILogger logger, long[] polling_backoff_in_ms)
 		{
-			var error_backoff_in_ms = new[] { (long)50, (long)200, (long)1 * 1000, (long)5 * 1000 };
+			var error_backoff_in_ms = new long[] { 50, 200, 1 * 1000, 5 * 1000 };
 			return UsePollingStrategy<TMessageType>(stream_factory, cancel, logger, polling_backoff_in_ms, error_backoff_in_ms);
 		}
 

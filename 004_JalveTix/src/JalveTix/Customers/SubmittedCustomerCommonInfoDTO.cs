@@ -194,7 +194,7 @@ namespace JalveTix.Customers
         {
             return (timespan.HasValue)
                 ? timespan.Value.AsLlamarHasta()
-                : (int)2400;
+                : 2400;
         }
 
         /// <summary>

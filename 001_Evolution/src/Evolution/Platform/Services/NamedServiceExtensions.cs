@@ -259,7 +259,7 @@ namespace Evolution.Platform.Services
                 return r;
             };
 
-            return MicroService<T, R>.From(telemetryService) as IService<T, R>;
+            return MicroService<T, R>.From(telemetryService);
         }
     }
 }

@@ -16,11 +16,11 @@ namespace Evolution.Platform.Core.Extensions
                 throw new ArgumentNullException("source");
             if (action == null)
                 throw new ArgumentNullException("action");
-            return source.Select<T, T>((Func<T, T>)(item =>
+            return source.Select<T, T>(item =>
             {
                 action(item);
                 return item;
-            }));
+            });
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace Evolution.Platform.Core.Extensions
 
         public static string ToDelimitedString<T>(this IEnumerable<T> source, string separator)
         {
-            return string.Join<T>(separator, (IEnumerable<T>)source.ToArray<T>());
+            return string.Join<T>(separator, source.ToArray<T>());
         }
 
         /// <summary>

@@ -264,7 +264,7 @@ namespace Evolution.Platform.Registry.SimpleRegistry
             // retryCount is 1-based: 1 gives 200 ms, 3 gives 1000 ms, 7 and above stay at 30000
             // ms.
             _error_retry_delay =  (retryCount)  => {
-                int ix = (int)Math.Min(retryCount-1, _error_backoff.Count()-1);
+                int ix = Math.Min(retryCount-1, _error_backoff.Count()-1);
                 TimeSpan delay = TimeSpan.FromMilliseconds(_error_backoff[ix]);
                 _logger.Debug(string.Format( "ReactiveServerSet::RetryWithBackoffStrategy on ReactiveServerSet()"
                                                            +" count {0} delay {1}s", retryCount, delay.TotalSeconds));

@@ -377,7 +377,7 @@ namespace Evolution.Platform.Services.Orchestrator
         {
             // The casts to object force string.Format(string, object, object) to be chosen; the
             // text ends with a newline so items can be joined one per line.
-            return string.Format("Container [{0}, {1}]\n", (object)Path, (object)Configuration_name);
+            return string.Format("Container [{0}, {1}]\n", Path, Configuration_name);
         }
     }
 
