@@ -63,7 +63,7 @@ namespace Evolution.Tests.Types
             perf.Append(new[] { new AgentSessionStateTimeslotAccumulatedItem_per_ag_ser_ses { AgentId = 7, BUSY_INCALL_SUM = 1050, NOT_READY_SUM = 60, NOT_READY_LOGIN_SUM = 30 } });
             perf.StatusMetrics.Busy_incallTime = TimeSpan.FromSeconds(1100);
             perf.UpdateStatusMetricsAvgs();
-            Assert.Equal(TimeSpan.FromSeconds(100), perf.StatusMetrics.AvgBusy_incallTimePerTrans);
+            Assert.Equal(TimeSpan.FromSeconds(110), perf.StatusMetrics.AvgBusy_incallTimePerTrans);
             Assert.Equal(TimeSpan.FromSeconds(90), perf.StatusMetrics.NotReadyTime.Total);
         }
 

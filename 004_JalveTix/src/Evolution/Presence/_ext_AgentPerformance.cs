@@ -108,9 +108,9 @@ namespace Evolution.Presence
         /// Append overloads. If either is null, the call throws.
         /// </summary>
         public static void UpdateStatusMetricsAvgs(this AgentPerformance o) {
-            // The divisor is always Closed + 1. For example, 9 closed transactions and 500 seconds
+            // The divisor is the closed count. For example, 10 closed transactions and 500 seconds
             // in call give an average of 50 seconds.
-            var closed = o.TransactionCounters.Closed + 1;
+            var closed = o.TransactionCounters.Closed;
             if (closed <= 0) {
                 closed = 1; // Guard prevent n/0
             }
