@@ -106,7 +106,7 @@ namespace Evolution.Tests.Types
             p.TakeFrom(new EvoTaskParams("import", 3) { sParametro1 = "5" });
 
             Assert.Equal(5, p.CampaignId);
-            Assert.Equal(0, p.MaxNumIntentos);
+            Assert.Equal(1, p.MaxNumIntentos);
             Assert.True(p.FinCampaign > DateTime.Now.AddYears(49));
             Assert.Equal(0, p.OptionsTZ.OptionAssignTZ);
             Assert.Equal(0L, p.OptionsPhone.TimeZoneID.Value());

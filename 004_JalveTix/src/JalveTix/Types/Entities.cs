@@ -425,8 +425,9 @@ namespace JalveTix.Types
             }
             Int32 multintento = 1;
             // TryParse writes 0 to multintento when the text is null, empty or not a number, so
-            // MaxNumIntentos is then 0.
-            Int32.TryParse(taskParams.sParametro5, out multintento);
+            // the default of 1 is set again then.
+            if (!Int32.TryParse(taskParams.sParametro5, out multintento))
+                multintento = 1;
             this.MaxNumIntentos = multintento;
 
             // sParametro6 is read twice: ParseCSV takes the call-hour keys from it, and
