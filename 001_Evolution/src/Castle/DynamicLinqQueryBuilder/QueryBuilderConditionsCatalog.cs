@@ -61,11 +61,11 @@ namespace Castle.DynamicLinqQueryBuilder
                 return;
             }
 
-            // Returns null when Field is null or no condition matches, and Apply on null then
-            // throws NullReferenceException.
+            // Returns null when Field is null (an empty group) or no condition matches; such a
+            // rule adds nothing.
             var condition = GetConditionFrom(rule);
 
-            condition.Apply(builder,
+            condition?.Apply(builder,
                             rule,
                             inclusive_or);
         }

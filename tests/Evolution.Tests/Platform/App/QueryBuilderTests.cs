@@ -36,11 +36,12 @@ namespace Evolution.Tests.Platform.App
         [Theory]
         [InlineData(false, "WHERE c.A = ?A2? AND c.B like ?B3?\n")]
         [InlineData(true, "WHERE  ( c.A = ?A2? OR c.B like ?B3? ) \n")]
-        public void A_group_of_rules_joins_its_leaves_by_its_own_condition(bool or, string where)
+        public void A_group_of_rules_joins_its_leaves_by_its_own_condition_and_an_empty_group_adds_nothing(bool or, string where)
         {
             var builder = new SqlBuilder();
             var template = builder.AddTemplate("/**where**/");
-            var group = new FilterRule { Condition = or ? "OR" : "AND", Rules = new List<FilterRule> { Rule("A", "equal", "1"), Rule("B", "contains", "2") } };
+            var group = new FilterRule { Condition = or ? "OR" : "AND", Rules = new List<FilterRule> { Rule("A", "equal", "1"), Rule("B", "contains", "2"),
+                new FilterRule { Condition = "AND", Rules = new List<FilterRule>() } } };
 
             new QueryBuilderConditionsCatalog().ProcessFilter(group, new SqlBuilderContext(builder));
 
