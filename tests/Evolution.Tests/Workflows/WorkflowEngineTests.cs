@@ -156,6 +156,20 @@ namespace Evolution.Tests.Workflows
         }
 
         [Fact]
+        public async Task The_sample_workflow_finds_its_first_step_and_runs_on_to_the_second()
+        {
+            // the sample's second step names a Windows program, so it errors here; its first step must run
+            var ioc = new Container();
+            var log = new Evolution.Tests.Platform.Hosting.RecordingLogger();
+            ioc.Register<ILogger>(log);
+            ioc.Register<IMetrics>(new InProcessMetrics());
+
+            await Evolution.Platform.Services.Workflows.Test.Default(ioc);
+
+            Assert.Contains(log.Lines, l => l.EndsWith("step 1 (run-cmd) starts"));
+        }
+
+        [Fact]
         public async Task The_workflow_module_serves_the_workflow_clients_through_the_registry()
         {
             const string cluster = "v1/cluster/workflows";

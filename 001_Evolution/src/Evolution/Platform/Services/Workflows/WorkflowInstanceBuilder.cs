@@ -193,7 +193,7 @@ namespace Evolution.Platform.Services.Workflows
     #region Test Global Call Entry Point
 
     /// <summary>
-    /// Sample run of the fluent setup: registers three steps, defines a two-step workflow and
+    /// Sample run of the fluent setup: registers four steps, defines a two-step workflow and
     /// activates it once.
     /// </summary>
     public class Test
@@ -207,13 +207,13 @@ namespace Evolution.Platform.Services.Workflows
                 .UseInMemoryCatalog()
                 .RegisterStep("run-process", c => new RunProcessCommandHandler(c.Resolve<ILogger>()))
                 .RegisterStep("run-cmd", c => new RunShellCommandHandler(c.Resolve<ILogger>()))
-                .RegisterStep("query-campaign", c => new QueryCampaignCommandHandler());
+                .RegisterStep("query-campaign", c => new QueryCampaignCommandHandler())
+                .RegisterStep("query-user", c => new QueryUserAction());
          
             //setupt initial catalog
             var repo = ioc.Resolve<IWorkflowRepository>();
 
-            // The step actions here are looked up by name among registered steps; "query-user" is
-            // not among the names registered above.
+            // The step actions here are looked up by name among the steps registered above.
             repo.RegisterWorkflowDefinition("update-user-wf", typeof(UpdateUserWorkflowInput)
                 ,new WorkflowStepDefinition {
                     ActionName = "query-user",
