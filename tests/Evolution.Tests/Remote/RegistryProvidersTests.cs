@@ -41,6 +41,13 @@ namespace Evolution.Tests.Remote
                 Assert.Equal(new[] { "b1", ann.ServiceInstance.ServiceID }, (await reread.GetAllServices()).Select(s => s.ServiceID));
 
                 await Assert.ThrowsAsync<System.Collections.Generic.KeyNotFoundException>(() => provider.UnannounceServiceAsync("a1"));
+
+                // an empty file is an empty registry; a file that is not JSON is refused, and kept
+                File.WriteAllText(file, "");
+                Assert.Empty(await new FileStorageRegistryProvider(file, log).GetAllServices());
+                File.WriteAllText(file, "{\"ServiceInstanceCollection\": [");
+                Assert.Throws<InvalidDataException>(() => new FileStorageRegistryProvider(file, log));
+                Assert.Equal("{\"ServiceInstanceCollection\": [", File.ReadAllText(file));
             }
             finally { File.Delete(file); }
         }

@@ -19,8 +19,8 @@ namespace Evolution.Platform.Registry.FileStorageProvider
         }
 
         /// <summary>
-        /// Returns null when the JSON cannot be parsed, after logging only the base exception's
-        /// message and stack trace. Callers must check for null before using the result.
+        /// Returns null when the JSON cannot be parsed, after logging the base exception's message
+        /// as an error and its stack trace. Callers must check for null before using the result.
         /// </summary>
         public static FileFormat LoadFromJson(string json, ILogger logger)
         {
@@ -29,13 +29,13 @@ namespace Evolution.Platform.Registry.FileStorageProvider
             //  Read contents of JSON file
             try
             {
-                // The configuration built above is never returned. This deserialized instance is
-                // returned instead, and an empty or "null" JSON string can also yield null here.
-                return JsonConvert.DeserializeObject<FileFormat>(json);
+                // An empty or "null" JSON string deserializes to null, and gives the empty
+                // configuration built above.
+                return JsonConvert.DeserializeObject<FileFormat>(json) ?? configuration;
             }
             catch (System.Exception ex)
             {
-                logger.Trace(ex.GetBaseException().Message);
+                logger.Error(ex.GetBaseException().Message);
                 logger.Debug($"  {ex.GetBaseException().StackTrace}");
             }
 

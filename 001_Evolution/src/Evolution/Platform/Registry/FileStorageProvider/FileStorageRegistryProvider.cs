@@ -92,8 +92,8 @@ namespace Evolution.Platform.Registry.FileStorageProvider
         }
 
         /// <summary>
-        /// If the file holds invalid JSON, LoadFromJson returns null and the ToString call below
-        /// throws a NullReferenceException.
+        /// If the file holds invalid JSON, LoadFromJson returns null and Read throws an
+        /// InvalidDataException naming the file; the content read before is kept.
         /// </summary>
         public void Read()
         {
@@ -108,7 +108,8 @@ namespace Evolution.Platform.Registry.FileStorageProvider
             using (TextReader textReader = File.OpenText(this._full_filename))
             {
                 var json = textReader.ReadToEnd();
-                this.RegistryContent = FileFormat.LoadFromJson(json, this._logger);
+                this.RegistryContent = FileFormat.LoadFromJson(json, this._logger)
+                    ?? throw new InvalidDataException($"FileStorageProvider: '{this._full_filename}' holds no valid registry JSON");
 
                 this._logger.Info(this.RegistryContent.ToString());
             }
